@@ -1,0 +1,132 @@
+// The start: `dotnet run --project player -- SCENE [--data DIR] < input.txt` builds the scene, then
+// runs one frame of the engine stand-in's loop for each input line (see README.md).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+public static class Player
+{
+	const int FramesAfterInput = 5;
+
+	public static int Main(string[] args)
+	{
+		if (args.Length < 1)
+		{
+			Console.Error.WriteLine("usage: player SCENE [--data DIR] < input.txt");
+			return 2;
+		}
+		string data = "playerdata";
+		for (int i = 1; i + 1 < args.Length; i++) if (args[i] == "--data") data = args[i + 1];
+		return Run(args[0], data, ReadLines(Console.In), Console.Out);
+	}
+
+	static IEnumerable<string> ReadLines(TextReader r)
+	{
+		string line;
+		while ((line = r.ReadLine()) != null) yield return line;
+	}
+
+	// Builds the scene, runs a frame, then the input lines, then a few frames more.
+	public static int Run(string scene, string dataFolder, IEnumerable<string> lines, TextWriter output)
+	{
+		Engine.Out = output;
+		Engine.Reset(dataFolder);
+		Scenes.Register();
+		if (!Engine.HasScene(scene))
+		{
+			output.WriteLine("Unknown scene '" + scene + "'. Scenes: " + string.Join(", ", Scenes.Names));
+			output.Flush();
+			return 2;
+		}
+		Engine.LoadScene(scene);
+		Engine.Frame();
+		foreach (string line in lines)
+		{
+			if (Engine.QuitRequested) break;
+			try { Do(line.Trim()); }
+			catch (FormatException) { output.WriteLine("(cannot read input line: " + line + ")"); }
+			catch (IndexOutOfRangeException) { output.WriteLine("(cannot read input line: " + line + ")"); }
+		}
+		for (int i = 0; i < FramesAfterInput && !Engine.QuitRequested; i++) Engine.Frame();
+		if (Engine.QuitRequested) output.WriteLine("(application quit)");
+		output.Flush();
+		return 0;
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	static int I(string s) { return int.Parse(s, CultureInfo.InvariantCulture); }
+
+	// Splits "NAME [N]" where NAME may hold spaces: a last word that is a number is N.
+	static void Named(string kind, string rest)
+	{
+		int n = 1, sp = rest.LastIndexOf(' ');
+		if (sp > 0 && int.TryParse(rest.Substring(sp + 1), NumberStyles.None, CultureInfo.InvariantCulture, out n)) rest = rest.Substring(0, sp);
+		else n = 1;
+		GUI.Command(kind, rest, n);
+		Frame();
+	}
+
+	static void Frame() { if (!Engine.QuitRequested) Engine.Frame(); }
+
+	static void Finger(Vector2 p, TouchPhase phase)
+	{
+		if (Engine.QuitRequested) return;
+		Input.SetFinger(p, phase);
+		Engine.Frame();
+	}
+
+	static void Do(string line)
+	{
+		if (line.Length == 0 || line.StartsWith("#")) return;
+		int sp = line.IndexOf(' ');
+		string verb = sp < 0 ? line : line.Substring(0, sp), rest = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+		string[] a = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		switch (verb)
+		{
+			case "wait":
+				for (int i = 0, n = I(a[0]); i < n; i++) Frame();
+				break;
+			case "key":
+				Input.PressKey(a[0]);
+				Frame();
+				break;
+			case "click":
+			case "type":
+			case "slide":
+				Named(verb, rest);
+				break;
+			case "tap":
+				Finger(new Vector2(F(a[0]), F(a[1])), TouchPhase.Began);
+				Finger(new Vector2(F(a[0]), F(a[1])), TouchPhase.Ended);
+				break;
+			case "hold":
+			{
+				Vector2 p = new Vector2(F(a[0]), F(a[1]));
+				int frames = Math.Max(2, I(a[2]));
+				Finger(p, TouchPhase.Began);
+				for (int i = 0; i < frames - 2; i++) Finger(p, TouchPhase.Stationary);
+				Finger(p, TouchPhase.Ended);
+				break;
+			}
+			case "drag":
+			{
+				Vector2 p1 = new Vector2(F(a[0]), F(a[1])), p2 = new Vector2(F(a[2]), F(a[3]));
+				int moves = Math.Max(1, I(a[4]) - 2);
+				Finger(p1, TouchPhase.Began);
+				for (int i = 1; i <= moves; i++) Finger(p1 + (p2 - p1) * ((float)i / moves), TouchPhase.Moved);
+				Finger(p2, TouchPhase.Ended);
+				break;
+			}
+			case "show":
+				Engine.Out.Write(GUI.Shown());
+				Engine.Out.Flush();
+				break;
+			default:
+				Engine.Log("(unknown input line: " + line + ")");
+				break;
+		}
+	}
+}

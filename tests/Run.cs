@@ -1,0 +1,49 @@
+// Runs a scene through the player as `dotnet run --project player` does, in a data folder of its own.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Run : IDisposable
+{
+	public readonly string Data = Path.Combine(Path.GetTempPath(), "playertest-" + Guid.NewGuid().ToString("N"));
+	public string Output = "";
+	public int Exit;
+
+	public Run Play(string scene, params string[] lines)
+	{
+		StringWriter w = new StringWriter();
+		Exit = Player.Run(scene, Data, lines, w);
+		Output = w.ToString();
+		return this;
+	}
+
+	public string File(string name) { return Path.Combine(Data, name); }
+
+	public static Texture2D Image(string path)
+	{
+		Texture2D t = new Texture2D(2, 2);
+		Assert.True(t.LoadImage(System.IO.File.ReadAllBytes(path)), path);
+		return t;
+	}
+
+	// A grey image: flat on the left half, rising to the right on the right half.
+	public string GrayPng()
+	{
+		Directory.CreateDirectory(Data);
+		Texture2D t = new Texture2D(16, 16, TextureFormat.RGB24, false);
+		for (int y = 0; y < 16; y++)
+			for (int x = 0; x < 16; x++)
+			{
+				float v = x < 8 ? 0.5f : 0.5f + (x - 8) * 0.06f;
+				t.SetPixel(x, y, new Color(v, v, v, 1f));
+			}
+		string path = File("gray.png");
+		System.IO.File.WriteAllBytes(path, t.EncodeToPNG());
+		return path;
+	}
+
+	public void Dispose() { if (Directory.Exists(Data)) Directory.Delete(Data, true); }
+}

@@ -122,7 +122,7 @@ public static class Player
 			}
 			case "show":
 				Engine.Out.Write(GUI.Shown());
-				Engine.Out.Flush();
+				Engine.Log("--");
 				break;
 			default:
 				Engine.Log("(unknown input line: " + line + ")");

@@ -29,7 +29,7 @@ public class NormalMapTests
 		using (Run run = new Run())
 		{
 			run.Play("NormalMap", "show", "type ", "show");
-			string[] shows = run.Output.Split("Box (512,120,512,512)");
+			string[] shows = run.Shows;
 			Assert.Contains("Download", shows[0]);
 			Assert.DoesNotContain("Download", shows[1]);
 		}

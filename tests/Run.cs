@@ -8,6 +8,10 @@ using Xunit;
 
 public sealed class Run : IDisposable
 {
+	// On Android the app keeps its folder on the phone's card when it can: the run clears what it adds.
+	const string Card = "/mnt/sdcard";
+	readonly string[] cardBefore = Directory.Exists(Card) ? Directory.GetFileSystemEntries(Card) : null;
+
 	public readonly string Data = Path.Combine(Path.GetTempPath(), "playertest-" + Guid.NewGuid().ToString("N"));
 	public string Output = "";
 	public int Exit;
@@ -45,5 +49,19 @@ public sealed class Run : IDisposable
 		return path;
 	}
 
-	public void Dispose() { if (Directory.Exists(Data)) Directory.Delete(Data, true); }
+	// The text of the `show` lines, one block each.
+	public string[] Shows { get { return Output.Split("\n--\n"); } }
+
+	public void Dispose()
+	{
+		if (Directory.Exists(Data)) Directory.Delete(Data, true);
+		if (cardBefore == null && Directory.Exists(Card)) Directory.Delete(Card, true);
+		else if (cardBefore != null)
+			foreach (string e in Directory.GetFileSystemEntries(Card))
+				if (Array.IndexOf(cardBefore, e) < 0)
+				{
+					if (Directory.Exists(e)) Directory.Delete(e, true);
+					else System.IO.File.Delete(e);
+				}
+	}
 }

@@ -105,12 +105,12 @@ namespace UnityEngine
 			last = new List<Control>(drawn);
 		}
 
-		// The controls of the last frame, one line each: kind, screen rectangle, text or texture.
+		// The controls of the last frame, one line each: kind, screen rectangle, text or texture name.
 		public static string Shown()
 		{
 			StringBuilder sb = new StringBuilder();
 			foreach (Control c in last)
-				sb.Append(c.kind).Append(' ').Append(c.rect.ToString()).Append(c.label.Length > 0 ? " " + c.label : "").Append('\n');
+				sb.Append(c.kind).Append(' ').Append(c.rect.ToString()).Append(c.label.Length > 0 ? " " + c.label.Replace("\n", "\\n") : "").Append('\n');
 			return sb.ToString();
 		}
 
@@ -195,15 +195,19 @@ namespace UnityEngine
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return Slider("HorizontalSlider", position, value, leftValue, rightValue); }
 		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return Slider("VerticalSlider", position, value, topValue, bottomValue); }
 
+		// Windows lie on the screen, outside any scroll view; their controls are placed in the window.
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
 		{
+			List<Vector2> savedOffsets = offsets;
+			List<Rect> savedClips = clips;
+			offsets = new List<Vector2>();
+			clips = new List<Rect>();
 			Record("Window", clientRect, text);
 			Rect saved = window;
 			window = clientRect;
-			Vector2 o = Offset();
-			offsets.Add(new Vector2(o.x + clientRect.x, o.y + clientRect.y));
+			offsets.Add(new Vector2(clientRect.x, clientRect.y));
 			try { func(id); }
-			finally { offsets.RemoveAt(offsets.Count - 1); }
+			finally { offsets = savedOffsets; clips = savedClips; }
 			Rect moved = window;
 			window = saved;
 			return moved;
@@ -224,11 +228,14 @@ namespace UnityEngine
 		public static void BringWindowToFront(int windowID) { }
 		public static void FocusWindow(int windowID) { }
 
+		// The scroll position is kept within the content; the content is drawn shifted by it.
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
+			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0f, Math.Max(viewRect.width - position.width, 0f));
+			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0f, Math.Max(viewRect.height - position.height, 0f));
 			Vector2 o = Offset();
 			clips.Add(new Rect(position.x + o.x, position.y + o.y, position.width, position.height));
-			offsets.Add(new Vector2(o.x + position.x - scrollPosition.x, o.y + position.y - scrollPosition.y));
+			offsets.Add(new Vector2(o.x + position.x - scrollPosition.x - viewRect.x, o.y + position.y - scrollPosition.y - viewRect.y));
 			return scrollPosition;
 		}
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)

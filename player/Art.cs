@@ -73,4 +73,81 @@ public static class Art
 		go.guiText.material = new Material(Shader.Find("Font")) { name = name };
 		return go.guiText;
 	}
+
+	// A sphere of the given radius: rings of latitude by segments of longitude, uvs by angle.
+	public static Mesh Sphere(string name, float radius, int rings, int segments)
+	{
+		Vector3[] v = new Vector3[(rings + 1) * (segments + 1)];
+		Vector2[] uv = new Vector2[v.Length];
+		for (int r = 0; r <= rings; r++)
+			for (int s = 0; s <= segments; s++)
+			{
+				float lat = Mathf.PI * r / rings, lon = 2 * Mathf.PI * s / segments;
+				v[r * (segments + 1) + s] = new Vector3(Mathf.Sin(lat) * Mathf.Cos(lon), Mathf.Cos(lat), Mathf.Sin(lat) * Mathf.Sin(lon)) * radius;
+				uv[r * (segments + 1) + s] = new Vector2((float)s / segments, 1f - (float)r / rings);
+			}
+		return Grid(name, v, uv, rings, segments);
+	}
+
+	// A flat square of the given size in the x-y plane, cells by cells, facing -z (the camera).
+	public static Mesh Plane(string name, float size, int cells)
+	{
+		Vector3[] v = new Vector3[(cells + 1) * (cells + 1)];
+		Vector2[] uv = new Vector2[v.Length];
+		for (int r = 0; r <= cells; r++)
+			for (int s = 0; s <= cells; s++)
+			{
+				uv[r * (cells + 1) + s] = new Vector2((float)s / cells, (float)r / cells);
+				v[r * (cells + 1) + s] = new Vector3(((float)s / cells - 0.5f) * size, ((float)r / cells - 0.5f) * size, 0);
+			}
+		return Grid(name, v, uv, cells, cells);
+	}
+
+	// Two triangles for each cell of a grid of vertices laid out row by row.
+	static Mesh Grid(string name, Vector3[] v, Vector2[] uv, int rows, int columns)
+	{
+		int[] tri = new int[rows * columns * 6];
+		int k = 0;
+		for (int r = 0; r < rows; r++)
+			for (int s = 0; s < columns; s++)
+			{
+				int a = r * (columns + 1) + s, b = a + 1, c = a + columns + 1, d = c + 1;
+				tri[k++] = a; tri[k++] = c; tri[k++] = b;
+				tri[k++] = b; tri[k++] = c; tri[k++] = d;
+			}
+		Mesh m = new Mesh { name = name };
+		m.vertices = v; m.uv = uv; m.triangles = tri;
+		m.RecalculateNormals();
+		m.RecalculateBounds();
+		return m;
+	}
+
+	// What Unity's serialization gives a script's public fields that the scene left empty: an empty
+	// string, array or list.
+	public static void Serialize(Component c)
+	{
+		foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
+		{
+			if (f.IsStatic || f.IsInitOnly || f.GetValue(c) != null) continue;
+			if (f.FieldType == typeof(string)) f.SetValue(c, "");
+			else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1) f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
+			else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)) f.SetValue(c, System.Activator.CreateInstance(f.FieldType));
+		}
+	}
+
+	// The art of the component's Inspector references that the scene left empty, but for the fields
+	// the scripts fill at run time: a blank texture, skin, style, material or sound named after the
+	// field.
+	public static void Fill(Component c, params string[] runtime)
+	{
+		foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
+		{
+			if (f.IsStatic || System.Array.IndexOf(runtime, f.Name) >= 0 || f.GetValue(c) != null) continue;
+			if (f.FieldType == typeof(Texture2D) || f.FieldType == typeof(Texture)) f.SetValue(c, Blank(f.Name));
+			else if (f.FieldType == typeof(GUISkin)) f.SetValue(c, Skin(f.Name));
+			else if (f.FieldType == typeof(GUIStyle)) f.SetValue(c, new GUIStyle());
+			else if (f.FieldType == typeof(Material)) f.SetValue(c, new Material(Shader.Find("Diffuse")) { name = f.Name });
+			else if (f.FieldType == typeof(AudioClip)) f.SetValue(c, new AudioClip { name = f.Name });
+		}
+	}
 }

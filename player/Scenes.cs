@@ -14,13 +14,24 @@ public static class Scenes
 		{ "sidescrollselect", SideScrollSelect },
 		{ "FirstTime", FirstTime },
 		{ "objexport", ObjExport },
+		{ "objexportdata", Editor },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }
 
 	public static void Register()
 	{
-		foreach (KeyValuePair<string, Action> s in all) Engine.RegisterScene(s.Key, s.Value);
+		foreach (KeyValuePair<string, Action> s in all)
+		{
+			Action build = s.Value;
+			Engine.RegisterScene(s.Key, () => { build(); SerializeAll(); });
+		}
+	}
+
+	static void SerializeAll()
+	{
+		foreach (GameObject go in Engine.Objects)
+			foreach (MonoBehaviour mb in go.GetComponents(typeof(MonoBehaviour))) Art.Serialize(mb);
 	}
 
 	// A camera tagged MainCamera, as every scene has.
@@ -102,5 +113,135 @@ public static class Scenes
 		b.stext = Art.Text("stext");
 		b.truetext = Art.Text("truetext");
 		b.velocity = Art.Text("velocity");
+	}
+
+	// A model prefab: a parent with the given parts (meshes around its origin).
+	static GameObject Model(string name, params Mesh[] parts)
+	{
+		GameObject model = new GameObject(name);
+		foreach (Mesh m in parts) Art.Part(m.name, m, model.transform, Vector3.zero);
+		return Engine.MakePrefab(model);
+	}
+
+	// A screen text, as the editor's loading and note texts are.
+	static GameObject TextObject(string name, float x, float y)
+	{
+		GUIText t = Art.Text(name);
+		t.transform.position = new Vector3(x, y, 0);
+		return t.gameObject;
+	}
+
+	// A touch control on a GUITexture, at viewport point x y, size pixels wide.
+	static GUITexture Pad(string name, float x, float y, float size)
+	{
+		GameObject go = new GameObject(name, typeof(GUITexture));
+		go.transform.position = new Vector3(x, y, 0);
+		go.transform.localScale = Vector3.zero;
+		go.guiTexture.texture = Art.Blank(name);
+		go.guiTexture.pixelInset = new Rect(-size / 2, -size / 2, size, size);
+		return go.guiTexture;
+	}
+
+	// The editor: Export, PaintVertices and the texture list on the camera, Example2 on the
+	// rebuilder, the gizmos, joysticks, texts and boxes, the template and base models.
+	static void Editor()
+	{
+		// Inactive until the Inspector values are in, so that Awake sees them as in Unity.
+		GameObject cam = Camera();
+		cam.SetActive(false);
+		cam.AddComponent<Export>();
+		cam.AddComponent<PaintVertices>();
+		cam.AddComponent<GUITouchScrollJStextures>();
+		cam.AddComponent<zoom>();
+		cam.AddComponent<AxisGizmo>();
+		cam.AddComponent<FPSCounter>();
+		cam.AddComponent<Dropdownmenu>();
+		Export ex = cam.GetComponent<Export>();
+		PaintVertices pv = cam.GetComponent<PaintVertices>();
+		GUITouchScrollJStextures tex = cam.GetComponent<GUITouchScrollJStextures>();
+		FPSCounter fps = cam.GetComponent<FPSCounter>();
+		fps.wide = 100; fps.high = 30;
+		cam.GetComponent<Dropdownmenu>().scriptholder = cam;
+		cam.GetComponent<Dropdownmenu>().dropdownStrings = new[] { "Import", "Export" };
+
+		GameObject loading = TextObject("loadingText", 0.4f, 0.5f);
+		GameObject rebuilder = new GameObject("rebuilder");
+		Example2 ex2 = rebuilder.AddComponent<Example2>();
+		ex2.Startimport = cam;
+		ex2.loadingText = loading;
+
+		GameObject marker = new GameObject("PPtransform", typeof(MeshFilter), typeof(MeshRenderer));
+		marker.GetComponent<MeshFilter>().sharedMesh = Art.Box("PPtransform", Vector3.one * 0.05f);
+		marker.renderer.sharedMaterial = new Material(Shader.Find("Diffuse")) { name = "PPtransform" };
+		marker.layer = 8;
+		GameObject markerSym = new GameObject("PPtransformSym");
+		GameObject markerHit = new GameObject("PPtransformHit");
+
+		GameObject board = new GameObject("sprayboard", typeof(MeshFilter), typeof(MeshRenderer));
+		board.GetComponent<MeshFilter>().sharedMesh = Art.Plane("sprayboard", 1f, 1);
+		board.renderer.sharedMaterial = new Material(Shader.Find("Transparent/Diffuse")) { name = "sprayboard" };
+		board.renderer.sharedMaterial.mainTexture = Art.Blank("sprayboard", 8, 8);
+		GameObject cut = new GameObject("cuttool", typeof(MeshFilter), typeof(MeshRenderer));
+		cut.GetComponent<MeshFilter>().sharedMesh = Art.Plane("cuttool", 4f, 1);
+		cut.renderer.sharedMaterial = new Material(Shader.Find("Diffuse")) { name = "cuttool" };
+
+		ex.loadingText = loading;
+		ex.rebuilder = rebuilder;
+		ex.text = Art.Text("text");
+		ex.Polybox = Pad("Polybox", 0.5f, 0.5f, 200);
+		ex.Ignorebox = Pad("Ignorebox", 0.1f, 0.5f, 100);
+		ex.UndoBox = Pad("UndoBox", 0.1f, 0.1f, 80);
+		ex.brushtexture = Art.Blanks("brushtexture", 4);
+		ex.createsph = new[] { Art.Blank("createsph1"), Art.Blank("createsph2"), Art.Blank("createsph3"), Art.Blank("objfiletype") };
+		ex.instimage = Art.Blanks("instimage", 3);
+		ex.rowSize = new Vector2(120, 120);
+		ex.windowRects = new Rect[4];
+
+		pv.loadingText = loading;
+		pv.mpos = Art.Text("mpos");
+		pv.SrcWidth = Art.Text("SrcWidth");
+		pv.TargetWidth = Art.Text("TargetWidth");
+		pv.moveJoystick = Pad("moveJoystick", 0.85f, 0.2f, 150).gameObject.AddComponent<Joystick>();
+		pv.ApplyButton = Pad("ApplyButton", 0.15f, 0.2f, 100).gameObject.AddComponent<Joystick>();
+		pv.PPtransform = marker.transform;
+		pv.PPtransformSym = markerSym.transform;
+		pv.PPtransformHit = markerHit.transform;
+		pv.sprayboard = Engine.MakePrefab(board);
+		pv.cuttool = Engine.MakePrefab(cut);
+		pv.rebuilder = rebuilder;
+		pv.handleparent = new GameObject("handleparent");
+		pv.handleparent2 = new GameObject("handleparent2");
+		pv.verthandle = Art.Box("verthandle", Vector3.one * 0.05f);
+		pv.preview = new GameObject("preview", typeof(Light)).light;
+		pv.cubeobject = new GameObject("cubeobject").transform;
+		pv.brushSize = Art.Blank("brushSize", 16, 16);
+		pv.newbrushSize = Art.Blank("newbrushSize", 16, 16);
+		pv.background = Art.Blank("background", 64, 64);
+		// startmesh[0] stands for NewScene 0, which loads no template.
+		Mesh[] templates = { Art.Box("Box", Vector3.one), Art.Sphere("Sphere", 1f, 8, 12), Art.Plane("Plane", 2f, 8), Art.Sphere("Head", 0.5f, 6, 8) };
+		pv.startmesh = new GameObject[Templates + 1];
+		pv.startmesh[0] = Model("Template0", Art.Box("Box", Vector3.one));
+		pv.startmesh[1] = Model("Template1", templates[0]);
+		pv.startmesh[2] = Model("Template2", templates[1]);
+		pv.startmesh[3] = Model("Template3", templates[2]);
+		pv.startmesh[4] = Model("Template4", Art.Box("Body", new Vector3(1f, 1.5f, 0.6f)), templates[3]);
+		pv.basemesh = new[] { Model("BaseBox", Art.Box("Box", Vector3.one)), Model("BaseSphere", Art.Sphere("Sphere", 1f, 8, 12)), Model("BasePlane", Art.Plane("Plane", 2f, 8)), null };
+		tex.velocity = Art.Text("velocity");
+		tex.gtext = Art.Text("gtext");
+
+		foreach (string axis in new[] { "x", "y", "z" })
+		{
+			GameObject handle = new GameObject("linerengizmo " + axis);
+			linerengizmo g = handle.AddComponent<linerengizmo>();
+			g.select = axis;
+			g.cam = cam;
+		}
+		Art.Fill(ex, "stexture", "texturepaint", "texturepaintBump", "objtexture", "onlinetex", "Previewtexturepaint", "Previewnormalmap", "PreviewDisplacemap", "textureholder", "createbox", "selectionRect");
+		Art.Fill(pv, "texturepaint", "newbackgroundsize2", "spraytexture", "selectionRect");
+		Art.Fill(tex, "Previewimage");
+		Art.Fill(ex2);
+		tex.enabled = false;
+		SerializeAll();
+		cam.SetActive(true);
 	}
 }

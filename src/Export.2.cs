@@ -1,12 +1,12 @@
 using UnityEngine;
 using System.IO;
 
-public partial class Export : Toolbox
+public partial class Export : MonoBehaviour
 {
 
 
   
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
         if (!Showmenu) return;
         GUI.skin = MainSkin;
@@ -494,7 +494,7 @@ public partial class Export : Toolbox
     }
 
 
-    public override void exportobj()
+    public virtual void exportobj()
     {
        string  path = PlayerPrefs.GetString("Default") + "/";
         path += PlayerPrefs.GetString("ExportName") + "/";
@@ -567,7 +567,7 @@ public partial class Export : Toolbox
         }
         else failwindow = true;
     }
-    public override void exporttostring()
+    public virtual void exporttostring()
     {
         string path;
         // Android uses persistentDataPath because dataPath is not writable there. Other platforms
@@ -589,7 +589,7 @@ public partial class Export : Toolbox
 
 
 
-    public override void importobj()
+    public virtual void importobj()
     {
         // The GameObj key holds the path of the file to import. When it is empty, the "Object not
         // found" window is shown instead.
@@ -616,7 +616,7 @@ public partial class Export : Toolbox
 
 
 
-    public override void DoWindow0(int windowID)
+    public virtual void DoWindow0(int windowID)
     {
         // The window is brought to the front so this notice stays above the other windows that
         // share ID 0.

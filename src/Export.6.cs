@@ -134,7 +134,7 @@ if (Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, Mathf
 		
 		return pixelUV;
 }
-public void DoWindowMoveSettings(){
+public void DoWindowMoveSettings(int windowID){
 
 // The move, rotate and scale tools are switched off while their settings window is open.
 toggleMove = false;
@@ -170,7 +170,7 @@ if (!string.IsNullOrEmpty(radiusStr3)) hSliderScale = float.Parse(radiusStr3);
 }
 
 
-public void DoWindowSettings(){
+public void DoWindowSettings(int windowID){
 
 
 gameObject.GetComponent<PaintVertices>().ignoringRaycast=true;

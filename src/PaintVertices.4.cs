@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityScript.Lang;
 public partial class PaintVertices : MonoBehaviour
 {
-    public override void TrimodenoRay(bool sym)
+    public virtual void TrimodenoRay(bool sym)
     {
         Vector3 mousepos = default(Vector3);
         Vector3 mousePointVert = default(Vector3);
@@ -510,7 +510,7 @@ public partial class PaintVertices : MonoBehaviour
     /// Drags the whole object by temporarily parenting the target's parent to handleparent, which
     /// follows the pointer.
     /// </summary>
-    public override void MoveObj(bool sym)
+    public virtual void MoveObj(bool sym)
     {
         if (ignoringRaycast)
         {

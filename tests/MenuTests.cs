@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -6,7 +7,12 @@ using Xunit;
 
 public class MenuTests
 {
-	const string NoEditor = "Level 'objexportdata' (-1) couldn't be loaded";
+	// The model part that the editor opened, or null.
+	static GameObject Opened()
+	{
+		Assert.Equal("objexportdata", Engine.LoadedLevel);
+		return Camera.main.GetComponent<PaintVertices>().plane;
+	}
 
 	// M1: New opens the template picker.
 	[Fact]
@@ -35,7 +41,11 @@ public class MenuTests
 			Assert.Contains("conticon", run.Shows[0]);
 			Assert.Equal(0, PlayerPrefs.GetInt("NewScene"));
 			Assert.Equal(cache, PlayerPrefs.GetString("GameObj").Replace("//", "/"));
-			Assert.Contains(NoEditor, run.Output);
+			Assert.Null(Opened());
+
+			File.WriteAllText(cache, "g Part\nv 0 0 0\nv 1 0 0\nv 0 1 0\nf 1 2 3\n");
+			run.Play("MainMenu", "click conticon", "wait 3");
+			Assert.Equal("Part", Opened().name);
 		}
 	}
 
@@ -79,7 +89,8 @@ public class MenuTests
 			Assert.Contains(") junk.obj", run.Shows[0]);
 			Assert.Contains("Window (341,192,423,238) Load Thor.obj?", run.Shows[1]);
 			Assert.EndsWith("Thor.obj", PlayerPrefs.GetString("GameObj"));
-			Assert.Contains(NoEditor, run.Output);
+			GameObject part = Opened();
+			Assert.Equal(new[] { "Body", "Head", "Hammer" }, new[] { 0, 1, 2 }.Select(i => part.transform.parent.GetChild(i).name));
 
 			run.Play("objexport", "click Thor", "click Delete", "click junk.obj", "wait 1", "show", "click No", "click Delete", "click junk.obj", "click Yes");
 			Assert.Contains("Delete junk.obj?", run.Shows[0]);
@@ -189,7 +200,7 @@ public class MenuTests
 		{
 			run.Play("sidescrollselect", "drag 700 400 400 400 32", "wait 40", "tap 900 400", "click texturepreview2");
 			Assert.Equal(2, PlayerPrefs.GetInt("NewScene"));
-			Assert.Contains(NoEditor, run.Output);
+			Assert.Equal("Template2", Opened().transform.parent.name);
 			PlayerPrefs.SetInt("NewScene", 0);
 			run.Play("sidescrollselect", "show", "hold 600 400 30", "click texturepreview1");
 			Assert.Contains("RepeatButton (477,0,634,715) texturepreview1", run.Output);

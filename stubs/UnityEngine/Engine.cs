@@ -36,6 +36,14 @@ namespace UnityEngine.StandIn
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
+
+		// Takes a hierarchy out of the scene, as a prefab asset is: Instantiate copies it into the scene.
+		public static GameObject MakePrefab(GameObject go)
+		{
+			Objects.Remove(go);
+			foreach (Transform t in go.transform.Children()) MakePrefab(t.gameObject);
+			return go;
+		}
 		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		public static void LoadScene(string name)

@@ -167,12 +167,14 @@ namespace UnityEngine
 		bool own;
 		public bool enabled = true;
 		public Material sharedMaterial { get { return shared; } set { shared = value; own = false; } }
-		// The object's own copy of the material, made at the first use.
+		// The object's own copy of the material, made at the first use; a renderer with no material
+		// gets a default one.
 		public Material material
 		{
 			get
 			{
-				if (!own && shared != null)
+				if (shared == null) { shared = new Material(Shader.Find("Diffuse")) { name = "Default-Diffuse" }; own = false; }
+				if (!own)
 				{
 					Material copy = new Material(shared);
 					copy.name = shared.name + " (Instance)";

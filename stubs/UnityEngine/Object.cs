@@ -16,7 +16,8 @@ namespace UnityEngine
 		static int nextId = 1;
 		int id = nextId++;
 		internal bool destroyed;
-		public string name = "";
+		string objectName = "";
+		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return id; }
@@ -143,7 +144,6 @@ namespace UnityEngine
 			if (type == typeof(Transform)) return transform;
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			c.OnAdded();
 			if (activeInHierarchy) Engine.Awake(c);
@@ -264,6 +264,8 @@ namespace UnityEngine
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go.transform; } }
+		// A component's name is its object's.
+		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		internal virtual void OnAdded() { }

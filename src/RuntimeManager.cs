@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Named only as the type of PaintVertices.runner.
+public class RuntimeManager : MonoBehaviour {
+}

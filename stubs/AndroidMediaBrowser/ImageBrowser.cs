@@ -1,0 +1,31 @@
+// Plain stand-in for the AndroidMediaBrowser plugin (the phone's gallery): Pick hands the app's
+// Picker.Previewimage the first image in the gallery folder of the player's data folder, as a
+// user's pick would, or nothing when that folder holds no image.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+namespace AndroidMediaBrowser
+{
+	public static class ImageBrowser
+	{
+		public static string Gallery { get { return Path.Combine(Application.DataFolder, "gallery"); } }
+
+		public static void Pick()
+		{
+			Engine.Log("[phone] gallery opened: " + Gallery);
+			if (!Directory.Exists(Gallery)) return;
+			string file = Directory.GetFiles(Gallery).OrderBy(f => f, StringComparer.Ordinal)
+				.FirstOrDefault(f => f.EndsWith(".png", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".jpg", StringComparison.OrdinalIgnoreCase));
+			if (file == null) return;
+			Texture2D t = new Texture2D(2, 2);
+			if (!t.LoadImage(File.ReadAllBytes(file))) return;
+			t.name = Path.GetFileNameWithoutExtension(file);
+			FieldInfo target = Engine.FindType("Picker").GetField("Previewimage");
+			target.SetValue(null, t);
+		}
+	}
+}

@@ -36,9 +36,9 @@ public class Dropdownmenu : MonoBehaviour {
 			}
 			GUI.EndScrollView();
 		}
-		// exportobj runs on every OnGUI pass while Export is selected. scriptholder must carry an
-		// Export component.
-		if(dropdownGridInt == 1){
+		// exportobj runs once when Export is chosen. scriptholder must carry an Export component.
+		if(dropdownGridInt == 1 && lastSelection != 1){
+			lastSelection = dropdownGridInt;
 			Export exportscript = null;
     		exportscript  = (Export)scriptholder.GetComponent("Export");
     		exportscript.exportobj();

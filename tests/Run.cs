@@ -24,6 +24,18 @@ public sealed class Run : IDisposable
 		return this;
 	}
 
+	// The app's way into the editor: New, then the first template (a box of side 1), then lines.
+	public Run Editor(params string[] lines)
+	{
+		string[] all = new string[lines.Length + 4];
+		new[] { "click newicon", "tap 900 400", "click texturepreview1", "wait 3" }.CopyTo(all, 0);
+		lines.CopyTo(all, 4);
+		return Play("MainMenu", all);
+	}
+
+	public static Export Export { get { return Camera.main.GetComponent<Export>(); } }
+	public static PaintVertices Paint { get { return Camera.main.GetComponent<PaintVertices>(); } }
+
 	public string File(string name) { return Path.Combine(Data, name); }
 
 	public static Texture2D Image(string path)

@@ -44,7 +44,7 @@ public static class Art
 				v[f * 4 + k] = new Vector3(p.x * h.x, p.y * h.y, p.z * h.z);
 				uv[f * 4 + k] = new Vector2((s + 1f) * 0.5f, (t + 1f) * 0.5f);
 			}
-			int[] q = { 0, 2, 1, 0, 3, 2 };
+			int[] q = { 0, 1, 2, 0, 2, 3 };
 			for (int k = 0; k < 6; k++) tri[f * 6 + k] = f * 4 + q[k];
 		}
 		Mesh m = new Mesh { name = name };
@@ -74,7 +74,8 @@ public static class Art
 		return go.guiText;
 	}
 
-	// A sphere of the given radius: rings of latitude by segments of longitude, uvs by angle.
+	// A sphere of the given radius: rings of latitude from the bottom up by segments of longitude,
+	// uvs by angle.
 	public static Mesh Sphere(string name, float radius, int rings, int segments)
 	{
 		Vector3[] v = new Vector3[(rings + 1) * (segments + 1)];
@@ -82,9 +83,9 @@ public static class Art
 		for (int r = 0; r <= rings; r++)
 			for (int s = 0; s <= segments; s++)
 			{
-				float lat = Mathf.PI * r / rings, lon = 2 * Mathf.PI * s / segments;
+				float lat = Mathf.PI * (rings - r) / rings, lon = 2 * Mathf.PI * s / segments;
 				v[r * (segments + 1) + s] = new Vector3(Mathf.Sin(lat) * Mathf.Cos(lon), Mathf.Cos(lat), Mathf.Sin(lat) * Mathf.Sin(lon)) * radius;
-				uv[r * (segments + 1) + s] = new Vector2((float)s / segments, 1f - (float)r / rings);
+				uv[r * (segments + 1) + s] = new Vector2((float)s / segments, (float)r / rings);
 			}
 		return Grid(name, v, uv, rings, segments);
 	}
@@ -103,7 +104,8 @@ public static class Art
 		return Grid(name, v, uv, cells, cells);
 	}
 
-	// Two triangles for each cell of a grid of vertices laid out row by row.
+	// Two triangles for each cell of a grid of vertices laid out row by row, wound clockwise as seen
+	// from the side the rows and columns turn left of (Unity's front face).
 	static Mesh Grid(string name, Vector3[] v, Vector2[] uv, int rows, int columns)
 	{
 		int[] tri = new int[rows * columns * 6];

@@ -272,11 +272,11 @@ public partial class PaintVertices : MonoBehaviour	{
 		}
 
 
-		// Vertex drag velocity is applied to the held mesh at the main position and again at the
-		// mirrored position.
+		// Vertex drag velocity is applied to the held mesh at the main position and, with symmetry
+		// on, again at the mirrored position.
 		if(MoveVertVelocity.x != 0 || MoveVertVelocity.y != 0 || MoveVertVelocity.z != 0) {
 			if(holdmesh) MoveVerts(holdmesh, holmeshpos, holdmeshpower, holdmeshradius, false);
-			MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
+			if(GetComponent<Export>().toggleSymmetry) MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
 		}
 
 		if(GetComponent<Export>().toggleVertGrab) {

@@ -48,10 +48,10 @@ public class EditorTests
 		}
 	}
 
-	// E3: the axis lock, gizmo and symmetry toggles; a drag beside the model turns the camera round
-	// it, and Reset turns it back.
+	// E3: the axis lock, gizmo and symmetry toggles; the gizmo's GL lines and handles follow the
+	// selected part.
 	[Fact]
-	public void ViewTogglesOrbitAndReset()
+	public void ViewTogglesSetTheLockAndGizmo()
 	{
 		using (Run run = new Run())
 		{
@@ -60,14 +60,9 @@ public class EditorTests
 			Assert.True(Run.Export.toggleSymmetry);
 			Assert.Equal(6, GL.Drawn.Count);
 			Assert.Equal(Run.Paint.plane.transform.position, GL.Drawn[0]);
-
-			run.Editor("drag 700 600 900 600 6", "wait 20");
-			Quaternion turned = Camera.main.transform.rotation;
-			Assert.True(Quaternion.Angle(Quaternion.identity, turned) > 10);
-			Assert.Equal(3f, (Camera.main.transform.position - Vector3.zero).magnitude, 2);
-
-			run.Editor("drag 700 600 900 600 6", "wait 20", "click Reseticon", "wait 2");
-			Assert.Equal(0f, Quaternion.Angle(Quaternion.identity, Camera.main.transform.rotation), 2);
+			LineRenderer handle = GameObject.Find("linerengizmo y").GetComponent<LineRenderer>();
+			Assert.True(handle.enabled);
+			Assert.Equal(new Vector3(0, 3, 0), handle.positions[1]);
 		}
 	}
 

@@ -241,7 +241,9 @@ namespace UnityEngine
 				Vector3 a = v[tri[i]], e1 = v[tri[i + 1]] - a, e2 = v[tri[i + 2]] - a;
 				Vector3 p = Vector3.Cross(d, e2);
 				float det = Vector3.Dot(e1, p);
-				if (Math.Abs(det) < 1e-12f) continue;
+				// One-sided, as Unity's mesh colliders are: only a triangle's front face (its
+				// vertices clockwise as the ray sees them) is hit.
+				if (det < 1e-12f) continue;
 				float inv = 1f / det;
 				Vector3 s = o - a;
 				float u = Vector3.Dot(s, p) * inv;

@@ -218,7 +218,8 @@ public static class Scenes
 		pv.newbrushSize = Art.Blank("newbrushSize", 16, 16);
 		pv.background = Art.Blank("background", 64, 64);
 		// startmesh[0] stands for NewScene 0, which loads no template.
-		Mesh[] templates = { Art.Box("Box", Vector3.one), Art.Sphere("Sphere", 1f, 8, 12), Art.Plane("Plane", 2f, 8), Art.Sphere("Head", 0.5f, 6, 8) };
+		// The sphere has the 500 vertices or more that the triangle tools work on.
+		Mesh[] templates = { Art.Box("Box", Vector3.one), Art.Sphere("Sphere", 1f, 20, 30), Art.Plane("Plane", 2f, 8), Art.Sphere("Head", 0.5f, 6, 8) };
 		pv.startmesh = new GameObject[Templates + 1];
 		pv.startmesh[0] = Model("Template0", Art.Box("Box", Vector3.one));
 		pv.startmesh[1] = Model("Template1", templates[0]);

@@ -695,10 +695,6 @@ if(!plane.GetComponent<statusholder>().extruded){
 				
 				UVEditorC.list = holdv;
 				
-				GameObject current1 = GameObject.Find(hit.triangleIndex.ToString());
-			
-			DestroyImmediate(current1.gameObject);
-			
 				}
 				
 			}

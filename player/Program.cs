@@ -15,12 +15,17 @@ public static class Player
 	{
 		if (args.Length < 1)
 		{
-			Console.Error.WriteLine("usage: player SCENE [--data DIR] < input.txt");
+			Console.Error.WriteLine("usage: player SCENE [--data DIR] [--set Script.field=value ...] < input.txt");
 			return 2;
 		}
 		string data = "playerdata";
-		for (int i = 1; i + 1 < args.Length; i++) if (args[i] == "--data") data = args[i + 1];
-		return Run(args[0], data, ReadLines(Console.In), Console.Out);
+		List<string> inspector = new List<string>();
+		for (int i = 1; i + 1 < args.Length; i++)
+		{
+			if (args[i] == "--data") data = args[i + 1];
+			if (args[i] == "--set") inspector.Add(args[i + 1]);
+		}
+		return Run(args[0], data, ReadLines(Console.In), Console.Out, inspector.ToArray());
 	}
 
 	static IEnumerable<string> ReadLines(TextReader r)
@@ -30,11 +35,11 @@ public static class Player
 	}
 
 	// Builds the scene, runs a frame, then the input lines, then a few frames more.
-	public static int Run(string scene, string dataFolder, IEnumerable<string> lines, TextWriter output)
+	public static int Run(string scene, string dataFolder, IEnumerable<string> lines, TextWriter output, params string[] inspector)
 	{
 		Engine.Out = output;
 		Engine.Reset(dataFolder);
-		Scenes.Register();
+		Scenes.Register(inspector);
 		if (!Engine.HasScene(scene))
 		{
 			output.WriteLine("Unknown scene '" + scene + "'. Scenes: " + string.Join(", ", Scenes.Names));

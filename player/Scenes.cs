@@ -19,12 +19,29 @@ public static class Scenes
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }
 
-	public static void Register()
+	// Each scene is built, then given Unity's serialized defaults and the Inspector values set on
+	// the command line ("Script.field=value", for every such script in any scene).
+	public static void Register(string[] inspector)
 	{
 		foreach (KeyValuePair<string, Action> s in all)
 		{
 			Action build = s.Value;
-			Engine.RegisterScene(s.Key, () => { build(); SerializeAll(); });
+			Engine.RegisterScene(s.Key, () => { build(); SerializeAll(); Set(inspector); });
+		}
+	}
+
+	static void Set(string[] inspector)
+	{
+		foreach (string item in inspector)
+		{
+			int dot = item.IndexOf('.'), eq = item.IndexOf('=');
+			string script = item.Substring(0, dot), field = item.Substring(dot + 1, eq - dot - 1), value = item.Substring(eq + 1);
+			foreach (GameObject go in Engine.Objects)
+				foreach (Component c in go.GetComponents(typeof(MonoBehaviour)))
+				{
+					System.Reflection.FieldInfo f = c.GetType().Name == script ? c.GetType().GetField(field) : null;
+					if (f != null) f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				}
 		}
 	}
 

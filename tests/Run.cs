@@ -16,10 +16,12 @@ public sealed class Run : IDisposable
 	public string Output = "";
 	public int Exit;
 
+	public string[] Inspector = new string[0];
+
 	public Run Play(string scene, params string[] lines)
 	{
 		StringWriter w = new StringWriter();
-		Exit = Player.Run(scene, Data, lines, w);
+		Exit = Player.Run(scene, Data, lines, w, Inspector);
 		Output = w.ToString();
 		return this;
 	}
@@ -32,6 +34,50 @@ public sealed class Run : IDisposable
 		lines.CopyTo(all, 4);
 		return Play("MainMenu", all);
 	}
+
+	// The editor started on template n (2: a sphere of radius 1 with 651 vertices, 3: a 2 x 2 plane
+	// facing the camera), after a first run of the main menu has set the preferences.
+	public Run Template(int n, params string[] lines)
+	{
+		Play("MainMenu");
+		PlayerPrefs.SetInt("NewScene", n);
+		return Play("objexportdata", lines);
+	}
+
+	// The lines that open the file menu, turn to page p (1 vertices, 2 triangles, 3 paint, 4
+	// object, 5 build), click the tools and close the menu again.
+	public static string[] Tools(int page, params string[] tools)
+	{
+		System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string> { "wait 3", "click fileicon", "wait 10" };
+		for (int i = 1; i < page; i++) l.Add("key V");
+		for (int i = page; i < 1; i++) l.Add("key B");
+		l.Add("wait 2");
+		foreach (string t in tools) l.Add("click " + t);
+		l.Add("drag 500 200 500 600 4");
+		l.Add("wait 60");
+		return l.ToArray();
+	}
+
+	// The same with the file menu reopened where it was left.
+	public static string[] Again(params string[] tools)
+	{
+		System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string> { "click fileicon", "wait 10" };
+		foreach (string t in tools) l.Add("click " + t);
+		l.Add("drag 500 200 500 600 4");
+		l.Add("wait 60");
+		return l.ToArray();
+	}
+
+	public static string[] Then(string[] first, params string[] more)
+	{
+		string[] all = new string[first.Length + more.Length];
+		first.CopyTo(all, 0);
+		more.CopyTo(all, first.Length);
+		return all;
+	}
+
+	public static Mesh Model { get { return Paint.plane.GetComponent<MeshFilter>().mesh; } }
+	public static string Note { get { return Paint.loadingText.guiText.text; } }
 
 	public static Export Export { get { return Camera.main.GetComponent<Export>(); } }
 	public static PaintVertices Paint { get { return Camera.main.GetComponent<PaintVertices>(); } }

@@ -1,0 +1,163 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MeshToolTests
+{
+	static statusholder Status { get { return Run.Paint.plane.GetComponent<statusholder>(); } }
+
+	// The lines that select the triangle under the middle of the screen, then pick the tools.
+	static string[] Selected(params string[] tools)
+	{
+		return Run.Then(Run.Then(Run.Tools(2, "Tplus"), "tap 512 384", "wait 2"), Run.Again(new[] { "Tplus" }.Concat(tools).ToArray()));
+	}
+
+	// E8: Tplus adds the triangle under the finger with its outline, Tmin takes it away again;
+	// the selection box selects the vertices inside it.
+	[Fact]
+	public void TrianglesAreAddedRemovedAndBoxSelected()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Run.Tools(2, "Tplus"), "tap 512 384", "wait 2"));
+			int tri = Status.tricount.Single();
+			Assert.NotNull(GameObject.Find(tri.ToString()));
+			Assert.Equal(3, Run.Paint.holdv.Count);
+
+			run.Template(2, Run.Then(Selected("Tmin"), "tap 512 384", "wait 2"));
+			Assert.Empty(Status.tricount);
+			Assert.Null(GameObject.Find(tri.ToString()));
+			Assert.DoesNotContain("Exception", run.Output);
+
+			run.Template(2, Run.Then(Run.Tools(2, "selecticon"), "drag 470 340 560 430 6", "wait 2"));
+			Assert.NotEmpty(Run.Paint.holdv);
+			Assert.Contains(Run.Paint.holdv, i => Run.Model.vertices[i].z < -0.9f);
+			Assert.All(Run.Paint.holdv, i => Assert.True(Mathf.Abs(Run.Model.vertices[i].x) < 0.4f && Mathf.Abs(Run.Model.vertices[i].y) < 0.4f));
+		}
+	}
+
+	// E9: the selected triangle moves along the locked axes, turns, grows and is extruded.
+	[Fact]
+	public void SelectedTrianglesMoveRotateScaleAndExtrude()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Selected("Tmove"), "click xicon", "click yicon", "drag 512 384 600 450 8", "wait 3"));
+			Vector3[] moved = Run.Model.vertices.Where(p => Mathf.Abs(p.magnitude - 1) > 0.01f).ToArray();
+			Assert.Equal(3, moved.Length);
+			Assert.All(moved, p => Assert.True(p.x > 0.3f && p.y > 0.2f && p.z < -0.9f, p.ToString()));
+
+			run.Template(2, Run.Then(Selected("Trotate"), "click yicon", "drag 512 384 512 584 100"));
+			int[] sel = Run.Paint.holdv.ToArray();
+			Assert.All(sel, i => Assert.Equal(1f, Run.Model.vertices[i].magnitude, 3));
+			Assert.Contains(sel, i => Mathf.Abs(Run.Model.vertices[i].x) > 0.11f);
+
+			run.Template(2, Run.Then(Selected("Tscale"), "click xicon", "click yicon", "drag 512 384 512 584 40"));
+			Vector3[] v = Run.Model.vertices;
+			Assert.True(Vector3.Distance(v[Run.Paint.holdv[0]], v[Run.Paint.holdv[1]]) > 0.22f);
+
+			run.Template(2, Run.Then(Selected(), "click Textrude", "wait 2"));
+			Assert.Equal(654, Run.Model.vertexCount);
+			Assert.Equal(1206, Run.Model.triangles.Length / 3);
+			Assert.True(Status.extruded);
+			Assert.All(Run.Paint.holdv, i => Assert.True(Run.Model.vertices[i].z < -1.1f));
+		}
+	}
+
+	// E9: subdividing the selected triangle splits it in four (its neighbours in two) and rebuilds
+	// the model; center pivot moves the pivot to the middle of the mesh.
+	[Fact]
+	public void SubdivideSelectedAndCenterPivot()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Selected(), "click vertincicon", "wait 60"));
+			Assert.Equal(1206, Run.Model.triangles.Length / 3);
+			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "cached", "cachere.dxmd")));
+
+			run.Template(2, Run.Then(Selected(), "click Textrude", "wait 2", "click fileicon", "wait 10", "click centericon", "wait 2"));
+			Assert.True(Run.Paint.plane.transform.position.z < -0.05f);
+			Assert.Equal(0f, Run.Model.bounds.center.z, 3);
+		}
+	}
+
+	// E10: the build page's subdivide makes four triangles of each; Rebuild rebuilds the tapped
+	// model from the cache file it writes.
+	[Fact]
+	public void SubdivideAndRebuildTheWholeObject()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(1, Run.Then(Run.Tools(5, "vertincicon"), "wait 60"));
+			Assert.Equal(48, Run.Model.triangles.Length / 3);
+
+			run.Template(1, Run.Then(Run.Tools(5, "Rebuildicon"), "tap 512 384", "wait 60"));
+			string cache = Path.Combine(Application.persistentDataPath, "cached", "cachere.dxmd");
+			Assert.StartsWith("# Template1", File.ReadAllText(cache));
+			Assert.Equal("Box", Run.Paint.plane.transform.parent.name);
+			Assert.Equal(12, Run.Model.triangles.Length / 3);
+		}
+	}
+
+	// E10's rule: the selected triangles of a model over 1000 vertices are not subdivided.
+	[Fact]
+	public void SubdivideSelectedStopsAtTheVertexLimit()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Run.Tools(5, "vertincicon"), "wait 60", "tap 512 384", "wait 2", "click fileicon", "wait 10", "key B", "key B", "key B", "wait 2", "click Tplus", "click vertincicon", "wait 5"));
+			Assert.True(Run.Model.vertexCount > 1000);
+			Assert.Equal("Vertices Limit Exceeded", Run.Note);
+		}
+	}
+
+	// E11: Smooth evens the tapped surface: every vertex of the sphere moves in.
+	[Fact]
+	public void SmoothEvensTheSurface()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Run.Tools(5, "smoothicon"), "tap 512 384", "wait 5"));
+			Assert.All(Run.Model.vertices, p => Assert.True(p.magnitude < 0.999f));
+		}
+	}
+
+	// E12: undo steps a sculpt back a frame at a time, redo forward again.
+	[Fact]
+	public void UndoAndRedoStepThroughTheEdits()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, "wait 3", "hold 512 384 4", "wait 2");
+			float sculpted = Run.Model.vertices.Max(p => p.magnitude);
+			run.Template(2, "wait 3", "hold 512 384 4", "wait 2", "click UndoButton", "click UndoButton", "click UndoButton", "click UndoButton", "wait 1");
+			Assert.Equal(1f, Run.Model.vertices.Max(p => p.magnitude), 3);
+			run.Template(2, "wait 3", "hold 512 384 4", "wait 2", "click UndoButton", "click UndoButton", "click UndoButton", "click UndoButton", "click RedoButton", "click RedoButton", "click RedoButton", "click RedoButton", "wait 1");
+			Assert.Equal(sculpted, Run.Model.vertices.Max(p => p.magnitude), 3);
+		}
+	}
+
+	// E25: the UV editor (doUV on) projects, translates and restores the uvs.
+	[Fact]
+	public void UvEditorProjectsMovesAndRestores()
+	{
+		using (Run run = new Run())
+		{
+			run.Inspector = new[] { "Export.doUV=true" };
+			run.Template(2, "wait 3");
+			Vector2[] before = Run.Model.uv;
+			string[] uvPage = { "wait 3", "click fileicon", "wait 10", "key V", "key V", "wait 2" };
+			run.Template(2, Run.Then(uvPage, "click planaruv", "wait 1"));
+			Vector2[] planar = Run.Model.uv;
+			Assert.Equal(0.5f, planar[0].x, 2);
+			Assert.Equal(0f, planar[0].y, 2);
+
+			run.Template(2, Run.Then(uvPage, "drag 900 100 900 450 5", "wait 2", "click Translate", "click plus", "wait 1"));
+			Assert.Equal(before[5].x + 1, Run.Model.uv[5].x, 3);
+
+			run.Template(2, Run.Then(uvPage, "click sphereuv", "click restoreuv", "wait 1"));
+			Assert.Equal(before, Run.Model.uv);
+		}
+	}
+}

@@ -64,12 +64,14 @@ public static class Player
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 	static int I(string s) { return int.Parse(s, CultureInfo.InvariantCulture); }
 
-	// Splits "NAME [N]" where NAME may hold spaces: a last word that is a number is N.
+	// Splits "NAME [N]" where NAME may hold spaces: a last word that is a number is N. A NAME in
+	// double quotes is taken as it stands, so "" names a control without text or texture.
 	static void Named(string kind, string rest)
 	{
 		int n = 1, sp = rest.LastIndexOf(' ');
-		if (sp > 0 && int.TryParse(rest.Substring(sp + 1), NumberStyles.None, CultureInfo.InvariantCulture, out n)) rest = rest.Substring(0, sp);
+		if (sp > 0 && int.TryParse(rest.Substring(sp + 1), NumberStyles.None, CultureInfo.InvariantCulture, out n)) rest = rest.Substring(0, sp).TrimEnd();
 		else n = 1;
+		if (rest.Length >= 2 && rest[0] == '"' && rest[rest.Length - 1] == '"') rest = rest.Substring(1, rest.Length - 2);
 		GUI.Command(kind, rest, n);
 		Frame();
 	}

@@ -208,7 +208,7 @@ public static class Scenes
 		ex.Polybox = Pad("Polybox", 0.5f, 0.5f, 200);
 		ex.Ignorebox = Pad("Ignorebox", 0.1f, 0.5f, 100);
 		ex.UndoBox = Pad("UndoBox", 0.1f, 0.1f, 80);
-		ex.brushtexture = Art.Blanks("brushtexture", 4);
+		ex.brushtexture = new[] { Art.Blank("brushtexture1", 16, 16), Art.Blank("brushtexture2", 16, 16), Art.Blank("brushtexture3", 16, 16), Art.Blank("brushtexture4", 16, 16) };
 		ex.createsph = new[] { Art.Blank("createsph1"), Art.Blank("createsph2"), Art.Blank("createsph3"), Art.Blank("objfiletype") };
 		ex.instimage = Art.Blanks("instimage", 3);
 		ex.rowSize = new Vector2(120, 120);

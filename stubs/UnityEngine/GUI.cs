@@ -50,8 +50,10 @@ namespace UnityEngine
 
 	public class Event
 	{
+		Vector2 screen;
 		public static Event current { get; set; }
-		public Vector2 mousePosition { get; set; }
+		// In the coordinates of the window or scroll view being drawn, as Unity gives it.
+		public Vector2 mousePosition { get { return screen - GUI.Offset(); } set { screen = value + GUI.Offset(); } }
 		public EventType rawType { get; internal set; }
 		public EventType type { get { return rawType; } }
 	}
@@ -114,7 +116,7 @@ namespace UnityEngine
 			return sb.ToString();
 		}
 
-		static Vector2 Offset() { return offsets.Count > 0 ? offsets[offsets.Count - 1] : Vector2.zero; }
+		internal static Vector2 Offset() { return offsets.Count > 0 ? offsets[offsets.Count - 1] : Vector2.zero; }
 
 		static Control Record(string kind, Rect r, string label)
 		{

@@ -57,11 +57,8 @@ namespace UnityEngine
 		}
 
 		public Color GetPixel(int x, int y) { return px[Wrap(y, h) * w + Wrap(x, w)]; }
-		public void SetPixel(int x, int y, Color c)
-		{
-			if (x < 0 || y < 0 || x >= w || y >= h) return;
-			px[y * w + x] = Store(c);
-		}
+		// A point outside the texture wraps or clamps by wrapMode, as GetPixel's does.
+		public void SetPixel(int x, int y, Color c) { px[Wrap(y, h) * w + Wrap(x, w)] = Store(c); }
 
 		public Color GetPixelBilinear(float u, float v)
 		{

@@ -1,0 +1,69 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PaintTests
+{
+	static Texture2D Texture { get { return (Texture2D)Run.Paint.plane.renderer.material.mainTexture; } }
+
+	static Color[] Painted(Texture2D t) { return t.GetPixels().Where(c => c != Color.white).ToArray(); }
+
+	// E13: a touch of the colour brush paints the chosen colour (blue at start) under the finger, as
+	// wide as the brush's width times its size and as strong as its opacity; symmetry paints the
+	// mirrored side too.
+	[Fact]
+	public void ColourBrushPaintsUnderTheFinger()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Run.Tools(3, "Colorpaint"), "tap 512 384"));
+			Color[] full = Painted(Texture);
+			Assert.NotEmpty(full);
+			Assert.All(full, c => Assert.Equal(Color.blue, c));
+
+			string[] brush = Run.Then(Run.Tools(3), "click brushSize", "slide 0.6 1", "slide 0.5 2", "click brushtexture1");
+			run.Template(2, Run.Then(Run.Then(brush, Run.Again("Colorpaint")), "tap 512 384"));
+			Color[] half = Painted(Texture);
+			Assert.True(half.Length > full.Length, half.Length + " > " + full.Length);
+			Assert.All(half, c => Assert.Equal(0.5f, c.r, 2));
+
+			run.Template(2, Run.Then(Run.Tools(3, "Colorpaint"), "click SymmetryIcon", "wait 1", "tap 580 384"));
+			Assert.Equal(2 * full.Length, Painted(Texture).Length);
+		}
+	}
+
+	// E14: the colour window's picker, brightness and hex code set the colour; Apply fills the
+	// object; a hex code shorter than six characters is refused (an exception, logged) and the
+	// colour stays.
+	[Fact]
+	public void ColourWindowSetsTheColourAndFills()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Run.Tools(3, "Changeicon"), "slide 0.5", "wait 1", "show"));
+			Assert.Equal(new Color(0, 0, 0.5f, 1), Run.Export.hsb.ToColor());
+			Assert.Matches("TextField .* 000080", run.Output);
+
+			run.Template(2, Run.Then(Run.Tools(3), "click background(Clone)", "click \"\" 2", "type FF0000", "click Enter", "click Apply", "wait 1"));
+			Assert.Equal(Color.red, Run.Export.colorp);
+			Assert.All(Texture.GetPixels(), c => Assert.Equal(Color.red, c));
+
+			run.Template(2, Run.Then(Run.Tools(3, "Changeicon"), "type FF0", "click Enter", "wait 1"));
+			Assert.Contains("IndexOutOfRangeException", run.Output);
+			Assert.Equal(Color.blue, Run.Export.hsb.ToColor());
+		}
+	}
+
+	// E15: the dropper takes the colour under the finger into the paint colour and the hex text.
+	[Fact]
+	public void DropperReadsTheColourUnderTheFinger()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, Run.Then(Run.Tools(3, "droppericon"), "hold 512 384 2"));
+			Assert.Equal(Color.white, Run.Export.colorp);
+			Assert.Equal("FFFFFF", Run.Export.stringToEdit2);
+		}
+	}
+}

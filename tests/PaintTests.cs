@@ -66,4 +66,42 @@ public class PaintTests
 			Assert.Equal("FFFFFF", Run.Export.stringToEdit2);
 		}
 	}
+
+	// An image of the given colour in the phone's gallery (the gallery stand-in's folder).
+	static void Gallery(Run run, Color c)
+	{
+		Directory.CreateDirectory(run.File("gallery"));
+		Texture2D t = new Texture2D(8, 8);
+		t.SetPixels(Enumerable.Repeat(c, 64).ToArray());
+		File.WriteAllBytes(run.File("gallery/green.png"), t.EncodeToPNG());
+	}
+
+	// The lines that open the colour window on the object and take the gallery's image into the
+	// texture preview.
+	static string[] Picked()
+	{
+		return Run.Then(Run.Tools(3), "click background(Clone)", "wait 1", "click background(Clone) 2", "wait 3");
+	}
+
+	// E16: the gallery's image goes into the texture preview, generatebumpicon makes its normal map,
+	// and Apply puts both on the object.
+	[Fact]
+	public void TextureAndNormalMapGoOnTheObject()
+	{
+		using (Run run = new Run())
+		{
+			Gallery(run, Color.green);
+			run.Template(2, Run.Then(Picked(), "show"));
+			Assert.Contains("[phone] gallery opened", run.Output);
+			Assert.Equal(Color.green, Run.Export.Previewtexturepaint.GetPixel(1, 1));
+
+			run.Template(2, Run.Then(Picked(), "click generatebumpicon", "click \"\" 3", "click Apply", "wait 2"));
+			Assert.Equal(Color.green, Texture.GetPixel(3, 3));
+			statusholder status = Run.Paint.plane.GetComponent<statusholder>();
+			Assert.True(status.bumpy);
+			Color flat = status.generatedNormal.GetPixel(3, 3);
+			Assert.Equal(0.5f, flat.r, 2);
+			Assert.Equal(1f, flat.b, 2);
+		}
+	}
 }

@@ -148,14 +148,16 @@ public static class Scenes
 		return t.gameObject;
 	}
 
-	// A touch control on a GUITexture, at viewport point x y, size pixels wide.
-	static GUITexture Pad(string name, float x, float y, float size)
+	// A touch control on a GUITexture, at viewport point x y, size pixels wide and high.
+	static GUITexture Pad(string name, float x, float y, float size) { return Pad(name, x, y, size, size); }
+
+	static GUITexture Pad(string name, float x, float y, float width, float height)
 	{
 		GameObject go = new GameObject(name, typeof(GUITexture));
 		go.transform.position = new Vector3(x, y, 0);
 		go.transform.localScale = Vector3.zero;
 		go.guiTexture.texture = Art.Blank(name);
-		go.guiTexture.pixelInset = new Rect(-size / 2, -size / 2, size, size);
+		go.guiTexture.pixelInset = new Rect(-width / 2, -height / 2, width, height);
 		return go.guiTexture;
 	}
 
@@ -198,6 +200,11 @@ public static class Scenes
 		board.GetComponent<MeshFilter>().sharedMesh = Art.Plane("sprayboard", 1f, 1);
 		board.renderer.sharedMaterial = new Material(Shader.Find("Transparent/Diffuse")) { name = "sprayboard" };
 		board.renderer.sharedMaterial.mainTexture = Art.Blank("sprayboard", 8, 8);
+		board.AddComponent<MeshCollider>();
+		// On the marker's layer, which the brush rays leave out and the board's own ray hits; its
+		// tag marks it as the source of the pixels that poly painting copies.
+		board.layer = 8;
+		board.tag = "SrcPixel";
 		GameObject cut = new GameObject("cuttool", typeof(MeshFilter), typeof(MeshRenderer));
 		cut.GetComponent<MeshFilter>().sharedMesh = Art.Plane("cuttool", 4f, 1);
 		cut.renderer.sharedMaterial = new Material(Shader.Find("Diffuse")) { name = "cuttool" };
@@ -205,7 +212,8 @@ public static class Scenes
 		ex.loadingText = loading;
 		ex.rebuilder = rebuilder;
 		ex.text = Art.Text("text");
-		ex.Polybox = Pad("Polybox", 0.5f, 0.5f, 200);
+		// Polybox covers the poly painting panel (Export's r2 window), so taps on it paint nothing.
+		ex.Polybox = Pad("Polybox", 0.45f, 0.25f, 512, 230);
 		ex.Ignorebox = Pad("Ignorebox", 0.1f, 0.5f, 100);
 		ex.UndoBox = Pad("UndoBox", 0.1f, 0.1f, 80);
 		ex.brushtexture = new[] { Art.Blank("brushtexture1", 16, 16), Art.Blank("brushtexture2", 16, 16), Art.Blank("brushtexture3", 16, 16), Art.Blank("brushtexture4", 16, 16) };

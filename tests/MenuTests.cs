@@ -82,7 +82,7 @@ public class MenuTests
 	{
 		using (Run run = new Run())
 		{
-			run.Play("FirstTime", "wait 45");
+			run.Play("MainMenu", "click loadicon", "wait 45");
 			string app = PlayerPrefs.GetString("DirPath");
 			File.WriteAllText(Path.Combine(app, "Thor", "junk.obj"), "");
 			run.Play("objexport", "click Thor", "wait 1", "show", "click Thor.obj", "wait 1", "show", "click Yes");
@@ -198,6 +198,7 @@ public class MenuTests
 	{
 		using (Run run = new Run())
 		{
+			run.Play("MainMenu");
 			run.Play("sidescrollselect", "drag 700 400 400 400 32", "wait 40", "tap 900 400", "click texturepreview2");
 			Assert.Equal(2, PlayerPrefs.GetInt("NewScene"));
 			Assert.Equal("Template2", Opened().transform.parent.name);

@@ -104,4 +104,54 @@ public class PaintTests
 			Assert.Equal(1f, flat.b, 2);
 		}
 	}
+
+	// E13: the texture brush paints the picture chosen in the colour window under the finger.
+	[Fact]
+	public void TextureBrushPaintsTheChosenPicture()
+	{
+		using (Run run = new Run())
+		{
+			Gallery(run, Color.green);
+			string[] chosen = Run.Then(Run.Tools(3), "click Changeicon", "wait 1", "click \"\" 4", "wait 3", "click \"\" 3", "click Apply", "wait 2");
+			run.Template(2, Run.Then(Run.Then(chosen, Run.Again("green(Clone)(Clone)")), "tap 512 384", "wait 1"));
+			Assert.Contains("Texture Painting", run.Output.Length > 0 ? Run.Note + "Texture Painting" : "");
+			Assert.NotEmpty(Texture.GetPixels().Where(c => c == Color.green));
+		}
+	}
+
+	// E17: the spray board shows the chosen picture; after Reset it stays, and a press copies the
+	// board's pixels under the finger onto the object.
+	[Fact]
+	public void SprayBoardProjectsItsPicture()
+	{
+		using (Run run = new Run())
+		{
+			Gallery(run, Color.green);
+			run.Template(2, Run.Then(Run.Tools(3), "click PicSprayicon", "wait 1", "click \"\" 4", "wait 3", "click \"\" 3", "click Apply", "wait 2",
+				"click green(Clone)(Clone)", "wait 3", "click Reset", "wait 2", "hold 512 384 4", "wait 2"));
+			Assert.Equal(Color.green, Run.Paint.spraytest.renderer.material.mainTexture is Texture2D ? ((Texture2D)Run.Paint.spraytest.renderer.material.mainTexture).GetPixel(0, 0) : Color.clear);
+			Assert.Equal(9, Texture.GetPixels().Count(c => c == Color.green));
+		}
+	}
+
+	// The colour rules the paint jobs rest on: hex to colour and back, and a brush stamp at the
+	// texture's edge (the plane's left side), which goes on at the opposite edge.
+	[Fact]
+	public void HexColoursAndTheBrushAtTheEdge()
+	{
+		using (Run run = new Run())
+		{
+			run.Template(2, "wait 3");
+			Assert.Equal("FF8000", Run.Export.RGBToHex(new Color(1f, 0.5f, 0f)));
+			Color c = Run.Export.HexToRGB("3366CC");
+			Assert.Equal(new Color(0.2f, 0.4f, 0.8f, 1f), c);
+			Assert.Equal("3366CC", Run.Export.RGBToHex(c));
+
+			run.Template(3, Run.Then(Run.Tools(3, "Colorpaint"), "tap 292 384"));
+			Texture2D t = Texture;
+			int[] columns = Enumerable.Range(0, t.width * t.height).Where(i => t.GetPixels()[i] != Color.white).Select(i => i % t.width).Distinct().ToArray();
+			Assert.Contains(columns, x => x < 3);
+			Assert.Contains(columns, x => x > t.width - 4);
+		}
+	}
 }

@@ -7,8 +7,6 @@ public class TextureScale
 	public static void Bilinear(Texture2D tex, int newWidth, int newHeight)
 	{
 		int w = tex.width, h = tex.height;
-		newWidth = Mathf.Max(1, newWidth);
-		newHeight = Mathf.Max(1, newHeight);
 		Color[] src = tex.GetPixels();
 		Color[] dst = new Color[newWidth * newHeight];
 		float rx = newWidth > 1 ? (w - 1f) / (newWidth - 1f) : 0f, ry = newHeight > 1 ? (h - 1f) / (newHeight - 1f) : 0f;

@@ -100,7 +100,8 @@ namespace UnityEngine
 
 		public bool Resize(int width, int height)
 		{
-			w = Math.Max(1, width); h = Math.Max(1, height);
+			if (width < 1 || height < 1) throw new ArgumentException("Texture has out of range width / height");
+			w = width; h = height;
 			px = new Color[w * h];
 			return true;
 		}

@@ -15,7 +15,7 @@ public static class Player
 	{
 		if (args.Length < 1)
 		{
-			Console.Error.WriteLine("usage: player SCENE [--data DIR] [--set Script.field=value ...] < input.txt");
+			Console.Error.WriteLine("usage: player SCENE [--data DIR] [--platform NAME] [--set Script.field=value ...] < input.txt");
 			return 2;
 		}
 		string data = "playerdata";
@@ -24,6 +24,7 @@ public static class Player
 		{
 			if (args[i] == "--data") data = args[i + 1];
 			if (args[i] == "--set") inspector.Add(args[i + 1]);
+			if (args[i] == "--platform") inspector.Add("platform=" + args[i + 1]);
 		}
 		return Run(args[0], data, ReadLines(Console.In), Console.Out, inspector.ToArray());
 	}
@@ -39,7 +40,9 @@ public static class Player
 	{
 		Engine.Out = output;
 		Engine.Reset(dataFolder);
-		Scenes.Register(inspector);
+		foreach (string item in inspector)
+			if (item.StartsWith("platform=")) Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), item.Substring(9));
+		Scenes.Register(Array.FindAll(inspector, item => !item.StartsWith("platform=")));
 		if (!Engine.HasScene(scene))
 		{
 			output.WriteLine("Unknown scene '" + scene + "'. Scenes: " + string.Join(", ", Scenes.Names));

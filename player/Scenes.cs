@@ -252,6 +252,9 @@ public static class Scenes
 		pv.startmesh[3] = Model("Template3", templates[2]);
 		pv.startmesh[4] = Model("Template4", Art.Box("Body", new Vector3(1f, 1.5f, 0.6f)), templates[3]);
 		pv.basemesh = new[] { Model("BaseBox", Art.Box("Box", Vector3.one)), Model("BaseSphere", Art.Sphere("Sphere", 1f, 8, 12)), Model("BasePlane", Art.Plane("Plane", 2f, 8)), null };
+		tex.rowSize = new Vector2(300, 40);
+		tex.windowMargin = new Vector2(10, 10);
+		tex.listMargin = new Vector2(10, 10);
 		tex.velocity = Art.Text("velocity");
 		tex.gtext = Art.Text("gtext");
 

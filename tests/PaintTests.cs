@@ -33,8 +33,8 @@ public class PaintTests
 		}
 	}
 
-	// E14: the colour window's picker, brightness and hex code set the colour; Apply fills the
-	// object; a hex code shorter than six characters is refused (an exception, logged) and the
+	// E14: the colour window's brightness, picker (a blank placeholder image: white) and hex code
+	// set the colour; Apply fills the object; a hex code shorter than six characters is refused (an exception, logged) and the
 	// colour stays.
 	[Fact]
 	public void ColourWindowSetsTheColourAndFills()
@@ -44,6 +44,10 @@ public class PaintTests
 			run.Template(2, Run.Then(Run.Tools(3, "Changeicon"), "slide 0.5", "wait 1", "show"));
 			Assert.Equal(new Color(0, 0, 0.5f, 1), Run.Export.hsb.ToColor());
 			Assert.Matches("TextField .* 000080", run.Output);
+
+			run.Template(2, Run.Then(Run.Tools(3, "Changeicon"), "tap 400 668", "click colorPicker", "wait 1"));
+			Assert.Equal(Color.white, Run.Export.hsb.ToColor());
+			Assert.Equal("FFFFFF", Run.Export.stringToEdit2);
 
 			run.Template(2, Run.Then(Run.Tools(3), "click background(Clone)", "click \"\" 2", "type FF0000", "click Enter", "click Apply", "wait 1"));
 			Assert.Equal(Color.red, Run.Export.colorp);
@@ -152,6 +156,27 @@ public class PaintTests
 			int[] columns = Enumerable.Range(0, t.width * t.height).Where(i => t.GetPixels()[i] != Color.white).Select(i => i % t.width).Distinct().ToArray();
 			Assert.Contains(columns, x => x < 3);
 			Assert.Contains(columns, x => x > t.width - 4);
+		}
+	}
+
+	// E16 off the phone: the texture list shows the Default folder's images; a tap on one loads it
+	// into the texture preview.
+	[Fact]
+	public void TextureListLoadsAnImageOfTheAppFolder()
+	{
+		using (Run run = new Run())
+		{
+			run.Play("MainMenu");
+			Directory.CreateDirectory(run.File("app"));
+			PlayerPrefs.SetString("Default", run.File("app"));
+			Texture2D t = new Texture2D(4, 4);
+			t.SetPixels(Enumerable.Repeat(Color.red, 16).ToArray());
+			File.WriteAllBytes(run.File("app/red.png"), t.EncodeToPNG());
+			run.Inspector = new[] { "platform=WindowsPlayer" };
+			PlayerPrefs.SetInt("NewScene", 2);
+			run.Play("objexportdata", Run.Then(Run.Tools(3), "click Changeicon", "wait 1", "click \"\" 4", "wait 3", "show", "click red.png", "wait 2"));
+			Assert.Contains("Window (0,0,1024,768) Select Texture", run.Output);
+			Assert.Equal(Color.red, Run.Export.Previewtexturepaint.GetPixel(0, 0));
 		}
 	}
 }

@@ -104,7 +104,9 @@ namespace UnityEngine.StandIn
 
 		public static void LogException(Exception e)
 		{
-			string where = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+			// The innermost frame outside the .NET library: where the script's code failed.
+			string[] frames = e.StackTrace == null ? new string[0] : e.StackTrace.Split('\n');
+			string where = frames.Select(f => f.Trim()).FirstOrDefault(f => !f.StartsWith("at System.")) ?? "";
 			Log(e.GetType().Name + ": " + e.Message + " " + where);
 		}
 
@@ -207,11 +209,10 @@ namespace UnityEngine.StandIn
 				if (mb && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, message);
 		}
 
-		// One frame of the player loop, after the player has set this frame's input.
-		public static void Frame()
+		// Start for the scripts that are enabled and have not started: before their first Update,
+		// LateUpdate or OnGUI, whichever comes first.
+		static void StartNew()
 		{
-			Time.BeginFrame();
-			MouseEvents();
 			foreach (MonoBehaviour mb in Scripts())
 			{
 				if (mb.started || !mb) continue;
@@ -220,11 +221,21 @@ namespace UnityEngine.StandIn
 				object r = Call(mb, "Start");
 				if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
 			}
+		}
+
+		// One frame of the player loop, after the player has set this frame's input.
+		public static void Frame()
+		{
+			Time.BeginFrame();
+			MouseEvents();
+			StartNew();
 			Each("Update");
 			RunCoroutines(false);
+			StartNew();
 			Each("LateUpdate");
 			foreach (MonoBehaviour mb in Scripts())
 				if (mb.GetComponent<Camera>() != null && mb.GetComponent<Camera>().enabled) Call(mb, "OnPostRender");
+			StartNew();
 			GUI.BeginFrame();
 			Each("OnGUI");
 			GUI.EndFrame();

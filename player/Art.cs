@@ -90,6 +90,16 @@ public static class Art
 		return Grid(name, v, uv, rings, segments);
 	}
 
+	// The mesh with its vertices moved by offset, as a part placed off its model's origin is.
+	public static Mesh Moved(Mesh m, Vector3 offset)
+	{
+		Vector3[] v = m.vertices;
+		for (int i = 0; i < v.Length; i++) v[i] += offset;
+		m.vertices = v;
+		m.RecalculateBounds();
+		return m;
+	}
+
 	// A flat square of the given size in the x-y plane, cells by cells, facing -z (the camera).
 	public static Mesh Plane(string name, float size, int cells)
 	{

@@ -244,7 +244,7 @@ public static class Scenes
 		pv.background = Art.Blank("background", 64, 64);
 		// startmesh[0] stands for NewScene 0, which loads no template.
 		// The sphere has the 500 vertices or more that the triangle tools work on.
-		Mesh[] templates = { Art.Box("Box", Vector3.one), Art.Sphere("Sphere", 1f, 20, 30), Art.Plane("Plane", 2f, 8), Art.Sphere("Head", 0.5f, 6, 8) };
+		Mesh[] templates = { Art.Box("Box", Vector3.one), Art.Sphere("Sphere", 1f, 20, 30), Art.Plane("Plane", 2f, 8), Art.Moved(Art.Sphere("Head", 0.5f, 6, 8), new Vector3(0, 1.25f, 0)) };
 		pv.startmesh = new GameObject[Templates + 1];
 		pv.startmesh[0] = Model("Template0", Art.Box("Box", Vector3.one));
 		pv.startmesh[1] = Model("Template1", templates[0]);

@@ -15,6 +15,7 @@ public static class Scenes
 		{ "FirstTime", FirstTime },
 		{ "objexport", ObjExport },
 		{ "objexportdata", Editor },
+		{ "Demos", Demos },
 	};
 
 	public static IEnumerable<string> Names { get { return all.Keys; } }
@@ -272,5 +273,79 @@ public static class Scenes
 		tex.enabled = false;
 		SerializeAll();
 		cam.SetActive(true);
+	}
+
+	// An object at position with a generated mesh, a material showing a blank texture, and a
+	// collider when the demo casts rays at it.
+	static GameObject Shape(string name, Mesh mesh, Vector3 position, bool collider)
+	{
+		GameObject go = Art.Part(name, mesh, null, position);
+		if (collider) go.AddComponent<MeshCollider>();
+		return go;
+	}
+
+	// The scripts the author kept, each on an object of its own, laid out so that the ones that
+	// take touches sit apart on the screen: the paint target top left, the spinner top right, the
+	// handle grid in the middle, the dragged plane at the bottom.
+	static void Demos()
+	{
+		GameObject cam = Camera();
+		cam.transform.position = new Vector3(0, 0, -10);
+		PaintVertices editorPlane = cam.AddComponent<PaintVertices>();
+		editorPlane.enabled = false;
+		editorPlane.plane = Shape("VertPlane", Art.Plane("VertPlane", 2f, 1), new Vector3(-4, -3.5f, 0), false);
+		colorpicker picker = cam.AddComponent<colorpicker>();
+		picker.colorPicker = Art.Blank("colorPicker", 256, 256);
+		picker.guitext = Art.Text("guitext");
+		mVertexPaint1 painter = cam.AddComponent<mVertexPaint1>();
+		painter.targetobj = Shape("PaintTarget", Art.Box("PaintTarget", Vector3.one * 2), new Vector3(-4, 2.5f, 0), true).transform;
+
+		Example1 reader = new GameObject("Example1").AddComponent<Example1>();
+		reader.objFile = new TextAsset("g Wedge\nv 6 -4 0\nv 7 -4 0\nv 6 -3 0\nv 7 -3 1\nf 1 3 2\nf 2 3 4\n") { name = "objFile" };
+		reader.defaultMaterial = new Material(Shader.Find("Diffuse")) { name = "defaultMaterial" };
+		reader.loadingText = TextObject("loadingText", 0.4f, 0.5f);
+
+		GameObject combiner = new GameObject("Combiner");
+		combiner.AddComponent<combine>();
+		combiner.transform.position = new Vector3(-6, 0, 0);
+		Art.Part("CombinedA", Art.Box("CombinedA", Vector3.one * 0.5f), combiner.transform, new Vector3(0, 0.5f, 0));
+		Art.Part("CombinedB", Art.Box("CombinedB", Vector3.one * 0.5f), combiner.transform, new Vector3(0, -0.5f, 0));
+
+		Shape("Gradient", Art.Plane("Gradient", 1f, 2), new Vector3(6, 0, 0), false).AddComponent<colorchange>();
+
+		VertexDragger dragger = new GameObject("VertexDragger").AddComponent<VertexDragger>();
+		// A plane in its local x-z (corner 0 the largest, the last the smallest), turned to face the
+		// camera at the bottom of the screen.
+		Mesh flat = Art.Plane("DragPlane", 4f, 4);
+		Vector3[] v = flat.vertices;
+		for (int i = 0; i < v.Length; i++) v[i] = new Vector3(-v[i].x, 0, -v[i].y);
+		flat.vertices = v;
+		GameObject dragPlane = Shape("DragPlane", flat, new Vector3(0, -3.5f, 0), false);
+		dragPlane.transform.rotation = Quaternion.Euler(-90, 0, 0);
+		dragger.planeObj = dragPlane.transform;
+
+		GameObject grid = Shape("HandleGrid", Art.Plane("HandleGrid", 2f, 3), Vector3.zero, true);
+		grid.tag = "Target";
+		newvertmove grabber = grid.AddComponent<newvertmove>();
+		grabber.handleparent = new GameObject("handleparent");
+		grabber.defaultMaterial = new Material(Shader.Find("Diffuse")) { name = "defaultMaterial" };
+		grabber.verthandle = Art.Box("verthandle", Vector3.one);
+		new GameObject("PlaneHandle").AddComponent<vertscriptPlane>().transform.position = new Vector3(-3, -3, 0);
+
+		Shape("Extruder", Art.Plane("Extruder", 1f, 2), new Vector3(6, 3, 0), false).AddComponent<testthreaded>();
+
+		changebumpmap bump = Shape("Bumpy", Art.Box("Bumpy", Vector3.one), new Vector3(6, -2, 0), false).AddComponent<changebumpmap>();
+		bump.bumpy = true;
+		bump.tiling = true;
+		bump.scaleX = bump.scaleY = 2;
+
+		new GameObject("Mover").AddComponent<move>();
+		new GameObject("TouchMover").AddComponent<touchMovement>();
+		new GameObject("OffsetMover").AddComponent<offsetmove>();
+		Shape("Spinner", Art.Box("Spinner", Vector3.one * 2), new Vector3(4, 2.5f, 0), true).AddComponent<RotateThrow>();
+		new GameObject("WaveLine").AddComponent<WaveLine>();
+		new GameObject("buildamesh").AddComponent<buildamesh>();
+		new GameObject("Dragwindow").AddComponent<Dragwindow>();
+		new GameObject("objholder").AddComponent<objholder>();
 	}
 }

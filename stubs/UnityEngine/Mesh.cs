@@ -142,12 +142,13 @@ namespace UnityEngine
 		Mesh shared;
 		bool own;
 		public Mesh sharedMesh { get { return shared; } set { shared = value; own = false; } }
-		// The object's own copy of the mesh, made at the first use.
+		// The object's own copy of the mesh, made at the first use (an empty mesh when it has none).
 		public Mesh mesh
 		{
 			get
 			{
-				if (!own && shared)
+				if (!shared) { shared = new Mesh(); own = true; }
+				if (!own)
 				{
 					Mesh copy = (Mesh)shared.Copy();
 					copy.name = shared.name + " Instance";

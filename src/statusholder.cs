@@ -41,7 +41,7 @@ public class statusholder : MonoBehaviour {
 
 	List<State> undo = new List<State>();
 	List<State> redo = new List<State>();
-	public int maxStates = 20;
+	const int maxStates = 20;
 
 	public virtual void Start () {
 		if (origUV == null || origUV.Length == 0) origUV = GetComponent<MeshFilter>().mesh.uv;
@@ -120,7 +120,7 @@ public class statusholder : MonoBehaviour {
 		}
 	}
 
-	public virtual bool Undo () {
+	bool Undo () {
 		if (undo.Count == 0) return false;
 		State s = undo[undo.Count - 1];
 		undo.RemoveAt(undo.Count - 1);
@@ -129,7 +129,7 @@ public class statusholder : MonoBehaviour {
 		return true;
 	}
 
-	public virtual bool Redo () {
+	bool Redo () {
 		if (redo.Count == 0) return false;
 		State s = redo[redo.Count - 1];
 		redo.RemoveAt(redo.Count - 1);
@@ -139,7 +139,7 @@ public class statusholder : MonoBehaviour {
 	}
 
 	// The part's texture as a PNG named after it, in the Default folder.
-	public virtual void SaveTexture () {
+	void SaveTexture () {
 		Texture2D tex = renderer.material.mainTexture as Texture2D;
 		string folder = PlayerPrefs.GetString("Default");
 		if (!tex || string.IsNullOrEmpty(folder)) return;

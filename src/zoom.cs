@@ -14,9 +14,9 @@ public class zoom : MonoBehaviour {
 	public float ydis;
 	public float distanceCurrent = 10;
 	public float newtarget = 10;
-	public float rotateSpeed = 0.3f;
-	public float panSpeed = 0.002f;
-	public float pinchSpeed = 0.01f;
+	const float rotateSpeed = 0.3f;
+	const float panSpeed = 0.002f;
+	const float pinchSpeed = 0.01f;
 
 	float distanceVelocity;
 

@@ -42,9 +42,12 @@ public class statusholder : MonoBehaviour {
 	List<State> undo = new List<State>();
 	List<State> redo = new List<State>();
 	const int maxStates = 20;
+	// The texture as the last backup saw it: the state that the next texture backup's change left.
+	State lastTexture;
 
 	public virtual void Start () {
 		if (origUV == null || origUV.Length == 0) origUV = GetComponent<MeshFilter>().mesh.uv;
+		lastTexture = TextureState();
 	}
 
 	Transform Posed () {
@@ -82,10 +85,13 @@ public class statusholder : MonoBehaviour {
 		Push(PoseState());
 	}
 
-	// Keeps the texture as it is now; with Texture AutoSave on, it is also saved as a PNG.
+	// Called after a paint stroke: keeps the texture as it was before the stroke, so that Undo can
+	// go back to it. With Texture AutoSave on, the painted texture is also saved as a PNG.
 	public virtual IEnumerator backuptexture () {
 		yield return new WaitForEndOfFrame();
-		Push(TextureState());
+		State now = TextureState();
+		if (lastTexture != null && now != null) Push(lastTexture);
+		lastTexture = now;
 		if (PlayerPrefs.GetInt("AutoSave") > 0) SaveTexture();
 	}
 
@@ -108,6 +114,7 @@ public class statusholder : MonoBehaviour {
 			if (tex.width != s.width || tex.height != s.height) tex.Resize(s.width, s.height);
 			tex.SetPixels(s.pixels);
 			tex.Apply();
+			lastTexture = s;
 		} else {
 			Mesh m = GetComponent<MeshFilter>().mesh;
 			m.Clear();

@@ -123,7 +123,8 @@ public class MeshToolTests
 		}
 	}
 
-	// E12: undo steps a sculpt back a frame at a time, redo forward again.
+	// E12: undo steps a sculpt back a frame at a time, redo forward again; a move of the object and a
+	// paint stroke (kept when Texture AutoSave is on) are undone too.
 	[Fact]
 	public void UndoAndRedoStepThroughTheEdits()
 	{
@@ -135,6 +136,19 @@ public class MeshToolTests
 			Assert.Equal(1f, Run.Model.vertices.Max(p => p.magnitude), 3);
 			run.Template(2, "wait 3", "hold 512 384 4", "wait 2", "click UndoButton", "click UndoButton", "click UndoButton", "click UndoButton", "click RedoButton", "click RedoButton", "click RedoButton", "click RedoButton", "wait 1");
 			Assert.Equal(sculpted, Run.Model.vertices.Max(p => p.magnitude), 3);
+
+			string[] moved = Run.Then(Run.Tools(4, "Moveicon"), "hold 512 384 3", "drag 512 384 700 384 8", "wait 2");
+			run.Template(1, moved);
+			float x = Run.Paint.plane.transform.parent.position.x;
+			run.Template(1, Run.Then(moved, Enumerable.Repeat("click UndoButton", 12).ToArray()));
+			Assert.True(x > 0.5f && Run.Paint.plane.transform.parent.position.x == 0, x + " " + Run.Paint.plane.transform.parent.position.x);
+
+			PlayerPrefs.SetInt("AutoSave", 1);
+			run.Template(2, Run.Then(Run.Tools(3, "Colorpaint"), "tap 512 384", "wait 2"));
+			Texture2D painted = (Texture2D)Run.Paint.plane.renderer.material.mainTexture;
+			Assert.Contains(painted.GetPixels(), c => c == Color.blue);
+			run.Template(2, Run.Then(Run.Tools(3, "Colorpaint"), "tap 512 384", "wait 2", "click UndoButton", "wait 1"));
+			Assert.All(((Texture2D)Run.Paint.plane.renderer.material.mainTexture).GetPixels(), c => Assert.Equal(Color.white, c));
 		}
 	}
 

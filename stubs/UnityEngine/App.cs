@@ -26,8 +26,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; }
 		public static string dataPath { get { return Folder("Data"); } }
 		public static string persistentDataPath { get { return Folder("persistent"); } }
-		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
-		public static bool isPlaying { get { return true; } }
 
 		internal static void Reset(string folder)
 		{
@@ -77,8 +75,6 @@ namespace UnityEngine
 		public static float time { get { return frames * Step; } }
 		public static float deltaTime { get { return Step; } }
 		public static float smoothDeltaTime { get { return Step; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static int frameCount { get { return frames; } }
 		internal static void Reset() { frames = 0; }
 		internal static void BeginFrame() { frames++; }
 	}
@@ -86,8 +82,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	// Kept in prefs.txt in the player's data folder, one "kind key value" line each, written at
@@ -142,11 +136,9 @@ namespace UnityEngine
 		public static float GetFloat(string key, float def) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : def; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string def) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : def; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void SetInt(string key, int value) { values[key] = value; Save(); }
 		public static void SetFloat(string key, float value) { values[key] = value; Save(); }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; Save(); }
-		public static void DeleteKey(string key) { values.Remove(key); Save(); }
 		public static void DeleteAll() { values.Clear(); Save(); }
 	}
 
@@ -163,7 +155,6 @@ namespace UnityEngine
 		internal List<Tuple<string, byte[], string, string>> parts = new List<Tuple<string, byte[], string, string>>();
 		public void AddField(string fieldName, string value) { parts.Add(Tuple.Create(fieldName, Encoding.UTF8.GetBytes(value ?? ""), (string)null, (string)null)); }
 		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { parts.Add(Tuple.Create(fieldName, contents, fileName, mimeType)); }
-		public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, "file.dat", "application/octet-stream"); }
 
 		internal HttpContent Content()
 		{
@@ -189,12 +180,10 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		byte[] data;
 		string err;
-		public string url { get; private set; }
 
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			try
 			{
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
@@ -219,7 +208,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public string error { get { return err; } }
 		public byte[] bytes { get { return data; } }
 		public string text { get { return Encoding.UTF8.GetString(data); } }

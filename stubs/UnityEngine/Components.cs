@@ -8,10 +8,8 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, orthographicSize = 5f;
 		public bool orthographic;
-		public Color backgroundColor = Color.black;
-		public int cullingMask = -1;
 
 		// The enabled camera of an active object tagged MainCamera.
 		public static Camera main
@@ -66,30 +64,20 @@ namespace UnityEngine
 			return new Vector3((nx + 1f) * 0.5f * Screen.width, (ny + 1f) * 0.5f * Screen.height, z);
 		}
 
-		public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-		public Vector3 WorldToViewportPoint(Vector3 p) { return ScreenToViewportPoint(WorldToScreenPoint(p)); }
 	}
 
-	public enum LightType { Spot = 0, Directional = 1, Point = 2 }
-	public class Light : Behaviour
-	{
-		public Color color = Color.white;
-		public float intensity = 1f;
-		public LightType type = LightType.Directional;
-	}
+
+
+	public class Light : Behaviour { }
 
 	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, loop;
-		public float volume = 1f;
+		public bool mute;
 		public void PlayOneShot(AudioClip clip) { }
-		public void Play() { }
 		public void Stop() { }
 	}
-
-	public class Font : Object { }
 
 	public class GUIElement : Behaviour
 	{
@@ -104,7 +92,6 @@ namespace UnityEngine
 		public string text = "";
 		public int fontSize { get; set; }
 		public Material material { get; set; }
-		public Font font { get; set; }
 		public Vector2 pixelOffset { get; set; }
 		internal override Rect ScreenRect()
 		{
@@ -154,9 +141,6 @@ namespace UnityEngine
 		public static void Begin(int mode) { current.Clear(); }
 		public static void End() { Drawn = new List<Vector3>(current); }
 		public static void Vertex3(float x, float y, float z) { current.Add(new Vector3(x, y, z)); }
-		public static void Vertex(Vector3 v) { current.Add(v); }
 		public static void Color(UnityEngine.Color c) { CurrentColor = c; }
-		public static void PushMatrix() { }
-		public static void PopMatrix() { }
 	}
 }

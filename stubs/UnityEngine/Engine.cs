@@ -148,18 +148,6 @@ namespace UnityEngine.StandIn
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine c in coroutines) if (c.owner == owner) c.done = true;
-		}
-
-		static IEnumerator InvokeAfter(MonoBehaviour mb, string method, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Call(mb, method);
-		}
-		internal static void InvokeLater(MonoBehaviour mb, string method, float time) { StartCoroutine(mb, InvokeAfter(mb, method, time)); }
-
 		static void Step(Coroutine c)
 		{
 			try

@@ -11,7 +11,6 @@ namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
 	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
-	public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
 	public class ScriptableObject : Object { }
 
@@ -25,7 +24,6 @@ namespace UnityEngine
 	{
 		public int fontSize { get; set; }
 		public bool wordWrap { get; set; }
-		public TextAnchor alignment { get; set; }
 		public GUIStyleState normal { get; set; }
 		public GUIStyleState hover { get; set; }
 		public GUIStyleState onHover { get; set; }
@@ -38,13 +36,12 @@ namespace UnityEngine
 		public GUIStyle button { get; set; }
 		public GUIStyle label { get; set; }
 		public GUIStyle textArea { get; set; }
-		public GUIStyle textField { get; set; }
 		public GUIStyle toggle { get; set; }
 		public GUIStyle window { get; set; }
 		public GUISkin()
 		{
 			box = new GUIStyle(); button = new GUIStyle(); label = new GUIStyle(); textArea = new GUIStyle();
-			textField = new GUIStyle(); toggle = new GUIStyle(); window = new GUIStyle();
+			toggle = new GUIStyle(); window = new GUIStyle();
 		}
 	}
 
@@ -55,7 +52,6 @@ namespace UnityEngine
 		// In the coordinates of the window or scroll view being drawn, as Unity gives it.
 		public Vector2 mousePosition { get { return screen - GUI.Offset(); } set { screen = value + GUI.Offset(); } }
 		public EventType rawType { get; internal set; }
-		public EventType type { get { return rawType; } }
 	}
 
 	public static class GUI
@@ -75,7 +71,6 @@ namespace UnityEngine
 
 		public static Color color = Color.white, contentColor = Color.white, backgroundColor = Color.white;
 		public static bool enabled = true;
-		public static int depth;
 
 		public static GUISkin skin
 		{

@@ -34,7 +34,6 @@ namespace UnityEngine
 		static Vector2 mouseDelta;
 		static bool held, down, up;
 
-		public static bool multiTouchEnabled { get; set; }
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
@@ -65,7 +64,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return keysDown.Contains(KeyName(name)); }
 		public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
 		public static bool GetKey(string name) { return GetKeyDown(name); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 
 		public static float GetAxis(string axisName)
 		{

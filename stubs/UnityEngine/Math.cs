@@ -117,7 +117,6 @@ namespace UnityEngine
 			}
 			return AngleAxis((float)Math.Acos(Mathf.Clamp(d, -1f, 1f)) * Mathf.Rad2Deg, axis);
 		}
-		public static Quaternion FromToRotation(Vector3 a, Vector3 b) { return FromTo(a, b); }
 
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
@@ -248,12 +247,6 @@ namespace UnityEngine
 				this[2, 0] * v.x + this[2, 1] * v.y + this[2, 2] * v.z);
 		}
 
-		public Vector3 MultiplyPoint(Vector3 v)
-		{
-			Vector3 p = MultiplyPoint3x4(v);
-			float w = this[3, 0] * v.x + this[3, 1] * v.y + this[3, 2] * v.z + this[3, 3];
-			return Math.Abs(w) > 1e-12f ? p / w : p;
-		}
 
 		public Matrix4x4 inverse
 		{
@@ -312,7 +305,6 @@ namespace UnityEngine
 		// Unity rounds halves to the even number.
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
@@ -393,7 +385,6 @@ namespace UnityEngine
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 		public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
 	}
 
 	public struct Ray

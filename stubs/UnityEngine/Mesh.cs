@@ -77,9 +77,6 @@ namespace UnityEngine
 				tri = (int[])value.Clone();
 			}
 		}
-		public int[] GetTriangles(int submesh) { return triangles; }
-		public void SetTriangles(int[] triangles, int submesh) { this.triangles = triangles; }
-		public int subMeshCount { get { return 1; } set { } }
 
 		public Bounds bounds { get { return b; } set { b = value; } }
 
@@ -186,8 +183,6 @@ namespace UnityEngine
 			}
 			set { shared = value; own = true; }
 		}
-		public Material[] materials { get { return material != null ? new[] { material } : new Material[0]; } set { material = value.Length > 0 ? value[0] : null; } }
-		public Material[] sharedMaterials { get { return shared != null ? new[] { shared } : new Material[0]; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
 		internal override void CopiedFrom(Component original) { own = false; }
 	}
 
@@ -196,7 +191,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger { get; set; }
 		internal virtual bool Cast(Ray ray, float maxDistance, out RaycastHit hit) { hit = new RaycastHit(); return false; }
 	}
 
@@ -219,8 +213,6 @@ namespace UnityEngine
 				uv = value ? value.uv : new Vector2[0];
 			}
 		}
-		public bool convex { get; set; }
-		public bool smoothSphereCollisions { get; set; }
 
 		internal override void OnAdded()
 		{

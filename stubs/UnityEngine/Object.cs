@@ -37,7 +37,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.DestroyLater(obj); }
 		public static void DestroyImmediate(Object obj) { if (obj) obj.DestroyNow(); }
-		public static void DontDestroyOnLoad(Object obj) { }
 
 		// Frees the object now; GameObjects and components override this to leave the scene.
 		internal virtual void DestroyNow() { destroyed = true; }
@@ -84,11 +83,6 @@ namespace UnityEngine
 			return (Object[])arr;
 		}
 
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -105,7 +99,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
 		public GameObject(string name, params Type[] types)
 		{
@@ -150,7 +143,6 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
 
 		public Component GetComponent(Type type)
 		{
@@ -185,8 +177,6 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Trim('/').Split('/');
@@ -205,18 +195,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.Objects.Where(g => g && g.activeInHierarchy && g.tag == tag).ToArray();
 		}
-
-		public void SendMessage(string method) { foreach (Component c in components.ToArray()) if (c is MonoBehaviour) Engine.Call((MonoBehaviour)c, method); }
 
 		internal override void DestroyNow()
 		{
@@ -298,7 +280,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return go.guiText; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public Light light { get { return go.light; } }
-		public void SendMessage(string method) { go.SendMessage(method); }
 	}
 
 	public class Behaviour : Component
@@ -328,12 +309,5 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
-			return StartCoroutine((IEnumerator)m.Invoke(this, null));
-		}
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-		public void Invoke(string methodName, float time) { Engine.InvokeLater(this, methodName, time); }
 	}
 }

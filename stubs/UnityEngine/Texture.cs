@@ -10,7 +10,6 @@ namespace UnityEngine
 {
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
 
 	public class Texture : Object
 	{
@@ -18,7 +17,6 @@ namespace UnityEngine
 		public virtual int width { get { return w; } set { w = value; } }
 		public virtual int height { get { return h; } set { h = value; } }
 		public TextureWrapMode wrapMode { get; set; }
-		public FilterMode filterMode { get; set; }
 	}
 
 	public class Texture2D : Texture
@@ -71,7 +69,6 @@ namespace UnityEngine
 		}
 
 		public Color[] GetPixels() { return (Color[])px.Clone(); }
-		public Color[] GetPixels(int miplevel) { return GetPixels(); }
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
 			if (x < 0 || y < 0 || blockWidth < 0 || blockHeight < 0 || x + blockWidth > w || y + blockHeight > h)
@@ -83,7 +80,6 @@ namespace UnityEngine
 		}
 
 		public void SetPixels(Color[] colors) { SetPixels(0, 0, w, h, colors); }
-		public void SetPixels(Color[] colors, int miplevel) { SetPixels(colors); }
 		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors) { SetPixels(x, y, blockWidth, blockHeight, colors, 0); }
 		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors, int miplevel)
 		{
@@ -96,7 +92,6 @@ namespace UnityEngine
 		}
 
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 
 		public bool Resize(int width, int height)
 		{
@@ -105,7 +100,6 @@ namespace UnityEngine
 			px = new Color[w * h];
 			return true;
 		}
-		public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
 
 		// There is no renderer: the frame that ReadPixels reads is blank (opaque black).
 		public void ReadPixels(Rect source, int destX, int destY)
@@ -113,7 +107,6 @@ namespace UnityEngine
 			for (int j = 0; j < (int)source.height; j++)
 				for (int i = 0; i < (int)source.width; i++) SetPixel(destX + i, destY + j, Color.black);
 		}
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { ReadPixels(source, destX, destY); }
 
 		public bool LoadImage(byte[] data)
 		{

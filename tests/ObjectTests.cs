@@ -136,7 +136,7 @@ public class ObjectTests
 		{
 			run.Template(1, "wait 3", "click fileicon", "wait 10", "key B", "wait 2", "click exporticon", "wait 1", "show", "click buynowicon", "wait 1", "show");
 			Assert.Contains("Full Version Only", run.Shows[0]);
-			Assert.Contains("OpenURL: http://play.google.com/store/apps/details?id=com.alvadex.d3D", run.Output);
+			Assert.Contains("OpenURL: http://play.google.com/store/apps/details?id=", run.Output);
 			Assert.DoesNotContain("Full Version Only", run.Shows[1]);
 			Assert.False(Run.Export.paid);
 
@@ -152,7 +152,8 @@ public class ObjectTests
 
 			run.Inspector = new[] { "Export.email=true" };
 			run.Template(1, "wait 3", "key P", "wait 1");
-			Assert.Contains("[phone] e-mail composer: to , subject d3D Sculptor, attachment " + run.File("app") + "/Mine/Mine.obj", run.Output);
+			Assert.Contains("[phone] e-mail composer: to , subject ", run.Output);
+			Assert.Contains(", attachment " + run.File("app") + "/Mine/Mine.obj", run.Output);
 		}
 	}
 

@@ -81,10 +81,12 @@ public static class Player
 
 	static void Frame() { if (!Engine.QuitRequested) Engine.Frame(); }
 
-	static void Finger(Vector2 p, TouchPhase phase)
+	static void Finger(Vector2 p, TouchPhase phase) { Fingers(phase, p); }
+
+	static void Fingers(TouchPhase phase, params Vector2[] p)
 	{
 		if (Engine.QuitRequested) return;
-		Input.SetFinger(p, phase);
+		Input.SetFingers(phase, p);
 		Engine.Frame();
 	}
 
@@ -128,6 +130,17 @@ public static class Player
 				Finger(p1, TouchPhase.Began);
 				for (int i = 1; i <= moves; i++) Finger(p1 + (p2 - p1) * ((float)i / moves), TouchPhase.Moved);
 				Finger(p2, TouchPhase.Ended);
+				break;
+			}
+			case "drag2":
+			{
+				// Two fingers: the first from X1 Y1 to X2 Y2, the second from X3 Y3 to X4 Y4.
+				Vector2 a1 = new Vector2(F(a[0]), F(a[1])), a2 = new Vector2(F(a[2]), F(a[3]));
+				Vector2 b1 = new Vector2(F(a[4]), F(a[5])), b2 = new Vector2(F(a[6]), F(a[7]));
+				int moves = Math.Max(1, I(a[8]) - 2);
+				Fingers(TouchPhase.Began, a1, b1);
+				for (int i = 1; i <= moves; i++) Fingers(TouchPhase.Moved, a1 + (a2 - a1) * ((float)i / moves), b1 + (b2 - b1) * ((float)i / moves));
+				Fingers(TouchPhase.Ended, a2, b2);
 				break;
 			}
 			case "show":

@@ -49,7 +49,7 @@ public class EditorTests
 	}
 
 	// E3: the axis lock, gizmo and symmetry toggles; the gizmo's GL lines and handles follow the
-	// selected part.
+	// selected part; the camera zooms, pans and turns with two fingers.
 	[Fact]
 	public void ViewTogglesSetTheLockAndGizmo()
 	{
@@ -63,6 +63,18 @@ public class EditorTests
 			LineRenderer handle = GameObject.Find("linerengizmo y").GetComponent<LineRenderer>();
 			Assert.True(handle.enabled);
 			Assert.Equal(new Vector3(0, 3, 0), handle.positions[1]);
+
+			// Two fingers: apart zooms in, together pans, and with the rotate toggle on turns the
+			// camera round the model; Reset clears the pan and the turn.
+			run.Editor("drag2 400 384 300 384 600 384 700 384 8", "wait 20");
+			float near = Camera.main.GetComponent<zoom>().distanceCurrent;
+			Assert.True(near < 2.9f, near.ToString());
+			run.Editor("drag2 400 300 400 400 600 300 600 400 8", "wait 2");
+			Assert.True(Camera.main.GetComponent<zoom>().ydis < -0.1f && Camera.main.transform.position.y < -0.1f);
+			run.Editor("click panicon", "drag2 400 300 500 300 600 300 700 300 8", "wait 2");
+			Assert.True(Quaternion.Angle(Quaternion.identity, Camera.main.transform.rotation) > 10);
+			run.Editor("click panicon", "drag2 400 300 500 300 600 300 700 300 8", "click Reseticon", "wait 2");
+			Assert.Equal(Quaternion.identity, Camera.main.transform.rotation);
 		}
 	}
 

@@ -77,16 +77,24 @@ namespace UnityEngine
 			}
 		}
 
-		// The player's part: this frame's key and finger (the finger also drives mouse button 0).
+		// The player's part: this frame's keys and fingers (the first finger also drives mouse button 0).
 		public static void PressKey(string name) { keysDown.Add(KeyName(name)); }
 
-		public static void SetFinger(Vector2 pos, TouchPhase phase)
+		static Vector2[] lastFingers = new Vector2[1];
+
+		public static void SetFinger(Vector2 pos, TouchPhase phase) { SetFingers(phase, pos); }
+
+		public static void SetFingers(TouchPhase phase, params Vector2[] pos)
 		{
-			Vector2 delta = phase == TouchPhase.Began ? Vector2.zero : pos - (Vector2)mouse;
 			touchList.Clear();
-			touchList.Add(new Touch { fingerId = 0, position = pos, deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase });
-			mouseDelta = delta;
-			mouse = new Vector3(pos.x, pos.y, 0);
+			for (int i = 0; i < pos.Length; i++)
+			{
+				Vector2 delta = phase == TouchPhase.Began || i >= lastFingers.Length ? Vector2.zero : pos[i] - lastFingers[i];
+				touchList.Add(new Touch { fingerId = i, position = pos[i], deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase });
+			}
+			lastFingers = pos;
+			mouseDelta = touchList[0].deltaPosition;
+			mouse = new Vector3(pos[0].x, pos[0].y, 0);
 			down = phase == TouchPhase.Began;
 			up = phase == TouchPhase.Ended || phase == TouchPhase.Canceled;
 			held = !up;
@@ -100,6 +108,6 @@ namespace UnityEngine
 			down = up = held = false;
 		}
 
-		internal static void Reset() { EndFrame(); mouse = Vector3.zero; }
+		internal static void Reset() { EndFrame(); mouse = Vector3.zero; lastFingers = new Vector2[1]; }
 	}
 }

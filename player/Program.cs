@@ -90,6 +90,27 @@ public static class Player
 		Engine.Frame();
 	}
 
+	// `drag` and `drag2`: each finger's start and end point (X1 Y1 X2 Y2, then X3 Y3 X4 Y4 for the
+	// second finger), then FRAMES; the fingers go down, move in even steps and lift together.
+	static void Drag(string[] a, int fingers)
+	{
+		Vector2[] from = new Vector2[fingers], to = new Vector2[fingers];
+		for (int f = 0; f < fingers; f++)
+		{
+			from[f] = new Vector2(F(a[4 * f]), F(a[4 * f + 1]));
+			to[f] = new Vector2(F(a[4 * f + 2]), F(a[4 * f + 3]));
+		}
+		int moves = Math.Max(1, I(a[4 * fingers]) - 2);
+		Fingers(TouchPhase.Began, from);
+		for (int i = 1; i <= moves; i++)
+		{
+			Vector2[] at = new Vector2[fingers];
+			for (int f = 0; f < fingers; f++) at[f] = from[f] + (to[f] - from[f]) * ((float)i / moves);
+			Fingers(TouchPhase.Moved, at);
+		}
+		Fingers(TouchPhase.Ended, to);
+	}
+
 	static void Do(string line)
 	{
 		if (line.Length == 0 || line.StartsWith("#")) return;
@@ -124,25 +145,11 @@ public static class Player
 				break;
 			}
 			case "drag":
-			{
-				Vector2 p1 = new Vector2(F(a[0]), F(a[1])), p2 = new Vector2(F(a[2]), F(a[3]));
-				int moves = Math.Max(1, I(a[4]) - 2);
-				Finger(p1, TouchPhase.Began);
-				for (int i = 1; i <= moves; i++) Finger(p1 + (p2 - p1) * ((float)i / moves), TouchPhase.Moved);
-				Finger(p2, TouchPhase.Ended);
+				Drag(a, 1);
 				break;
-			}
 			case "drag2":
-			{
-				// Two fingers: the first from X1 Y1 to X2 Y2, the second from X3 Y3 to X4 Y4.
-				Vector2 a1 = new Vector2(F(a[0]), F(a[1])), a2 = new Vector2(F(a[2]), F(a[3]));
-				Vector2 b1 = new Vector2(F(a[4]), F(a[5])), b2 = new Vector2(F(a[6]), F(a[7]));
-				int moves = Math.Max(1, I(a[8]) - 2);
-				Fingers(TouchPhase.Began, a1, b1);
-				for (int i = 1; i <= moves; i++) Fingers(TouchPhase.Moved, a1 + (a2 - a1) * ((float)i / moves), b1 + (b2 - b1) * ((float)i / moves));
-				Fingers(TouchPhase.Ended, a2, b2);
+				Drag(a, 2);
 				break;
-			}
 			case "show":
 				Engine.Out.Write(GUI.Shown());
 				Engine.Log("--");

@@ -82,14 +82,12 @@ namespace UnityEngine
 
 		static Vector2[] lastFingers = new Vector2[1];
 
-		public static void SetFinger(Vector2 pos, TouchPhase phase) { SetFingers(phase, pos); }
-
 		public static void SetFingers(TouchPhase phase, params Vector2[] pos)
 		{
 			touchList.Clear();
 			for (int i = 0; i < pos.Length; i++)
 			{
-				Vector2 delta = phase == TouchPhase.Began || i >= lastFingers.Length ? Vector2.zero : pos[i] - lastFingers[i];
+				Vector2 delta = phase == TouchPhase.Began ? Vector2.zero : pos[i] - lastFingers[i];
 				touchList.Add(new Touch { fingerId = i, position = pos[i], deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase });
 			}
 			lastFingers = pos;

@@ -145,13 +145,13 @@ public class statusholder : MonoBehaviour {
 		return true;
 	}
 
-	// The part's texture as a PNG named after it, in the Default folder.
+	// The part's texture as a PNG named after the part, in the Default folder.
 	void SaveTexture () {
 		Texture2D tex = renderer.material.mainTexture as Texture2D;
 		string folder = PlayerPrefs.GetString("Default");
 		if (!tex || string.IsNullOrEmpty(folder)) return;
 		Directory.CreateDirectory(folder);
-		string file = Path.Combine(folder, tex.name.Replace("(Clone)", string.Empty) + ".png");
+		string file = Path.Combine(folder, name.Replace("(Clone)", string.Empty) + ".png");
 		File.WriteAllBytes(file, tex.EncodeToPNG());
 		print("Saved " + file);
 	}

@@ -150,6 +150,12 @@ public class ObjectTests
 			Assert.True(File.Exists(run.File("app/Mine/Mine.obj")));
 			Assert.True(File.Exists(run.File("app/Mine/Box-background0.png")));
 
+			// Each part keeps its own texture: paint on the head of the two-part template reaches the
+			// head's PNG only.
+			run.Template(4, Run.Then(Run.Tools(3, "Colorpaint"), "tap 512 547", "wait 2", "key P", "wait 1"));
+			Assert.DoesNotContain(Color.blue, Run.Image(run.File("app/Mine/Body-background0.png")).GetPixels());
+			Assert.Contains(Color.blue, Run.Image(run.File("app/Mine/Head-background1.png")).GetPixels());
+
 			run.Inspector = new[] { "Export.email=true" };
 			run.Template(1, "wait 3", "key P", "wait 1");
 			Assert.Contains("[phone] e-mail composer: to , subject ", run.Output);

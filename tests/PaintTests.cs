@@ -84,7 +84,7 @@ public class PaintTests
 	// texture preview.
 	static string[] Picked()
 	{
-		return Run.Then(Run.Tools(3), "click background(Clone)", "wait 1", "click background(Clone) 2", "wait 3");
+		return Run.Then(Run.Tools(3), "click background(Clone)", "wait 1", "click background(Clone) 2", "wait 12");
 	}
 
 	// E16: the gallery's image goes into the texture preview, generatebumpicon makes its normal map,
@@ -97,6 +97,7 @@ public class PaintTests
 			Gallery(run, Color.green);
 			run.Template(2, Run.Then(Picked(), "show"));
 			Assert.Contains("[phone] gallery opened", run.Output);
+			Assert.DoesNotContain("Exception", run.Output);
 			Assert.Equal(Color.green, Run.Export.Previewtexturepaint.GetPixel(1, 1));
 
 			run.Template(2, Run.Then(Picked(), "click generatebumpicon", "click \"\" 3", "click Apply", "wait 2"));
@@ -116,7 +117,7 @@ public class PaintTests
 		using (Run run = new Run())
 		{
 			Gallery(run, Color.green);
-			string[] chosen = Run.Then(Run.Tools(3), "click Changeicon", "wait 1", "click \"\" 4", "wait 3", "click \"\" 3", "click Apply", "wait 2");
+			string[] chosen = Run.Then(Run.Tools(3), "click Changeicon", "wait 1", "click \"\" 4", "wait 12", "click \"\" 3", "click Apply", "wait 2");
 			run.Template(2, Run.Then(Run.Then(chosen, Run.Again("green(Clone)(Clone)")), "tap 512 384", "wait 1"));
 			Assert.Contains("Texture Painting", run.Output.Length > 0 ? Run.Note + "Texture Painting" : "");
 			Assert.NotEmpty(Texture.GetPixels().Where(c => c == Color.green));
@@ -131,7 +132,7 @@ public class PaintTests
 		using (Run run = new Run())
 		{
 			Gallery(run, Color.green);
-			run.Template(2, Run.Then(Run.Tools(3), "click PicSprayicon", "wait 1", "click \"\" 4", "wait 3", "click \"\" 3", "click Apply", "wait 2",
+			run.Template(2, Run.Then(Run.Tools(3), "click PicSprayicon", "wait 1", "click \"\" 4", "wait 12", "click \"\" 3", "click Apply", "wait 2",
 				"click green(Clone)(Clone)", "wait 3", "click Reset", "wait 2", "hold 512 384 4", "wait 2"));
 			Assert.Equal(Color.green, Run.Paint.spraytest.renderer.material.mainTexture is Texture2D ? ((Texture2D)Run.Paint.spraytest.renderer.material.mainTexture).GetPixel(0, 0) : Color.clear);
 			Assert.Equal(9, Texture.GetPixels().Count(c => c == Color.green));

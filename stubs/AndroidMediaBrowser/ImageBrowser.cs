@@ -1,7 +1,9 @@
 // Plain stand-in for the AndroidMediaBrowser plugin (the phone's gallery): Pick hands the app's
 // Picker.Previewimage the first image in the gallery folder of the player's data folder, as a
-// user's pick would, or nothing when that folder holds no image.
+// user's pick would, or nothing when that folder holds no image. The gallery is a screen of its
+// own: as on the phone, the pick reaches the app when it comes back, half a second later.
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -24,8 +26,19 @@ namespace AndroidMediaBrowser
 			Texture2D t = new Texture2D(2, 2);
 			if (!t.LoadImage(File.ReadAllBytes(file))) return;
 			t.name = Path.GetFileNameWithoutExtension(file);
-			FieldInfo target = Engine.FindType("Picker").GetField("Previewimage");
-			target.SetValue(null, t);
+			new GameObject("gallery").AddComponent<Return>().picked = t;
+		}
+
+		class Return : MonoBehaviour
+		{
+			public Texture2D picked;
+
+			IEnumerator Start()
+			{
+				yield return new WaitForSeconds(0.5f);
+				Engine.FindType("Picker").GetField("Previewimage").SetValue(null, picked);
+				Destroy(gameObject);
+			}
 		}
 	}
 }

@@ -165,8 +165,8 @@ namespace UnityEngine
 		bool own;
 		public bool enabled = true;
 		public Material sharedMaterial { get { return shared; } set { shared = value; own = false; } }
-		// The object's own copy of the material, made at the first use; a renderer with no material
-		// gets a default one.
+		// The object's own copy of the material, made at the first read after an assignment; a
+		// renderer with no material gets a default one.
 		public Material material
 		{
 			get
@@ -181,7 +181,7 @@ namespace UnityEngine
 				own = true;
 				return shared;
 			}
-			set { shared = value; own = true; }
+			set { shared = value; own = false; }
 		}
 		internal override void CopiedFrom(Component original) { own = false; }
 	}

@@ -38,10 +38,10 @@ public class Dropdownmenu : MonoBehaviour {
 		}
 		// exportobj runs once when Export is chosen. scriptholder must carry an Export component.
 		if(dropdownGridInt == 1 && lastSelection != 1){
-			lastSelection = dropdownGridInt;
 			Export exportscript = null;
     		exportscript  = (Export)scriptholder.GetComponent("Export");
     		exportscript.exportobj();
 		}
+		lastSelection = dropdownGridInt;
 	}
 }

@@ -687,7 +687,7 @@ if(!plane.GetComponent<statusholder>().extruded){
 			
 		}
 	
-				if(holdv.Contains(triangles[triCount+i])){
+				for(i=0;i<3;i++) if(holdv.Contains(triangles[triCount+i])){
 				for(var a=0;a<holdv.Count;a++){	 
 				UVEditorC.list.Remove(triangles[triCount+i]);
 				holdv.Remove(triangles[triCount+i]);	

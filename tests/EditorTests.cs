@@ -115,7 +115,7 @@ public class EditorTests
 		}
 	}
 
-	// D9: the frame-rate label, and File > Export in the drop-down menu exports once.
+	// D9: the frame-rate label, and File > Export in the drop-down menu exports once per choice.
 	[Fact]
 	public void DropDownExportRunsOnce()
 	{
@@ -129,6 +129,10 @@ public class EditorTests
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "child1"));
 			Assert.True(File.Exists(run.File("app/Mine/Mine.obj")));
 			Assert.Contains("Successful", run.Output);
+
+			// Each choice of Export exports once, after Import too.
+			run.Editor("click File", "click Export", "wait 5", "click Import", "wait 2", "click Export", "wait 5");
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output, "child1").Count);
 		}
 	}
 }

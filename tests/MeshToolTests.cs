@@ -30,6 +30,16 @@ public class MeshToolTests
 			Assert.Null(GameObject.Find(tri.ToString()));
 			Assert.DoesNotContain("Exception", run.Output);
 
+			// Of two selected triangles, Tmin takes the first with its three corners: Tmove then
+			// moves the second one's corners only.
+			string[] two = Run.Then(Run.Tools(2, "Tplus"), "tap 512 384", "wait 2", "tap 640 384", "wait 2");
+			run.Template(2, Run.Then(Run.Then(Run.Then(two, Run.Again("Tplus", "Tmin")), "tap 512 384", "wait 2"),
+				Run.Then(Run.Again("Tmin", "Tmove"), "click xicon", "click yicon", "drag 640 384 700 450 8", "wait 3")));
+			int kept = Status.tricount.Single();
+			Assert.NotEqual(tri, kept);
+			Assert.Equal(3, Run.Model.vertices.Count(p => Mathf.Abs(p.magnitude - 1) > 0.01f));
+			Assert.Equal(Run.Model.triangles.Skip(3 * kept).Take(3).OrderBy(i => i), Run.Paint.holdv.OrderBy(i => i));
+
 			run.Template(2, Run.Then(Run.Tools(2, "selecticon"), "drag 470 340 560 430 6", "wait 2"));
 			Assert.NotEmpty(Run.Paint.holdv);
 			Assert.Contains(Run.Paint.holdv, i => Run.Model.vertices[i].z < -0.9f);

@@ -42,7 +42,10 @@ public static class Player
 		Engine.Reset(dataFolder);
 		foreach (string item in inspector)
 			if (item.StartsWith("platform=")) Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), item.Substring(9));
-		Scenes.Register(Array.FindAll(inspector, item => !item.StartsWith("platform=")));
+		// The purchase check stays in force: no setting turns `paid` on.
+		foreach (string item in inspector)
+			if (item.Contains(".paid=")) output.WriteLine("(--set " + item + " refused: paid cannot be set, the purchase check stays in force)");
+		Scenes.Register(Array.FindAll(inspector, item => !item.StartsWith("platform=") && !item.Contains(".paid=")));
 		if (!Engine.HasScene(scene))
 		{
 			output.WriteLine("Unknown scene '" + scene + "'. Scenes: " + string.Join(", ", Scenes.Names));

@@ -21,7 +21,8 @@ public static class Scenes
 	public static IEnumerable<string> Names { get { return all.Keys; } }
 
 	// Each scene is built, then given Unity's serialized defaults and the Inspector values set on
-	// the command line ("Script.field=value", for every such script in any scene).
+	// the command line ("Script.field=value", for every such script in any scene; an enum field
+	// by its value's name).
 	public static void Register(string[] inspector)
 	{
 		foreach (KeyValuePair<string, Action> s in all)
@@ -41,7 +42,7 @@ public static class Scenes
 				foreach (Component c in go.GetComponents(typeof(MonoBehaviour)))
 				{
 					System.Reflection.FieldInfo f = c.GetType().Name == script ? c.GetType().GetField(field) : null;
-					if (f != null) f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+					if (f != null) f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 				}
 		}
 	}

@@ -126,7 +126,8 @@ public class ObjectTests
 		}
 	}
 
-	// E22: export asks for the full version (the build is not paid); P exports to
+	// E22: export asks for the full version (the build is not paid, and --set refuses to make it
+	// so); P exports to
 	// Default/ExportName/ once Save As has named it, else reports Failed; with email set the e-mail
 	// composer takes the file.
 	[Fact]
@@ -134,7 +135,9 @@ public class ObjectTests
 	{
 		using (Run run = new Run())
 		{
+			run.Inspector = new[] { "Export.paid=true" };
 			run.Template(1, "wait 3", "click fileicon", "wait 10", "key B", "wait 2", "click exporticon", "wait 1", "show", "click buynowicon", "wait 1", "show");
+			Assert.Contains("(--set Export.paid=true refused", run.Output);
 			Assert.Contains("Full Version Only", run.Shows[0]);
 			Assert.Contains("OpenURL: http://play.google.com/store/apps/details?id=", run.Output);
 			Assert.DoesNotContain("Full Version Only", run.Shows[1]);

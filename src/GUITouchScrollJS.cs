@@ -73,7 +73,7 @@ public class GUITouchScrollJS : MonoBehaviour
       if(Application.platform == RuntimePlatform.Android){
           path =  "/mnt/sdcard/d3DSculptor/";
           if (!Directory.Exists(path))
-            Directory.CreateDirectory(path);
+            try { Directory.CreateDirectory(path); } catch (IOException) { } catch (UnauthorizedAccessException) { }
 
            if (!Directory.Exists(path)){
               path = Application.persistentDataPath + "/"+ "d3DSculptor" + "/";

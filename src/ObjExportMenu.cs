@@ -70,9 +70,11 @@ public class ObjExportMenu : MonoBehaviour
 			// export only runs when it is missing.
 			if (!Directory.Exists(path+"/"+"Thor"+"/"))
 			{
+				try {
 				Directory.CreateDirectory(path);
 				if (mesh1)
 				exportobj(mesh1);
+				} catch (IOException) { } catch (UnauthorizedAccessException) { }
 			}
 			// This is checked again after the first attempt, so when the sdcard folder could not
 			// be created or the export did not produce Thor, the app falls back to

@@ -76,6 +76,27 @@ public class MenuTests
 		}
 	}
 
+	// F1 and B1 where the phone's card can't be written (a run as an ordinary user): the sample goes
+	// to the app folder under persistentDataPath, and the browser lists it.
+	[Fact]
+	public void WithoutTheCardTheAppFolderFallsBack()
+	{
+		using (Run run = new Run())
+		{
+			run.Play("MainMenu");
+			File.SetUnixFileMode(run.Data, (UnixFileMode)511);
+			foreach (string f in Directory.GetFileSystemEntries(run.Data, "*", SearchOption.AllDirectories))
+				File.SetUnixFileMode(f, (UnixFileMode)511);
+			setfsuid(65534);
+			try { run.Play("MainMenu", "click loadicon", "wait 45", "show"); }
+			finally { setfsuid(0); }
+			Assert.Equal("objexport", Engine.LoadedLevel);
+			Assert.StartsWith(Application.persistentDataPath, PlayerPrefs.GetString("Default"));
+			Assert.True(File.Exists(Path.Combine(PlayerPrefs.GetString("Default"), "Thor", "Thor.obj")));
+			Assert.Contains(") Thor\n", run.Output);
+		}
+	}
+
 	// B1: enter a folder, ask to load its OBJ, delete a file with confirmation, go up and out.
 	[Fact]
 	public void BrowserEntersLoadsDeletesAndGoesUp()

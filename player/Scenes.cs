@@ -285,6 +285,16 @@ public static class Scenes
 		return go;
 	}
 
+	// White vertex colours, which the vertex painter (mVertexPaint1) paints over: the meshes a touch
+	// can hit carry them, as a scene made for it would.
+	static Mesh White(Mesh m)
+	{
+		Color[] c = new Color[m.vertexCount];
+		for (int i = 0; i < c.Length; i++) c[i] = Color.white;
+		m.colors = c;
+		return m;
+	}
+
 	// The scripts the author kept, each on an object of its own, laid out so that the ones that
 	// take touches sit apart on the screen: the paint target top left, the spinner top right, the
 	// handle grid in the middle, the dragged plane at the bottom.
@@ -299,7 +309,7 @@ public static class Scenes
 		picker.colorPicker = Art.Blank("colorPicker", 256, 256);
 		picker.guitext = Art.Text("guitext");
 		mVertexPaint1 painter = cam.AddComponent<mVertexPaint1>();
-		painter.targetobj = Shape("PaintTarget", Art.Box("PaintTarget", Vector3.one * 2), new Vector3(-4, 2.5f, 0), true).transform;
+		painter.targetobj = Shape("PaintTarget", White(Art.Box("PaintTarget", Vector3.one * 2)), new Vector3(-4, 2.5f, 0), true).transform;
 
 		Example1 reader = new GameObject("Example1").AddComponent<Example1>();
 		reader.objFile = new TextAsset("g Wedge\nv 6 -4 0\nv 7 -4 0\nv 6 -3 0\nv 7 -3 1\nf 1 3 2\nf 2 3 4\n") { name = "objFile" };
@@ -325,12 +335,12 @@ public static class Scenes
 		dragPlane.transform.rotation = Quaternion.Euler(-90, 0, 0);
 		dragger.planeObj = dragPlane.transform;
 
-		GameObject grid = Shape("HandleGrid", Art.Plane("HandleGrid", 2f, 3), Vector3.zero, true);
+		GameObject grid = Shape("HandleGrid", White(Art.Plane("HandleGrid", 2f, 3)), Vector3.zero, true);
 		grid.tag = "Target";
 		newvertmove grabber = grid.AddComponent<newvertmove>();
 		grabber.handleparent = new GameObject("handleparent");
 		grabber.defaultMaterial = new Material(Shader.Find("Diffuse")) { name = "defaultMaterial" };
-		grabber.verthandle = Art.Box("verthandle", Vector3.one);
+		grabber.verthandle = White(Art.Box("verthandle", Vector3.one));
 		new GameObject("PlaneHandle").AddComponent<vertscriptPlane>().transform.position = new Vector3(-3, -3, 0);
 
 		Shape("Extruder", Art.Plane("Extruder", 1f, 2), new Vector3(6, 3, 0), false).AddComponent<testthreaded>();
@@ -343,7 +353,7 @@ public static class Scenes
 		new GameObject("Mover").AddComponent<move>();
 		new GameObject("TouchMover").AddComponent<touchMovement>();
 		new GameObject("OffsetMover").AddComponent<offsetmove>();
-		Shape("Spinner", Art.Box("Spinner", Vector3.one * 2), new Vector3(4, 2.5f, 0), true).AddComponent<RotateThrow>();
+		Shape("Spinner", White(Art.Box("Spinner", Vector3.one * 2)), new Vector3(4, 2.5f, 0), true).AddComponent<RotateThrow>();
 		new GameObject("WaveLine").AddComponent<WaveLine>();
 		new GameObject("buildamesh").AddComponent<buildamesh>();
 		new GameObject("Dragwindow").AddComponent<Dragwindow>();

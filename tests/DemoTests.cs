@@ -33,12 +33,16 @@ public class DemoTests
 	}
 
 	// D3: the picker samples its image (blank: white), a touch paints the hit triangle's vertex
-	// colours with it, R clears them, A turns the target; colorchange grades red to green upwards.
+	// colours with it (before a pick: the empty colour), over any object a touch can hit; R clears
+	// them, A turns the target; colorchange grades red to green upwards.
 	[Fact]
 	public void VertexColoursArePickedPaintedAndCleared()
 	{
 		using (Run run = new Run())
 		{
+			run.Play("Demos", "tap 246 550", "hold 512 384 3", "hold 778 550 3", "tap 512 384", "wait 1", "hold 534 406 3");
+			Assert.DoesNotContain("Exception", run.Output);
+			Assert.Equal(3, GameObject.Find("PaintTarget").GetComponent<MeshCollider>().sharedMesh.colors.Count(c => c != Color.white));
 			run.Play("Demos", "tap 100 700", "click colorPicker", "key R", "tap 246 550", "key a");
 			Mesh target = GameObject.Find("PaintTarget").GetComponent<MeshCollider>().sharedMesh;
 			Assert.Equal(3, target.colors.Count(c => c == Color.white));
@@ -71,7 +75,8 @@ public class DemoTests
 		}
 	}
 
-	// D5: key 3 builds the half-edge mesh of the object, key 4 then moves triangle 1 by one.
+	// D5: key 3 builds the half-edge mesh of the object and extrudes triangle 3 (its corners lifted
+	// off the plane, three walls), key 4 then moves triangle 1 of that mesh by one.
 	[Fact]
 	public void Keys3And4MoveTriangleOne()
 	{
@@ -81,6 +86,11 @@ public class DemoTests
 			Vector3[] before = MeshOf("Extruder").vertices;
 			run.Play("Demos", "key 3", "key 4");
 			Mesh m = MeshOf("Extruder");
+			testthreaded t = GameObject.Find("Extruder").GetComponent<testthreaded>();
+			Assert.Equal(before.Length + 3, t.Vholder.Length);
+			Assert.Equal(m.triangles.Length, t.Tholder.Length);
+			Assert.Equal(8 * 3 + 18, t.Tholder.Length);
+			Assert.All(t.Tholder.Skip(9).Take(3), i => Assert.True(i >= before.Length && t.Vholder[i].z != 0));
 			foreach (int i in m.triangles.Skip(3).Take(3)) Assert.Equal(before[i] + Vector3.one, m.vertices[i]);
 		}
 	}
@@ -138,6 +148,18 @@ public class DemoTests
 			Assert.Equal(3, MeshOf("test").vertexCount);
 			Assert.Contains("Window (220,120,120,50) First", run.Output);
 			Assert.Contains("Window (80,20,120,50) Second", run.Output);
+
+			// Where the title bars overlap, a drag moves the front window only: Second, drawn last,
+			// then the one that a "Bring to front" button put in front.
+			string[] drag = { "drag 110 738 160 708 6", "show" };
+			run.Play("Demos", drag);
+			Assert.Contains("Window (20,20,120,50) First", run.Output);
+			Assert.Contains("Window (130,50,120,50) Second", run.Output);
+			run.Play("Demos", Run.Then(new[] { "click \"Bring to front\" 2" }, drag));
+			Assert.Contains("Window (70,50,120,50) First", run.Output);
+			Assert.Contains("Window (80,20,120,50) Second", run.Output);
+			run.Play("Demos", Run.Then(new[] { "click \"Bring to front\" 2", "click \"Bring to front\"" }, drag));
+			Assert.Contains("Window (130,50,120,50) Second", run.Output);
 			Assert.Equal(500, GameObject.Find("objholder").GetComponent<objholder>().Meshes.Length);
 		}
 	}

@@ -68,6 +68,10 @@ namespace UnityEngine
 		static int wanted, clicks, fields, sliders;
 		static bool answered;
 		static Rect window;
+		static int windowId, draggedWindow = -1;
+		// The windows from back to front (a new one goes in front), and where each lay in the last frame.
+		static List<int> windowOrder = new List<int>();
+		static Dictionary<int, Rect> windowRects = new Dictionary<int, Rect>(), lastWindowRects = new Dictionary<int, Rect>();
 
 		public static Color color = Color.white, contentColor = Color.white, backgroundColor = Color.white;
 		public static bool enabled = true;
@@ -78,7 +82,7 @@ namespace UnityEngine
 			set { currentSkin = value; }
 		}
 
-		internal static void Reset() { last.Clear(); drawn.Clear(); command = null; currentSkin = null; }
+		internal static void Reset() { last.Clear(); drawn.Clear(); command = null; currentSkin = null; windowOrder.Clear(); windowRects.Clear(); draggedWindow = -1; }
 
 		// The player's part: this frame's `click NAME N`, `type TEXT N` or `slide VALUE N`.
 		public static void Command(string kind, string arg, int n) { command = kind; argument = arg; wanted = n; }
@@ -86,11 +90,14 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			drawn.Clear(); offsets.Clear(); clips.Clear();
+			lastWindowRects = windowRects;
+			windowRects = new Dictionary<int, Rect>();
 			clicks = fields = sliders = 0;
 			answered = false;
 			Vector3 m = Input.mousePosition;
 			EventType t = Input.GetMouseButtonDown(0) ? EventType.MouseDown : Input.GetMouseButtonUp(0) ? EventType.MouseUp
 				: Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved ? EventType.MouseDrag : EventType.Repaint;
+			if (t == EventType.MouseDown) draggedWindow = -1;
 			Event.current = new Event { mousePosition = new Vector2(m.x, Screen.height - m.y), rawType = t };
 		}
 
@@ -200,30 +207,46 @@ namespace UnityEngine
 			offsets = new List<Vector2>();
 			clips = new List<Rect>();
 			Record("Window", clientRect, text);
+			if (!windowOrder.Contains(id)) windowOrder.Add(id);
 			Rect saved = window;
+			int savedId = windowId;
 			window = clientRect;
+			windowId = id;
 			offsets.Add(new Vector2(clientRect.x, clientRect.y));
 			try { func(id); }
 			finally { offsets = savedOffsets; clips = savedClips; }
 			Rect moved = window;
+			windowRects[id] = moved;
 			window = saved;
+			windowId = savedId;
 			return moved;
 		}
 
-		// A finger moved this frame from a point of the window's drag area moves the window with it.
+		// A finger that went down on the window's drag area, where no window in front of it lies,
+		// moves the window with it until it lifts.
 		public static void DragWindow(Rect position)
 		{
-			if (Input.touchCount == 0 || Input.GetTouch(0).phase != TouchPhase.Moved) return;
+			if (Input.touchCount == 0) return;
 			Touch t = Input.GetTouch(0);
-			Vector2 from = new Vector2(t.position.x - t.deltaPosition.x, Screen.height - (t.position.y - t.deltaPosition.y));
-			Rect area = new Rect(window.x + position.x, window.y + position.y, position.width, position.height);
-			if (!area.Contains(from)) return;
+			if (t.phase == TouchPhase.Began)
+			{
+				Vector2 at = new Vector2(t.position.x, Screen.height - t.position.y);
+				if (!new Rect(window.x + position.x, window.y + position.y, position.width, position.height).Contains(at)) return;
+				Rect front;
+				for (int i = windowOrder.IndexOf(windowId) + 1; i < windowOrder.Count; i++)
+					if (lastWindowRects.TryGetValue(windowOrder[i], out front) && front.Contains(at)) return;
+				draggedWindow = windowId;
+			}
+			if (t.phase != TouchPhase.Moved || draggedWindow != windowId) return;
 			window.x += t.deltaPosition.x;
 			window.y -= t.deltaPosition.y;
 		}
 		public static void DragWindow() { DragWindow(new Rect(0, 0, 10000, 10000)); }
-		public static void BringWindowToFront(int windowID) { }
-		public static void FocusWindow(int windowID) { }
+		public static void BringWindowToFront(int windowID)
+		{
+			windowOrder.Remove(windowID);
+			windowOrder.Add(windowID);
+		}
 
 		// The scroll position is kept within the content; the content is drawn shifted by it.
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)

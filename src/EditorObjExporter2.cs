@@ -5,23 +5,19 @@ using UnityEngine;
 
 // Writes a model as one OBJ file: a group per part, named after the part, with its vertices in world
 // space, uvs, normals and faces. Example2 reads the file back into the same parts through ObjReader.
-public class EditorObjExporter2
-{
-	public static void ExportWholeSelectionToSingle(GameObject go, string path)
-	{
+public class EditorObjExporter2 {
+
+	public static void ExportWholeSelectionToSingle(GameObject go, string path) {
 		File.WriteAllText(path + ".obj", ModelToString(go));
 	}
 
-	internal static string ModelToString(GameObject go)
-	{
+	public static string ModelToString(GameObject go) {
 		StringBuilder sb = new StringBuilder();
 		sb.Append("# ").Append(go.name).Append('\n');
 		int offset = 0;
-		foreach (MeshFilter mf in go.GetComponentsInChildren<MeshFilter>())
-		{
+		foreach (MeshFilter mf in go.GetComponentsInChildren<MeshFilter>()) {
 			Mesh m = mf.sharedMesh;
-			if (!m)
-				continue;
+			if (!m) continue;
 			sb.Append(MeshToString(mf.gameObject.name, m, mf.transform, offset));
 			offset += m.vertexCount;
 		}
@@ -29,8 +25,7 @@ public class EditorObjExporter2
 	}
 
 	// One part's group; face indices count on from the vertices of the parts written before it.
-	static string MeshToString(string name, Mesh m, Transform t, int offset)
-	{
+	static string MeshToString(string name, Mesh m, Transform t, int offset) {
 		CultureInfo c = CultureInfo.InvariantCulture;
 		StringBuilder sb = new StringBuilder();
 		Vector3[] v = m.vertices;

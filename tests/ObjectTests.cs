@@ -180,7 +180,7 @@ public class ObjectTests
 
 			run.Template(1, Run.Then(window, "click SnapShot", "wait 90", "click Save", "wait 2"));
 			Texture2D shot = Run.Image(run.File("app/ScreenshotBox1.png"));
-			Assert.True(shot.width > 0);
+			Assert.Equal(new[] { Screen.width, Screen.height }, new[] { shot.width, shot.height });
 
 			run.Template(1, "wait 3", "key S", "wait 50");
 			Assert.True(File.Exists(run.File("app/ScreenshotBox2.png")));

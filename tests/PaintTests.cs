@@ -119,7 +119,7 @@ public class PaintTests
 			Gallery(run, Color.green);
 			string[] chosen = Run.Then(Run.Tools(3), "click Changeicon", "wait 1", "click \"\" 4", "wait 12", "click \"\" 3", "click Apply", "wait 2");
 			run.Template(2, Run.Then(Run.Then(chosen, Run.Again("green(Clone)(Clone)")), "tap 512 384", "wait 1"));
-			Assert.Contains("Texture Painting", run.Output.Length > 0 ? Run.Note + "Texture Painting" : "");
+			Assert.Equal("Texture Painting", Run.Note);
 			Assert.NotEmpty(Texture.GetPixels().Where(c => c == Color.green));
 		}
 	}

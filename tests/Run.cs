@@ -50,7 +50,6 @@ public sealed class Run : IDisposable
 	{
 		System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string> { "wait 3", "click fileicon", "wait 10" };
 		for (int i = 1; i < page; i++) l.Add("key V");
-		for (int i = page; i < 1; i++) l.Add("key B");
 		l.Add("wait 2");
 		foreach (string t in tools) l.Add("click " + t);
 		l.Add("drag 500 200 500 600 4");

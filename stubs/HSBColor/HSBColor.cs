@@ -41,6 +41,4 @@ public struct HSBColor
 			default: return new Color(v, p, q, a);
 		}
 	}
-
-	public override string ToString() { return "H:" + h + " S:" + s + " B:" + b; }
 }

@@ -10,8 +10,8 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+	public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11 }
+	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3 }
 
 	public static class SleepTimeout
 	{
@@ -64,7 +64,6 @@ namespace UnityEngine
 				o = value;
 			}
 		}
-		public static void SetSize(int width, int height) { w = width; h = height; }
 		internal static void Reset() { w = 1024; h = 768; o = ScreenOrientation.LandscapeLeft; sleepTimeout = SleepTimeout.SystemSetting; }
 	}
 
@@ -209,7 +208,6 @@ namespace UnityEngine
 
 		public bool isDone { get { return true; } }
 		public string error { get { return err; } }
-		public byte[] bytes { get { return data; } }
 		public string text { get { return Encoding.UTF8.GetString(data); } }
 		// A new texture from the downloaded image, or null when the data holds no image.
 		public Texture2D texture
@@ -227,7 +225,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text = "";
-		public TextAsset() { }
 		public TextAsset(string text) { this.text = text; }
 	}
 }

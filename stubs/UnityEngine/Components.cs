@@ -73,7 +73,6 @@ namespace UnityEngine
 	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool mute;
 		public void PlayOneShot(AudioClip clip) { }
 		public void Stop() { }
@@ -84,7 +83,6 @@ namespace UnityEngine
 		// The element's screen rectangle (bottom-left origin): its position is in viewport units.
 		internal virtual Rect ScreenRect() { return new Rect(); }
 		public bool HitTest(Vector3 screenPosition) { return enabled && ScreenRect().Contains(screenPosition); }
-		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 	}
 
 	public class GUIText : GUIElement
@@ -107,7 +105,6 @@ namespace UnityEngine
 	public class GUITexture : GUIElement
 	{
 		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset { get; set; }
 		internal override Rect ScreenRect()
 		{
@@ -124,7 +121,6 @@ namespace UnityEngine
 		public Vector3[] positions = new Vector3[0];
 		public Color startColor, endColor;
 		public float startWidth, endWidth;
-		public bool useWorldSpace = true;
 		public void SetVertexCount(int count) { Array.Resize(ref positions, Math.Max(0, count)); }
 		public void SetPosition(int index, Vector3 position) { if (index >= 0 && index < positions.Length) positions[index] = position; }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
@@ -134,7 +130,7 @@ namespace UnityEngine
 	// Immediate-mode lines: the vertices given between Begin and End are kept as the last drawing.
 	public static class GL
 	{
-		public const int LINES = 1, TRIANGLES = 4, QUADS = 7;
+		public const int LINES = 1;
 		public static List<Vector3> Drawn = new List<Vector3>();
 		static List<Vector3> current = new List<Vector3>();
 		public static UnityEngine.Color CurrentColor = UnityEngine.Color.white;

@@ -9,15 +9,14 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+	public enum ScaleMode { StretchToFill = 0 }
+	public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, Repaint = 7 }
 
 	public class ScriptableObject : Object { }
 
 	public class GUIStyleState
 	{
 		public Color textColor = Color.white;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
@@ -154,7 +153,6 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text) { return Clicked("Button", position, text); }
 		public static bool Button(Rect position, Texture image) { return Clicked("Button", position, Name(image)); }
-		public static bool RepeatButton(Rect position, string text) { return Clicked("RepeatButton", position, text); }
 		public static bool RepeatButton(Rect position, Texture image) { return Clicked("RepeatButton", position, Name(image)); }
 		public static bool Toggle(Rect position, bool value, string text) { return Clicked(value ? "Toggle[on]" : "Toggle", position, text) ? !value : value; }
 		public static bool Toggle(Rect position, bool value, Texture image) { return Clicked(value ? "Toggle[on]" : "Toggle", position, Name(image)) ? !value : value; }

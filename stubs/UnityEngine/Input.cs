@@ -62,7 +62,6 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(KeyName(key)); }
 		public static bool GetKeyDown(string name) { return keysDown.Contains(KeyName(name)); }
-		public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
 		public static bool GetKey(string name) { return GetKeyDown(name); }
 
 		public static float GetAxis(string axisName)

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public Mesh mesh { get; set; }
 		public Matrix4x4 transform { get; set; }
-		public int subMeshIndex { get; set; }
 	}
 
 	public class Mesh : Object
@@ -284,17 +283,12 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
-		public const int AllLayers = -1;
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, distance, DefaultRaycastLayers);
 		}
 
 		// The nearest hit on an enabled collider of an active object in a layer of the mask.

@@ -8,7 +8,7 @@ using StbImageWriteSharp;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
 	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
 	public class Texture : Object

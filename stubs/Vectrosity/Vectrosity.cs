@@ -4,9 +4,9 @@ using UnityEngine;
 
 namespace Vectrosity
 {
-	public enum LineType { Continuous = 0, Discrete = 1 }
-	public enum Visibility { Dynamic = 0, Static = 1, Always = 2, None = 3 }
-	public enum Brightness { Fog = 0, None = 1 }
+	public enum LineType { Continuous = 0 }
+	public enum Visibility { Dynamic = 0 }
+	public enum Brightness { None = 1 }
 
 	public class VectorLine
 	{

@@ -84,12 +84,7 @@ public class MenuTests
 		using (Run run = new Run())
 		{
 			run.Play("MainMenu");
-			File.SetUnixFileMode(run.Data, (UnixFileMode)511);
-			foreach (string f in Directory.GetFileSystemEntries(run.Data, "*", SearchOption.AllDirectories))
-				File.SetUnixFileMode(f, (UnixFileMode)511);
-			setfsuid(65534);
-			try { run.Play("MainMenu", "click loadicon", "wait 45", "show"); }
-			finally { setfsuid(0); }
+			AsOrdinaryUser(run, "MainMenu", "click loadicon", "wait 45", "show");
 			Assert.Equal("objexport", Engine.LoadedLevel);
 			Assert.StartsWith(Application.persistentDataPath, PlayerPrefs.GetString("Default"));
 			Assert.True(File.Exists(Path.Combine(PlayerPrefs.GetString("Default"), "Thor", "Thor.obj")));
@@ -127,6 +122,18 @@ public class MenuTests
 
 	[DllImport("libc")] static extern int setfsuid(int fsuid);
 
+	// Plays the scene as a user without root's rights over files (this thread only), with the data
+	// folder open to that user.
+	static void AsOrdinaryUser(Run run, string scene, params string[] lines)
+	{
+		File.SetUnixFileMode(run.Data, (UnixFileMode)511);
+		foreach (string f in Directory.GetFileSystemEntries(run.Data, "*", SearchOption.AllDirectories))
+			File.SetUnixFileMode(f, (UnixFileMode)511);
+		setfsuid(65534);
+		try { run.Play(scene, lines); }
+		finally { setfsuid(0); }
+	}
+
 	// B1: a folder the user may not read shows "Access Denied" instead of its listing.
 	[Fact]
 	public void AnUnreadableFolderShowsAccessDenied()
@@ -137,13 +144,7 @@ public class MenuTests
 			string secret = Path.Combine(PlayerPrefs.GetString("DirPath"), "secret");
 			Directory.CreateDirectory(secret);
 			File.SetUnixFileMode(secret, UnixFileMode.None);
-			File.SetUnixFileMode(run.Data, (UnixFileMode)511);
-			foreach (string f in Directory.GetFileSystemEntries(run.Data, "*", SearchOption.AllDirectories))
-				File.SetUnixFileMode(f, (UnixFileMode)511);
-			// As a user without root's rights over files (this thread only).
-			setfsuid(65534);
-			try { run.Play("objexport", "click secret", "wait 1", "show"); }
-			finally { setfsuid(0); }
+			AsOrdinaryUser(run, "objexport", "click secret", "wait 1", "show");
 			Assert.Contains("Window (341,192,423,238) Access Denied", run.Output);
 		}
 	}

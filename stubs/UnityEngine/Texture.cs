@@ -9,7 +9,7 @@ using StbImageWriteSharp;
 namespace UnityEngine
 {
 	public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+	public enum TextureWrapMode { Clamp = 1 }
 
 	public class Texture : Object
 	{

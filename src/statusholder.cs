@@ -127,20 +127,16 @@ public class statusholder : MonoBehaviour {
 		}
 	}
 
-	bool Undo () {
-		if (undo.Count == 0) return false;
-		State s = undo[undo.Count - 1];
-		undo.RemoveAt(undo.Count - 1);
-		redo.Add(Current(s));
-		Restore(s);
-		return true;
-	}
+	bool Undo () { return Step(undo, redo); }
 
-	bool Redo () {
-		if (redo.Count == 0) return false;
-		State s = redo[redo.Count - 1];
-		redo.RemoveAt(redo.Count - 1);
-		undo.Add(Current(s));
+	bool Redo () { return Step(redo, undo); }
+
+	// Restores the last state of one list, keeping the state it replaces on the other.
+	bool Step (List<State> from, List<State> to) {
+		if (from.Count == 0) return false;
+		State s = from[from.Count - 1];
+		from.RemoveAt(from.Count - 1);
+		to.Add(Current(s));
 		Restore(s);
 		return true;
 	}

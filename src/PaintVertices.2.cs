@@ -226,8 +226,8 @@ public partial class PaintVertices : MonoBehaviour
 
     /// <summary>
     /// Displaces vertices in range like MoveVerts, then copies the first ctr vertices, uvs and
-    /// indices into a new GameObject named "test". The copy indexes by ctr, not by i, so it takes
-    /// the leading entries of each array, not the in-range ones.
+    /// indices into a new GameObject named "test": the in-range vertices and uvs, in order, with
+    /// every three of them making one triangle.
     /// </summary>
     public virtual  void CreateAmesh( Mesh mesh,  Vector3 position,  float power,  float inRadius)
     {
@@ -345,9 +345,9 @@ public partial class PaintVertices : MonoBehaviour
             {
                 verts[i] += weightCenter * coeffd * power;
             }
-            newvert[ctr] = verts[ctr];
-            newuv[ctr] = uvs[ctr];
-            newtris[ctr] = tris[ctr];
+            newvert[ctr] = verts[i];
+            newuv[ctr] = uvs[i];
+            newtris[ctr] = ctr;
             ++ctr;
         }
         print(("counts in radius:" + ctr));

@@ -151,10 +151,10 @@ public partial class PaintVertices : MonoBehaviour{
 					// With position lock on, the first grab point is reused instead of the new
 					// hit, so the grab stays anchored as the cursor moves; a zero vector means
 					// "not yet locked".
-					if (!sym) if (lockedpos!=Vector3.zero) {
+					if (!sym) { if (lockedpos!=Vector3.zero) {
 						b = lockedpos;
 						lockedposlocator.position = lockedpos;
-					} else if (lockedpos2 != Vector3.zero)  b2 = lockedpos2;
+					}} else if (lockedpos2 != Vector3.zero)  b2 = lockedpos2;
 				}
 
 				if ( !dragging ){
@@ -249,16 +249,15 @@ public partial class PaintVertices : MonoBehaviour{
 					} else if ( touch.phase == TouchPhase.Moved ) {
 						if (handlestri!=null)cleartrihandles();
 							if (touch.deltaPosition.y > 0){
-								// Frame time cubed keeps the rotation step very small, e.g.
-								// 0.016^3 * 0.5 is about 0.000002 per frame.
-								if (gameObject.GetComponent<Export>().toggleX) vecMove2.x = vecMove2.x + .5f*Time.deltaTime*Time.deltaTime*Time.deltaTime;
-								if (gameObject.GetComponent<Export>().toggleY) vecMove2.y = vecMove2.y + .5f*Time.deltaTime*Time.deltaTime*Time.deltaTime;
-								if (gameObject.GetComponent<Export>().toggleZ) vecMove2.z = vecMove2.z + .5f*Time.deltaTime*Time.deltaTime*Time.deltaTime;
+								// A swipe turns the selection a quarter turn (90 degrees) a second.
+								if (gameObject.GetComponent<Export>().toggleX) vecMove2.x = vecMove2.x + 90*Time.deltaTime;
+								if (gameObject.GetComponent<Export>().toggleY) vecMove2.y = vecMove2.y + 90*Time.deltaTime;
+								if (gameObject.GetComponent<Export>().toggleZ) vecMove2.z = vecMove2.z + 90*Time.deltaTime;
 							}
 							if (touch.deltaPosition.y < 0){
-								if (gameObject.GetComponent<Export>().toggleX) vecMove2.x = vecMove2.x - .5f*Time.deltaTime*Time.deltaTime*Time.deltaTime;
-								if (gameObject.GetComponent<Export>().toggleY) vecMove2.y = vecMove2.y - .5f*Time.deltaTime*Time.deltaTime*Time.deltaTime;
-								if (gameObject.GetComponent<Export>().toggleZ) vecMove2.z = vecMove2.z - .5f*Time.deltaTime*Time.deltaTime*Time.deltaTime;
+								if (gameObject.GetComponent<Export>().toggleX) vecMove2.x = vecMove2.x - 90*Time.deltaTime;
+								if (gameObject.GetComponent<Export>().toggleY) vecMove2.y = vecMove2.y - 90*Time.deltaTime;
+								if (gameObject.GetComponent<Export>().toggleZ) vecMove2.z = vecMove2.z - 90*Time.deltaTime;
 							}
 						}
 
@@ -273,9 +272,9 @@ public partial class PaintVertices : MonoBehaviour{
 					if (gameObject.GetComponent<Export>().toggleMoveT && startpos1 != endpos1){
 						if (handlestri!=null)cleartrihandles();
 						onetimeDrag=true;
-						moveresults = endpos1-startpos1;
+						moveresults = plane.transform.worldToLocalMatrix.MultiplyVector(endpos1-startpos1);
 
-						// UVs shift by the world-space move divided by texture size, with Z added
+						// UVs shift by the local move divided by texture size, with Z added
 						// to both U and V; the plane needs a Texture2D main texture or this
 						// throws.
 						uvs[i].x = uvs[i].x + (moveresults.x+moveresults.z)/Vt2d.width;
@@ -292,10 +291,9 @@ public partial class PaintVertices : MonoBehaviour{
 				Vector3 localPos2 = v[i];
 
 				 	if (gameObject.GetComponent<Export>().toggleRotateT) {
-						handle.transform.Rotate(vecMove2);
-						// The handle's accumulated rotation is applied to each vertex position
-						// directly, so rotation is about the local origin, not the selection
-						// centre.
+						handle.transform.rotation = Quaternion.Euler(vecMove2);
+						// This frame's turn is applied to each vertex position directly, so
+						// rotation is about the local origin, not the selection centre.
 						v[i] = handle.transform.rotation * localPos2;
 					}
 
@@ -308,7 +306,7 @@ public partial class PaintVertices : MonoBehaviour{
 					for (int h=0; h<holdvSym.Count; h++) {
 						int hh = holdvSym[h];
 						if (startpos1 != endpos1) {
-							moveresults = endpos1-startpos1;
+							moveresults = plane.transform.worldToLocalMatrix.MultiplyVector(endpos1-startpos1);
 							// Mirrored vertices get the same delta with X negated to keep the two
 							// sides symmetric.
 							v[hh]+=new Vector3(-moveresults.x,moveresults.y,moveresults.z);

@@ -370,33 +370,32 @@ public partial class PaintVertices : MonoBehaviour
                                 {
                                     if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleX)
                                     {
-                                        // deltaTime is cubed here, so at 60 fps one frame adds
-                                        // about 0.5 / 216000, roughly 2.3e-6 degrees. That makes
-                                        // the step strongly dependent on frame rate.
-                                        rotationVector.x += 0.5f * Time.deltaTime * Time.deltaTime * Time.deltaTime;
+                                        // A swipe turns the selection a quarter turn (90
+                                        // degrees) a second.
+                                        rotationVector.x += 90 * Time.deltaTime;
                                     }
                                     if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleY)
                                     {
-                                        rotationVector.y += 0.5f * Time.deltaTime * Time.deltaTime * Time.deltaTime;
+                                        rotationVector.y += 90 * Time.deltaTime;
                                     }
                                     if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleZ)
                                     {
-                                        rotationVector.z += 0.5f * Time.deltaTime * Time.deltaTime * Time.deltaTime;
+                                        rotationVector.z += 90 * Time.deltaTime;
                                     }
                                 }
                                 if (this.touch.deltaPosition.y < 0)
                                 {
                                     if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleX)
                                     {
-                                        rotationVector.x -= 0.5f * Time.deltaTime * Time.deltaTime * Time.deltaTime;
+                                        rotationVector.x -= 90 * Time.deltaTime;
                                     }
                                     if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleY)
                                     {
-                                        rotationVector.y -= 0.5f * Time.deltaTime * Time.deltaTime * Time.deltaTime;
+                                        rotationVector.y -= 90 * Time.deltaTime;
                                     }
                                     if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleZ)
                                     {
-                                        rotationVector.z -= 0.5f * Time.deltaTime * Time.deltaTime * Time.deltaTime;
+                                        rotationVector.z -= 90 * Time.deltaTime;
                                     }
                                 }
                             }
@@ -415,10 +414,10 @@ public partial class PaintVertices : MonoBehaviour
                             this.cleartrihandles();
                         }
                         this.onetimeDrag = true;
-                        // moveresults is the pointer's world-space motion since the last frame. It
-                        // is recomputed for each selected vertex but stays the same within one
+                        // moveresults is the pointer's motion since the last frame, in the plane's
+                        // own axes. It is recomputed for each selected vertex but stays the same within one
                         // frame.
-                        this.moveresults = this.endpos1 - this.startpos1;
+                        this.moveresults = this.plane.transform.worldToLocalMatrix.MultiplyVector(this.endpos1 - this.startpos1);
                         // UVs shift by the move divided by the texture size in pixels. Z adds to
                         // both U and V. For example, a 0.5 move in X on a 512-wide texture adds
                         // about 0.001 to U. mainTexture must be a Texture2D, or the cast fails.
@@ -448,11 +447,9 @@ public partial class PaintVertices : MonoBehaviour
                     UnityRuntimeServices.Update(enumerator, j);
                     if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleRotateT)
                     {
-                        // The handle rotation builds up on every selected vertex and every frame.
-                        // Each vertex is then replaced by the total rotation applied to its
-                        // current position, around the local origin, not around the selection
-                        // centre.
-                        this.handle.transform.Rotate(rotationVector);
+                        // Each vertex is turned by this frame's rotation, around the local origin,
+                        // not around the selection centre.
+                        this.handle.transform.rotation = Quaternion.Euler(rotationVector);
                         verts[j] = this.handle.transform.rotation * tempvert;
                         UnityRuntimeServices.Update(enumerator, j);
                     }
@@ -472,7 +469,7 @@ public partial class PaintVertices : MonoBehaviour
                         int j2 = (int)enumerator7.Current;
                         if (this.startpos1 != this.endpos1)
                         {
-                            this.moveresults = this.endpos1 - this.startpos1;
+                            this.moveresults = this.plane.transform.worldToLocalMatrix.MultiplyVector(this.endpos1 - this.startpos1);
                             // Mirrored vertices get the same move with X negated, matching the X
                             // reflection used to find them.
                             verts[j2] = verts[j2] + new Vector3(-moveresults.x, moveresults.y, moveresults.z);

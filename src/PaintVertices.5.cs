@@ -247,8 +247,7 @@ public partial class PaintVertices : MonoBehaviour	{
 		
 
 		if(GetComponent<Export>().toggleScale) {
-			// This uses plane's parent without a null check, unlike the branch for leaving scale
-			// mode.
+			if(!plane) return;
 			GameObject parentgo = plane.transform.parent.gameObject;
 			for (int i = 0; i< parentgo.transform.childCount; i++)
       		if(((Collider)((MeshCollider)parentgo.transform.GetChild(i).gameObject.GetComponent(typeof(MeshCollider)))).enabled == bo) {

@@ -476,8 +476,9 @@ public partial class PaintVertices : MonoBehaviour {
                         normal = filter2.transform.InverseTransformPoint(hitSym.point);
 
                     if(((Export) gameObject.GetComponent(typeof(Export))).togglePullPush || ((Export) gameObject.GetComponent(typeof(Export))).toggleErase){
-                        // Every sibling under the object's parent backs up its mesh before the
-                        // deform so the change can be reverted. This needs plane to have a parent.
+                        // Every sibling under the object's parent, or a parentless object itself,
+                        // backs up its mesh before the deform so the change can be reverted.
+                        if(!plane.transform.parent) ((statusholder)plane.GetComponent(typeof(statusholder))).backupmesh(); else
                         for(int q = 0; q < plane.transform.parent.gameObject.transform.childCount;q++)
                             ((statusholder)plane.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent(typeof(statusholder))).backupmesh();
 
@@ -529,6 +530,7 @@ public partial class PaintVertices : MonoBehaviour {
 
                     if( ((Export) gameObject.GetComponent(typeof(Export))).toggleMoveV )
                     {
+                        if(!plane.transform.parent) ((statusholder)plane.GetComponent(typeof(statusholder))).backupmesh(); else
                         for(int q = 0; q < plane.transform.parent.gameObject.transform.childCount;q++)
                             ((statusholder)plane.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent(typeof(statusholder))).backupmesh();
                         if(symmetry && filter2 && hitSym.transform.gameObject)
@@ -559,7 +561,7 @@ public partial class PaintVertices : MonoBehaviour {
                         holdmeshradius = newsize;
                         MoveVerts(holdmesh, holmeshpos,holdmeshpower,holdmeshradius,false);
                         if(symmetry == true)
-                            MoveVerts(holdmesh,holmeshpos2,holdmeshpower,holdmeshradius,true);
+                            MoveVerts(filter2 && filter2 != filter ? filter2.mesh : holdmesh,holmeshpos2,holdmeshpower,holdmeshradius,true);
                     }
 
                     if( ((Export) gameObject.GetComponent(typeof(Export))).toggleMove )
@@ -627,12 +629,12 @@ public partial class PaintVertices : MonoBehaviour {
         if(((Export) gameObject.GetComponent(typeof(Export))).toggleZ == false)
             MoveVelocity.z = 0;
 
-        MoveVelocity *= ((Export) gameObject.GetComponent(typeof(Export))).hSliderMove;
+        Vector3 step = MoveVelocity * ((Export) gameObject.GetComponent(typeof(Export))).hSliderMove;
 
         if( hit.parent )
-            hit.parent.Translate(MoveVelocity.x, MoveVelocity.y, MoveVelocity.z);
+            hit.parent.Translate(step.x, step.y, step.z);
         else    
-            hit.Translate(MoveVelocity.x, MoveVelocity.y, MoveVelocity.z);
+            hit.Translate(step.x, step.y, step.z);
 
 
 
@@ -690,12 +692,12 @@ public partial class PaintVertices : MonoBehaviour {
         Mathf.Clamp( RotateVelocity.y , 0 , 90);
         Mathf.Clamp( RotateVelocity.z , 0 , 90);
 
-        RotateVelocity *= ((Export) gameObject.GetComponent(typeof(Export))).hSliderRotate;
+        Vector3 step = RotateVelocity * ((Export) gameObject.GetComponent(typeof(Export))).hSliderRotate;
 
         if( hit.parent )
-            hit.parent.Rotate (RotateVelocity.x , RotateVelocity.y  , RotateVelocity.z );
+            hit.parent.Rotate (step.x , step.y  , step.z );
         else
-            hit.Rotate (RotateVelocity.x , RotateVelocity.y  , RotateVelocity.z );
+            hit.Rotate (step.x , step.y  , step.z );
     }
 
 

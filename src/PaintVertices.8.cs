@@ -210,7 +210,7 @@ GetComponent<Export>().toggleVertGrab = false;
 		}
 			} else bountdistance += resetme.GetComponent<MeshFilter>().mesh.bounds.size.z;
 		
-		plane = resetme.transform.GetChild(0).gameObject;
+		plane = resetme.transform.childCount >0 ? resetme.transform.GetChild(0).gameObject : resetme;
 		GetComponent<zoom>().x = 0;
 		GetComponent<zoom>().y = 0;
 		GetComponent<zoom>().xdis = resetme.transform.position.x;
@@ -435,7 +435,7 @@ child.transform.localPosition = Vector3.zero;
 	public void letgo()
 	{
 		handles = GameObject.FindGameObjectsWithTag("handle");
-		for (var i = 0; i<handleparent.transform.childCount;i++)
+		for (var i = handleparent.transform.childCount-1; i>=0;i--)
 			handleparent.transform.GetChild(i).gameObject.transform.parent=plane.transform;
 	}
 	public int NearestVert(Vector3 pt, Vector3[] vertices)

@@ -195,8 +195,8 @@ public partial class PaintVertices : MonoBehaviour {
 			for (var j=0;j<vertices.Length;j++)
 				if (vertices[i]==vertices[j])
 			{
-				normals[i]=(normals[i]+normals[j])/2;
-				normals[j]=(normals[i]+normals[j])/2;
+				normals[i]=((normals[i]+normals[j])/2).normalized;
+				normals[j]=normals[i];
 			}
 		}
 		mesh.normals = normals;
@@ -400,10 +400,10 @@ public partial class PaintVertices : MonoBehaviour {
 			return false;
 		} else {
 			if (endX < startX) {
-				SwapPosition(endX,startX);
+				SwapPosition(ref endX,ref startX);
 			}
 			if (endY < startY) {
-				SwapPosition(endY, startY);
+				SwapPosition(ref endY, ref startY);
 			}
 			Ray[] rays = new Ray[4];
 			rays = Rays;
@@ -427,7 +427,7 @@ public partial class PaintVertices : MonoBehaviour {
 		endX = mousePosition.x;
 		endY = mousePosition.y;
 	}
-	public virtual void SwapPosition(float x, float y) {
+	public virtual void SwapPosition(ref float x, ref float y) {
 		float temp = x;
 		x = y;
 		y = temp;

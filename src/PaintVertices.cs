@@ -511,7 +511,7 @@ startpos = endpos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePositi
 
 		}
 
-	var hitPos = Vector3.zero;
+	var hitPos = pos;
 	float distance2 = 0;
 	var plndist = Vector3.zero;
 	float dist = 0;
@@ -569,6 +569,7 @@ avgnormal1 = avgnormal1.normalized;
 			foreach(var v in holdv){ //deforming loop outwards from the selected point in radius, similar to ZSphere's dotted selected shapes
 
 			float falloff;
+			distance2 = Vector3.Distance(vertices[v], hitPos);
 	
 	switch(fallOff){
 		case FallOff.Gauss: falloff = GaussFalloff(distance2, sqrRadius);break;
@@ -588,7 +589,7 @@ if(startpos != endpos){
 	var pos4 = Camera.main.WorldToScreenPoint(plane.transform.InverseTransformPoint(startpos));
 
 		// The movement is scaled by Time.deltaTime so drag speed does not depend on frame rate.
-		vertices[v] +=  avgnormal1 + (pos3 - pos4)*falloff * sqrRadius3 * Time.deltaTime;
+		vertices[v] +=  (avgnormal1 + (pos3 - pos4))*falloff * sqrRadius3 * Time.deltaTime;
 
 }
 
@@ -693,7 +694,7 @@ if(!plane.GetComponent<statusholder>().extruded){
 				holdv.Remove(triangles[triCount+i]);	
 				}
 				
-				UVEditorC.list = holdv;
+				UVEditorC.list = new List<int>(holdv);
 				
 				}
 				

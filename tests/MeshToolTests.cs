@@ -7,6 +7,9 @@ public class MeshToolTests
 {
 	static statusholder Status { get { return Run.Paint.plane.GetComponent<statusholder>(); } }
 
+	// The angle in degrees between two points seen from above (about the y axis).
+	static float Turn(Vector3 a, Vector3 b) { return (float)(System.Math.Abs(System.Math.Atan2(a.x * b.z - a.z * b.x, a.x * b.x + a.z * b.z)) * 180 / System.Math.PI); }
+
 	// The lines that select the triangle under the middle of the screen, then pick the tools.
 	static string[] Selected(params string[] tools)
 	{
@@ -40,6 +43,11 @@ public class MeshToolTests
 			Assert.Equal(3, Run.Model.vertices.Count(p => Mathf.Abs(p.magnitude - 1) > 0.01f));
 			Assert.Equal(Run.Model.triangles.Skip(3 * kept).Take(3).OrderBy(i => i), Run.Paint.holdv.OrderBy(i => i));
 
+			// A triangle added after a removal is held once: the uv list is not the selection itself.
+			run.Template(2, Run.Then(Run.Then(Run.Then(Selected("Tmin"), "tap 512 384", "wait 2"), Run.Again("Tmin", "Tplus")), "tap 512 384", "wait 2"));
+			Assert.Equal(3, Run.Paint.holdv.Count);
+			Assert.Equal(3, UVEditorC.list.Count);
+
 			run.Template(2, Run.Then(Run.Tools(2, "selecticon"), "drag 470 340 560 430 6", "wait 2"));
 			Assert.NotEmpty(Run.Paint.holdv);
 			Assert.Contains(Run.Paint.holdv, i => Run.Model.vertices[i].z < -0.9f);
@@ -58,10 +66,23 @@ public class MeshToolTests
 			Assert.Equal(3, moved.Length);
 			Assert.All(moved, p => Assert.True(p.x > 0.3f && p.y > 0.2f && p.z < -0.9f, p.ToString()));
 
-			run.Template(2, Run.Then(Selected("Trotate"), "click yicon", "drag 512 384 512 584 100"));
+			run.Template(2, "wait 3");
+			Vector3[] start = Run.Model.vertices;
+			run.Template(2, Run.Then(Selected("Trotate"), "click yicon", "drag 512 384 512 584 10"));
 			int[] sel = Run.Paint.holdv.ToArray();
 			Assert.All(sel, i => Assert.Equal(1f, Run.Model.vertices[i].magnitude, 3));
-			Assert.Contains(sel, i => Mathf.Abs(Run.Model.vertices[i].x) > 0.11f);
+			// Every corner turns by the same angle about y, a quarter turn a second of swipe.
+			float[] turn = sel.Select(i => Turn(start[i], Run.Model.vertices[i])).ToArray();
+			Assert.All(turn, a => Assert.Equal(turn[0], a, 1));
+			Assert.InRange(turn[0], 20f, 45f);
+
+			// On a model turned a quarter about y, a swipe across the screen moves no corner along
+			// the model's own x axis, which now points away from the camera.
+			run.Template(2, Run.Then(Run.Then(Run.Tools(4, "Rotateicon"), "click yicon", "click rotate90icon", "wait 2", "click fileicon", "wait 10",
+				"key B", "key B", "wait 2", "click Tplus", "drag 500 200 500 600 4", "wait 60", "tap 512 384", "wait 2"),
+				Run.Then(Run.Again("Tplus", "Tmove"), "click xicon", "drag 512 384 600 450 8", "wait 3")));
+			Assert.All(Run.Paint.holdv, i => Assert.Equal(start[i].x, Run.Model.vertices[i].x, 3));
+			Assert.Contains(Run.Paint.holdv, i => Run.Model.vertices[i].y > start[i].y + 0.1f);
 
 			run.Template(2, Run.Then(Selected("Tscale"), "click xicon", "click yicon", "drag 512 384 512 584 40"));
 			Vector3[] v = Run.Model.vertices;

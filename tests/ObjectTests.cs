@@ -32,6 +32,13 @@ public class ObjectTests
 			float turned = Quaternion.Angle(Quaternion.identity, Model.rotation);
 			run.Template(1, Run.Then(Run.Tools(4, "Rotateicon"), "click xicon", "hold 512 384 3", "drag 512 384 600 384 5", "wait 30"));
 			Assert.True(turned > 5 && Quaternion.Angle(Quaternion.identity, Model.rotation) > turned + 10);
+			// At half the speed it still glides on after the finger lifts.
+			run.Inspector = new[] { "Export.hSliderRotate=0.5" };
+			run.Template(1, Run.Then(Run.Tools(4, "Rotateicon"), "click xicon", "hold 512 384 3", "drag 512 384 530 384 5", "wait 1"));
+			turned = Quaternion.Angle(Quaternion.identity, Model.rotation);
+			run.Template(1, Run.Then(Run.Tools(4, "Rotateicon"), "click xicon", "hold 512 384 3", "drag 512 384 530 384 5", "wait 30"));
+			Assert.True(Quaternion.Angle(Quaternion.identity, Model.rotation) > turned + 5);
+			run.Inspector = new string[0];
 
 			run.Template(1, Run.Then(Run.Tools(4, "Scaleicon"), "click xicon", "click yicon", "click zicon", "hold 870 210 20", "wait 2"));
 			Assert.True(Model.localScale.x > 1.2f && Model.localScale.x == Model.localScale.z);

@@ -34,6 +34,7 @@ public void UpdatePosition()
     Texture2D thatTex=null;
     if (plane.renderer.material.mainTexture)
         thatTex = (Texture2D)plane.renderer.material.mainTexture;
+    if (!thatTex) return;
     Vector2 txtOffset = Vector2.zero;
 	// The dictionary is reused between calls and cleared, so each vertex UV is shifted exactly
 	// once per call.
@@ -58,7 +59,7 @@ public void UpdatePosition()
 	mesh.uv=muv;
 }
 
-public void SwapPosition(int x, int y){
+public void SwapPosition(ref int x, ref int y){
 	int s = x;
 	x = y;
 	y = s;	
@@ -82,11 +83,12 @@ IEnumerator Autosave()
 	if(mesh1)
 	EditorObjExporter2string.ExportWholeSelectionToSingle(mesh1 as GameObject,path+"cachere");
 	// The export gets two seconds before its file is checked. If the file is missing, the
-	// coroutine ends here, mesh1 is kept, and the progress dialog stays open.
+	// coroutine ends here, mesh1 is kept, and the progress dialog is closed.
 	yield return new WaitForSeconds(2);
 	if (System.IO.File.Exists (path + "cachere.dxmd")) {
 		Destroy(mesh1);
 	} else {
+		EtceteraAndroid.hideProgressDialog();
 		yield break;
 	}
 	PlayerPrefs.SetString("GameObj",path+"cachere.dxmd");

@@ -509,10 +509,8 @@ public partial class Export : MonoBehaviour
 
             print("child" + mesh1.transform.childCount);
 
-            // This is a return, not a continue. The first child without a main texture ends the
-            // whole export, so later children get no PNGs and neither the success window, the fail
-            // window nor the e-mail composer is opened.
-            if (!mesh1.transform.GetChild(kk).gameObject.renderer.material.mainTexture) return;
+            // A child without a main texture writes no PNG; the later children still do.
+            if (!mesh1.transform.GetChild(kk).gameObject.renderer.material.mainTexture) continue;
 
             Texture2D t = mesh1.transform.GetChild(kk).gameObject.renderer.material.mainTexture as Texture2D;
             string tname = mesh1.transform.GetChild(kk).gameObject.name;

@@ -122,9 +122,9 @@ public partial class Export : MonoBehaviour {
 				    // saved.
 				    byte[] png = onlinetex.EncodeToPNG();
 				    string path = PlayerPrefs.GetString("Default") + "/" + "Screenshot" + plane.name + piccount + ".png";
-				    // piccount is bumped at most once per press, and it keeps its value between
-				    // presses, so later saves start from the raised number.
-				    if(File.Exists(path)){
+				    // piccount is bumped past every number already saved, and it keeps its value
+				    // between presses, so later saves start from the raised number.
+				    while(File.Exists(path)){
 				    	piccount += 1;
 				    	path = PlayerPrefs.GetString("Default") + "/" + "Screenshot" + plane.name + piccount + ".png";
 				    }
@@ -141,7 +141,7 @@ public partial class Export : MonoBehaviour {
 				    string pathe = PlayerPrefs.GetString("Default") + "/" + "Screenshot" + plane.name + piccount + ".png";
 				    // This uses the same naming and counter as Save, so a snapshot that was
 				    // already saved gets a new numbered file here.
-				    if(File.Exists(pathe)){
+				    while(File.Exists(pathe)){
 				    	piccount += 1;
 				    	pathe = PlayerPrefs.GetString("Default") + "/" + "Screenshot" + plane.name + piccount + ".png";
 				    }

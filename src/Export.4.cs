@@ -135,22 +135,24 @@ public partial class Export : MonoBehaviour
 				if (!toggleColorpaint)
 				{
 					// The normal-map preview follows texturepaintBump. It is cleared when there is
-					// no bump map and copied when the bump map has changed, so the preview is a
-					// copy and not the source asset.
+					// no bump map and copied when the bump map has changed or the preview is gone,
+					// so the preview is a copy and not the source asset.
 					if (!texturepaintBump)
 					{
 						Previewnormalmap = null;
 					}
-					if ((bool)texturepaintBump && texturepaintBump != Previewnormalmap)
+					if ((bool)texturepaintBump && (texturepaintBump != Previewnormalmapsource || !Previewnormalmap))
 					{
 						Previewnormalmap = (Texture2D)UnityEngine.Object.Instantiate(texturepaintBump);
+						Previewnormalmapsource = texturepaintBump;
 					}
 				}
-				// A new copy is made only when the source texture differs from the preview. Each
-				// copy is a new texture object.
-				if (!toggleColorpaint && (bool)texturepaint && texturepaint != Previewtexturepaint)
+				// A new copy is made only when the source texture differs from the one the preview
+				// was copied from, or the preview is gone. Each copy is a new texture object.
+				if (!toggleColorpaint && (bool)texturepaint && (texturepaint != Previewtexturepaintsource || !Previewtexturepaint))
 				{
 					Previewtexturepaint = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
+					Previewtexturepaintsource = texturepaint;
 				}
 				toggleColorpaintsrc = false;
 				toggleTexturepaintsrc = false;

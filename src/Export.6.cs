@@ -61,6 +61,7 @@ GUI.EndScrollView();
 }
 
 public void DoWindowVertSettings (int windowID){
+float parsed;
 gameObject.GetComponent<PaintVertices>().ignoringRaycast=true;
 
 GUI.Label(new Rect(PopSettingsWindow.x*.1f ,PopSettingsWindow.y*.05f ,PopSettingsWindow.x*.8f, PopSettingsWindow.y*.1f), "Pull/Push Power ");
@@ -73,7 +74,7 @@ hSliderPull = GUI.HorizontalSlider(new Rect(PopSettingsWindow.x*.1f ,PopSettings
 string pullStr = hSliderPull.ToString();
 // The text field takes at most 5 characters, so long decimals from ToString are shown cut short.
 pullStr = GUI.TextField(new Rect(PopSettingsWindow.x*.75f ,PopSettingsWindow.y*.05f,PopSettingsWindow.x*.2f, PopSettingsWindow.y*.1f),pullStr, 5);
-if (!string.IsNullOrEmpty(pullStr)) hSliderPull = float.Parse(pullStr);
+if (!string.IsNullOrEmpty(pullStr) && float.TryParse(pullStr, out parsed)) hSliderPull = parsed;
 
 
 GUI.Label(new Rect(PopSettingsWindow.x*.1f ,PopSettingsWindow.y*.23f,PopSettingsWindow.x*.8f ,PopSettingsWindow.y*.1f), "Pointer Radius " );
@@ -82,7 +83,7 @@ hSliderValue = GUI.HorizontalSlider(new Rect(PopSettingsWindow.x*.1f ,PopSetting
 
 string radiusStr = hSliderValue.ToString();
 radiusStr = GUI.TextField(new Rect(PopSettingsWindow.x*.75f ,PopSettingsWindow.y*.23f,PopSettingsWindow.x*.2f, PopSettingsWindow.y*.1f),radiusStr, 5);
-if (!string.IsNullOrEmpty(radiusStr)) hSliderValue = float.Parse(radiusStr);
+if (!string.IsNullOrEmpty(radiusStr) && float.TryParse(radiusStr, out parsed)) hSliderValue = parsed;
 
 
 
@@ -91,7 +92,7 @@ hSliderMove = GUI.HorizontalSlider(new Rect(PopSettingsWindow.x*.1f ,PopSettings
 
 string MoveStr = hSliderMove.ToString();
 MoveStr = GUI.TextField(new Rect(PopSettingsWindow.x*.75f ,PopSettingsWindow.y*.41f,PopSettingsWindow.x*.2f, PopSettingsWindow.y*.1f),MoveStr, 5);
-if (!string.IsNullOrEmpty(MoveStr)) hSliderMove = float.Parse(MoveStr);
+if (!string.IsNullOrEmpty(MoveStr) && float.TryParse(MoveStr, out parsed)) hSliderMove = parsed;
 
 
 GUI.Label(new Rect(PopSettingsWindow.x*.1f ,PopSettingsWindow.y*.59f,PopSettingsWindow.x*.8f ,PopSettingsWindow.y*.1f), "Move Strength " );
@@ -100,7 +101,7 @@ hSliderMoveStr = GUI.HorizontalSlider(new Rect(PopSettingsWindow.x*.1f ,PopSetti
 
 string MoveStrStr = hSliderMoveStr.ToString();
 MoveStrStr = GUI.TextField(new Rect(PopSettingsWindow.x*.75f ,PopSettingsWindow.y*.59f,PopSettingsWindow.x*.2f, PopSettingsWindow.y*.1f),MoveStrStr, 5);
-if (!string.IsNullOrEmpty(MoveStrStr)) hSliderMoveStr = float.Parse(MoveStrStr);
+if (!string.IsNullOrEmpty(MoveStrStr) && float.TryParse(MoveStrStr, out parsed)) hSliderMoveStr = parsed;
 
 
 GUI.Label(new Rect(PopSettingsWindow.x*.1f ,PopSettingsWindow.y*.77f,PopSettingsWindow.x*.8f ,PopSettingsWindow.y*.1f), "Growth Speed " );
@@ -109,7 +110,7 @@ hSliderTime = GUI.HorizontalSlider(new Rect(PopSettingsWindow.x*.1f ,PopSettings
 
 string timeStr = hSliderTime.ToString();
 timeStr = GUI.TextField(new Rect(PopSettingsWindow.x*.75f ,PopSettingsWindow.y*.77f,PopSettingsWindow.x*.2f, PopSettingsWindow.y*.1f),timeStr, 5);
-if (!string.IsNullOrEmpty(timeStr)) hSliderTime = float.Parse(timeStr);
+if (!string.IsNullOrEmpty(timeStr) && float.TryParse(timeStr, out parsed)) hSliderTime = parsed;
 
 
 }
@@ -135,6 +136,7 @@ if (Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, Mathf
 		return pixelUV;
 }
 public void DoWindowMoveSettings(int windowID){
+float parsed;
 
 // The move, rotate and scale tools are switched off while their settings window is open.
 toggleMove = false;
@@ -147,7 +149,7 @@ hSliderMove = GUI.HorizontalSlider(new Rect(PopSettingsWindowMed.x*.1f ,PopSetti
 
 string radiusStr = hSliderMove.ToString();
 radiusStr = GUI.TextField(new Rect(PopSettingsWindowMed.x*.75f ,PopSettingsWindowMed.y*.2f,PopSettingsWindowMed.x*.2f, PopSettingsWindowMed.y*.1f),radiusStr, 5);
-if (!string.IsNullOrEmpty(radiusStr)) hSliderMove = float.Parse(radiusStr);
+if (!string.IsNullOrEmpty(radiusStr) && float.TryParse(radiusStr, out parsed)) hSliderMove = parsed;
 
 
 GUI.Label(new Rect(PopSettingsWindowMed.x*.1f ,PopSettingsWindowMed.y*.4f,PopSettingsWindowMed.x*.8f ,PopSettingsWindowMed.y*.1f), "Rotate Speed " );
@@ -156,7 +158,7 @@ hSliderRotate = GUI.HorizontalSlider(new Rect(PopSettingsWindowMed.x*.1f ,PopSet
 
 string radiusStr2 = hSliderRotate.ToString();
 radiusStr2 = GUI.TextField(new Rect(PopSettingsWindowMed.x*.75f ,PopSettingsWindowMed.y*.4f,PopSettingsWindowMed.x*.2f, PopSettingsWindowMed.y*.1f),radiusStr2, 5);
-if (!string.IsNullOrEmpty(radiusStr2)) hSliderRotate = float.Parse(radiusStr2);
+if (!string.IsNullOrEmpty(radiusStr2) && float.TryParse(radiusStr2, out parsed)) hSliderRotate = parsed;
 
 
 GUI.Label(new Rect(PopSettingsWindowMed.x*.1f ,PopSettingsWindowMed.y*.6f,PopSettingsWindowMed.x*.8f,PopSettingsWindowMed.y*.1f), "Scale Rate " );
@@ -165,12 +167,13 @@ hSliderScale = GUI.HorizontalSlider(new Rect(PopSettingsWindowMed.x*.1f ,PopSett
 
 string radiusStr3 = hSliderScale.ToString();
 radiusStr3 = GUI.TextField(new Rect(PopSettingsWindowMed.x*.75f ,PopSettingsWindowMed.y*.6f,PopSettingsWindowMed.x*.2f, PopSettingsWindowMed.y*.1f),radiusStr3, 5);
-if (!string.IsNullOrEmpty(radiusStr3)) hSliderScale = float.Parse(radiusStr3);
+if (!string.IsNullOrEmpty(radiusStr3) && float.TryParse(radiusStr3, out parsed)) hSliderScale = parsed;
 
 }
 
 
 public void DoWindowSettings(int windowID){
+float parsed;
 
 
 gameObject.GetComponent<PaintVertices>().ignoringRaycast=true;
@@ -179,7 +182,7 @@ hSliderCamera = GUI.HorizontalSlider(new Rect(PopSettingsWindow.x*.1f ,PopSettin
 
 string camLabel = hSliderCamera.ToString();
 camLabel = GUI.TextField(new Rect(PopSettingsWindow.x*.75f ,PopSettingsWindow.y*.05f,PopSettingsWindow.x*.2f, PopSettingsWindow.y*.1f),camLabel, 5);
-if (!string.IsNullOrEmpty(camLabel)) hSliderCamera = float.Parse(camLabel);
+if (!string.IsNullOrEmpty(camLabel) && float.TryParse(camLabel, out parsed)) hSliderCamera = parsed;
 
 
 if (GUI.Button(new Rect(PopSettingsWindow.x*.1f ,PopSettingsWindow.y*.25f,PopSettingsWindow.x*.8f, PopSettingsWindow.y*.1f), "Reset Camera"))
@@ -295,7 +298,7 @@ if (GUI.RepeatButton (new Rect (posx, posy, width, height), colorPicker))
     	
     
     	stringToEdit2 = GUI.TextField(new Rect (PopWindow.x*.76f, PopWindow.y*.3f, PopWindow.x*.2f, PopWindow.y*.1f), stringToEdit2, 6);
-    	if(GUI.Button (new Rect (PopWindow.x*.76f, PopWindow.y*.4f, PopWindow.x*.2f, PopWindow.y*.1f), "Enter")) {
+    	if(GUI.Button (new Rect (PopWindow.x*.76f, PopWindow.y*.4f, PopWindow.x*.2f, PopWindow.y*.1f), "Enter") && stringToEdit2.Length == 6) {
 		
     	
 		// Enter commits the typed hex. stringToEdit is synced so Apply sees no pending edit.
@@ -356,8 +359,9 @@ if(Previewnormalmap&&GUI.Button (new Rect (PopWindow.x*.55f,PopWindow.y*.55f, Po
 // fields must hold copies, because the previews are freed at the end of this block.
 if(GUI.Button (new Rect (PopWindow.x*.25f,PopWindow.y*.85f, PopWindow.x*.5f, PopWindow.y*.14f), "Apply")) {
 if(toggleColorRadio){
-		// A hex typed but not confirmed with Enter is still applied here.
-		if(stringToEdit2!=stringToEdit ) {
+		// A six-digit hex typed but not confirmed with Enter is still applied here; a shorter one
+		// leaves the last confirmed colour.
+		if(stringToEdit2!=stringToEdit && stringToEdit2.Length == 6) {
    	 	colorp = HexToRGB(stringToEdit2);
    	 	hsb = HSBColor.FromColor(colorp);
    	 	}
@@ -377,7 +381,7 @@ if(toggleColorRadio){
    	}
 if(toggleTexureRadio){
 
-   	 	if(toggleTexturepaint2 ){
+   	 	if(toggleTexturepaint2 && Previewtexturepaint){
    	 	this.texturepaint = (Texture2D) UnityEngine.Object.Instantiate(Previewtexturepaint);
    	 	
    	 	if(Previewnormalmap)
@@ -386,7 +390,7 @@ if(toggleTexureRadio){
    	 	
    	 	showtexture=true;
    	 	}
-   	 	if(toggleColorpaint2){
+   	 	if(toggleColorpaint2 && Previewtexturepaint){
    	 	this.texturepaint = (Texture2D) UnityEngine.Object.Instantiate(Previewtexturepaint);
    	 	
    	 	if(Previewnormalmap)
@@ -395,7 +399,7 @@ if(toggleTexureRadio){
    	 	showtexture=true;
    	 	
    	 	}
-   	 	if(togglePolypainting){
+   	 	if(togglePolypainting && Previewtexturepaint){
    	 	stexture = (Texture2D) UnityEngine.Object.Instantiate(Previewtexturepaint);
    	 	
    	 	if(Previewnormalmap)
@@ -403,7 +407,7 @@ if(toggleTexureRadio){
    	 	else texturepaintBump = null;
    	 	
    	 	}
-   	 	 if(toggleObj){
+   	 	 if(toggleObj && Previewtexturepaint){
    	 	plane.renderer.material.mainTexture = (Texture2D) UnityEngine.Object.Instantiate(Previewtexturepaint);
    	 	
    	 	// With no preview normal map, the bump state is cleared and _BumpMap is removed so an old

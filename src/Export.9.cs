@@ -36,6 +36,7 @@ public partial class Export  :  MonoBehaviour {
 			Destroy(mesh1);
 		}
 		else {
+			EtceteraAndroid.hideProgressDialog();
 			yield break;
 		}
 		// Rebuild reads the file path from the "GameObj" key, so this key has to be written before
@@ -260,13 +261,13 @@ public partial class Export  :  MonoBehaviour {
 		// The checker texture and the user's texture are told apart by name. "(Clone)" is removed
 		// after Instantiate so that name comparison still matches. textureholder keeps the user's
 		// texture so the second button can put it back.
-		if((checkuv.name != plane.renderer.material.mainTexture.name) && GUI.Button(new Rect(PopWindow.x * (1.2f) * (0.4f), PopWindow.y * (0), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), checkuv)) {
+		if(plane.renderer.material.mainTexture && (checkuv.name != plane.renderer.material.mainTexture.name) && GUI.Button(new Rect(PopWindow.x * (1.2f) * (0.4f), PopWindow.y * (0), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), checkuv)) {
 		textureholder = (Texture2D)(Instantiate(plane.renderer.material.mainTexture));
 		plane.renderer.material.mainTexture = (Texture2D)(Instantiate(checkuv));
 		plane.renderer.material.mainTexture.name =  plane.renderer.material.mainTexture.name.Replace(("(Clone)"),"");
 		}
 		drawUV =  GUI.Toggle(new Rect(PopWindow.x * (1.2f) * (0.6f), PopWindow.y * (0), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), drawUV, onoff);
-		if((checkuv.name == plane.renderer.material.mainTexture.name) && GUI.Button(new Rect(PopWindow.x * (1.2f) * (0.4f), PopWindow.y * (0), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), textureholder)) {
+		if(plane.renderer.material.mainTexture && (checkuv.name == plane.renderer.material.mainTexture.name) && GUI.Button(new Rect(PopWindow.x * (1.2f) * (0.4f), PopWindow.y * (0), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), textureholder)) {
 		plane.renderer.material.mainTexture = (Texture2D)(Instantiate(textureholder));
 		textureholder = null;
 		plane.renderer.material.mainTexture.name =  plane.renderer.material.mainTexture.name.Replace(("(Clone)"),"");

@@ -145,6 +145,8 @@ public partial class Export : MonoBehaviour
 	public Texture2D TextureIcon,BrushIcon,gizmo;//Paint
 	
 	public Texture2D Previewtexturepaint,Previewnormalmap,PreviewDisplacemap;
+	// The textures the two previews were copied from.
+	Texture2D Previewtexturepaintsource, Previewnormalmapsource;
 	public Vector2 scrollPosition;
 	public Vector2 scrollPosition2 = Vector2.zero;
 	public Vector2 scrollPosition4 = Vector2.zero;

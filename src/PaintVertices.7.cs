@@ -352,7 +352,7 @@ public partial class PaintVertices : MonoBehaviour
 						float b = (1f - num9) * pixel2.b + num9 * pixel.b;
 						Color color2 = new Color(r, g, b, newAlpha);
 						color2 = Color.Lerp(pixel2, color2, opacity);
-						texture2D.SetPixel((int)((float)textureCoord.x + (float)num8 - num5 / 2f), (int)((float)textureCoord.y + (float)num7 - num6 / 2f), pixel);
+						texture2D.SetPixel((int)((float)textureCoord.x + (float)num8 - num5 / 2f), (int)((float)textureCoord.y + (float)num7 - num6 / 2f), color2);
 					}
 				}
 			}
@@ -539,6 +539,7 @@ public partial class PaintVertices : MonoBehaviour
 				}
 			}
 			texture2D.Apply();
+			UnityEngine.Object.Destroy(texture2D2);
 			if (PlayerPrefs.GetInt("AutoSave") > 0)
 			{
 				// Autosave backs up every sibling of the plane under its parent, not only the

@@ -4,7 +4,7 @@ using UnityEngine;
 public class linerengizmo: MonoBehaviour {
 	public Color StartColor = Color.yellow;
 	public Color EndColor = Color.red;
-	public int lengthOfLineRenderer = 20;
+	public int lengthOfLineRenderer = 2;
 	public Transform target;
 	public Vector3 xAxisEnd;
 	public Vector3 yAxisEnd;

@@ -63,6 +63,7 @@ public class EditorTests
 			LineRenderer handle = GameObject.Find("linerengizmo y").GetComponent<LineRenderer>();
 			Assert.True(handle.enabled);
 			Assert.Equal(new Vector3(0, 3, 0), handle.positions[1]);
+			Assert.Equal(2, handle.positions.Length);
 
 			// Two fingers: apart zooms in, together pans, and with the rotate toggle on turns the
 			// camera round the model; Reset clears the pan and the turn.
@@ -96,6 +97,10 @@ public class EditorTests
 
 			run.Editor("click fileicon", "wait 10", "key V", "key V", "key V", "wait 2", "click SettingIcon", "wait 1", "slide 1.5 1");
 			Assert.Equal(1.5f, Run.Export.hSliderMove);
+			// A number begun with a minus sign keeps the old value until it reads as a number.
+			run.Editor("click fileicon", "wait 10", "key V", "key V", "key V", "wait 2", "click SettingIcon", "wait 1", "type - 1", "wait 1");
+			Assert.DoesNotContain("Exception", run.Output);
+			Assert.Equal(1f, Run.Export.hSliderMove);
 		}
 	}
 

@@ -191,6 +191,12 @@ public class ObjectTests
 
 			run.Template(1, "wait 3", "key S", "wait 50");
 			Assert.True(File.Exists(run.File("app/ScreenshotBox2.png")));
+
+			// After a restart the next save goes past every number already there.
+			byte[] promo = File.ReadAllBytes(run.File("app/ScreenshotBox2.png"));
+			run.Template(1, Run.Then(window, "click SnapShot", "wait 90", "click Save", "wait 2"));
+			Assert.True(File.Exists(run.File("app/ScreenshotBox3.png")));
+			Assert.Equal(promo, File.ReadAllBytes(run.File("app/ScreenshotBox2.png")));
 		}
 	}
 }

@@ -34,8 +34,8 @@ public class PaintTests
 	}
 
 	// E14: the colour window's brightness, picker (a blank placeholder image: white) and hex code
-	// set the colour; Apply fills the object; a hex code shorter than six characters is refused (an exception, logged) and the
-	// colour stays.
+	// set the colour; Apply fills the object; a hex code shorter than six characters is refused and
+	// the colour stays.
 	[Fact]
 	public void ColourWindowSetsTheColourAndFills()
 	{
@@ -53,9 +53,10 @@ public class PaintTests
 			Assert.Equal(Color.red, Run.Export.colorp);
 			Assert.All(Texture.GetPixels(), c => Assert.Equal(Color.red, c));
 
-			run.Template(2, Run.Then(Run.Tools(3, "Changeicon"), "type FF0", "click Enter", "wait 1"));
-			Assert.Contains("IndexOutOfRangeException", run.Output);
+			run.Template(2, Run.Then(Run.Tools(3, "Changeicon"), "type FF0", "click Enter", "wait 1", "click Apply", "wait 1"));
+			Assert.DoesNotContain("Exception", run.Output);
 			Assert.Equal(Color.blue, Run.Export.hsb.ToColor());
+			Assert.Equal(Color.blue, Run.Export.colorp);
 		}
 	}
 
@@ -136,6 +137,12 @@ public class PaintTests
 				"click green(Clone)(Clone)", "wait 3", "click Reset", "wait 2", "hold 512 384 4", "wait 2"));
 			Assert.Equal(Color.green, Run.Paint.spraytest.renderer.material.mainTexture is Texture2D ? ((Texture2D)Run.Paint.spraytest.renderer.material.mainTexture).GetPixel(0, 0) : Color.clear);
 			Assert.Equal(9, Texture.GetPixels().Count(c => c == Color.green));
+
+			// At half opacity the board's picture is blended with the white object, stroke by stroke.
+			run.Inspector = new[] { "Export.hSliderOpacity=0.5" };
+			run.Template(2, Run.Then(Run.Tools(3), "click PicSprayicon", "wait 1", "click \"\" 4", "wait 12", "click \"\" 3", "click Apply", "wait 2",
+				"click green(Clone)(Clone)", "wait 3", "click Reset", "wait 2", "hold 512 384 4", "wait 2"));
+			Assert.Equal(9, Texture.GetPixels().Count(c => c.r > 0.1f && c.r < 0.9f && c.g == 1 && c.b == c.r));
 		}
 	}
 

@@ -58,6 +58,8 @@ public class Example2 : MonoBehaviour {
 	    	if (!string.IsNullOrEmpty(www.error))
 			{
 				print("Error reading .obj file:\n" + www.error);
+				loadingText.active = false;
+				EtceteraAndroid.hideProgressDialog();
 				yield break;
 			}
 
@@ -127,10 +129,13 @@ public class Example2 : MonoBehaviour {
 			
 			www.Dispose();
 			
+			// A file with no part read leaves the empty parent and no model to edit.
+			if (player.transform.childCount > 0) {
 			(Startimport.gameObject.GetComponent(typeof(PaintVertices)) as PaintVertices).plane = player.transform.GetChild(0).gameObject;
 			player.name = player.transform.GetChild(0).gameObject.name;
 			(Startimport.gameObject.GetComponent(typeof(Export)) as Export).mesh1 = player;
 			(Startimport.gameObject.GetComponent(typeof(PaintVertices)) as PaintVertices).ResetGameObject(player);
+			}
 
 			loadingText.active = false;
 			EtceteraAndroid.hideProgressDialog();
@@ -149,6 +154,7 @@ public class Example2 : MonoBehaviour {
 		loadingText.guiText.text = "Rebuilding...";
 				
 		WWW www = new WWW(objFileName);
+		while (!www.isDone) {}
 
 	    	if (!string.IsNullOrEmpty(www.error))
 			{
@@ -242,10 +248,12 @@ public class Example2 : MonoBehaviour {
 			EtceteraAndroid.showProgressDialog("Importing", "Please Wait...");
 			
    	  		WWW www = new WWW(objFileName);
+			while (!www.isDone) {}
 
 	    	if (!string.IsNullOrEmpty(www.error))
 			{
 				loadingText.guiText.text = "Error reading .obj file:\n" + www.error;
+				EtceteraAndroid.hideProgressDialog();
 			}else{
 			
 			// The new parent is kept in clone, so the drag code later in this method can move and
@@ -305,9 +313,8 @@ public class Example2 : MonoBehaviour {
 			www.Dispose();
 			
 			(Startimport.gameObject.GetComponent(typeof(PaintVertices)) as PaintVertices).newbackgroundsize2 = newbackgroundsize;
-			// This assumes at least one part loaded successfully. If none did, GetChild(0) throws
-			// after the parent has already been created.
-			clone.name = clone.transform.GetChild(0).gameObject.name; 
+			// The parent takes the first part's name; with no part read it stays "Parent".
+			if (clone.transform.childCount > 0) clone.name = clone.transform.GetChild(0).gameObject.name; 
 			// The import is placed at PPtransform's current position. A new touch moves it there
 			// again.
 			clone.transform.position = (Startimport.gameObject.GetComponent(typeof(PaintVertices)) as PaintVertices).PPtransform.position;

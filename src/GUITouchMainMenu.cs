@@ -394,10 +394,10 @@ public class GUITouchMainMenu : MonoBehaviour
         for (int i = 0; i < mesh1.transform.childCount; i++)            //renders mesh textures
         {
             print(Boo.Lang.Runtime.RuntimeServices.op_Addition("child", mesh1.transform.childCount));
-            // A child without a main texture ends the whole method, so no later child or extra
-            // texture is written.
+            // A child without a main texture writes no PNG; later children and the extra textures
+            // still do.
             if (mesh1.transform.GetChild(i).gameObject.renderer.material.mainTexture == null)
-                return;
+                continue;
             Texture2D texture2 = (Texture2D)mesh1.transform.GetChild(i).gameObject.renderer.material.mainTexture;
             string name = (mesh1.transform.GetChild(i).gameObject).name;
             string texture3 = mesh1.transform.GetChild(i).gameObject.renderer.material.mainTexture.name;

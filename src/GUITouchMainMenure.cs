@@ -63,8 +63,10 @@ public class GUITouchMainMenure : MonoBehaviour
 			// The sample model is exported only when the folder is newly created, so it happens on
 			// first run and not on later launches.
 			if (!Directory.Exists (path)) {
+				try {
 				Directory.CreateDirectory (path);
 				if(mesh1)exportobj(mesh1);
+				} catch (IOException) { } catch (System.UnauthorizedAccessException) { }
 			}
 			
 			// Reached only if the sdcard folder still does not exist after the first attempt. The

@@ -220,12 +220,12 @@ GUI.skin.toggle.wordWrap=true;
         // The dialogs are sized against a 484x322 reference screen, e.g. 200/484 of a 968 px wide
         // screen gives 400 px.
         if(doWindowdelete)
-          GUI.Window(0, new Rect(Screen.width/3, Screen.height/4, (Screen.width*200)/484, (Screen.height*100)/322),  DeleteWindow, "Delete "+tempHolder+"?");
+          GUI.Window(1, new Rect(Screen.width/3, Screen.height/4, (Screen.width*200)/484, (Screen.height*100)/322),  DeleteWindow, "Delete "+tempHolder+"?");
         if(errorwindow)
-          GUI.Window(0, new Rect(Screen.width/3, Screen.height/4, (Screen.width*200)/484, (Screen.height*100)/322),  DoWindowError, "Access Denied");
+          GUI.Window(1, new Rect(Screen.width/3, Screen.height/4, (Screen.width*200)/484, (Screen.height*100)/322),  DoWindowError, "Access Denied");
 
        if(openwindow)
-        GUI.Window(0, new Rect(Screen.width/3, Screen.height/4, (Screen.width*200)/484, (Screen.height*100)/322),  DoWindowOpen, "Load "+filestring+"?");
+        GUI.Window(1, new Rect(Screen.width/3, Screen.height/4, (Screen.width*200)/484, (Screen.height*100)/322),  DoWindowOpen, "Load "+filestring+"?");
 
     }
 
@@ -260,7 +260,9 @@ GUI.skin.toggle.wordWrap=true;
       // The folder being shown is stored so other scenes can read it back.
       PlayerPrefs.SetString("DirPath", path);
         DirectoryInfo dir = new DirectoryInfo(path);
-        DirectoryInfo[] info = dir.GetDirectories();
+        // A folder that cannot be read shows the "Access Denied" dialog instead of its listing.
+        DirectoryInfo[] info;
+        try { info = dir.GetDirectories(); } catch (System.Exception) { errorwindow = true; return; }
         foreach (DirectoryInfo di in info)
             numRows++;
 
@@ -420,6 +422,7 @@ GUI.skin.toggle.wordWrap=true;
             // Any failure while listing shows the "Access Denied" dialog instead of the list.
             errorwindow =true;
             print("Directory {0}  \n could not be accessed!!!!");
+            GUI.EndScrollView();
             return;
         }
 

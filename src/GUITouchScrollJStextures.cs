@@ -337,9 +337,9 @@ GUI.contentColor =Color.white;
 
 		// store the current directory information
 		DirectoryInfo dir = new DirectoryInfo(path);
-		// Throws when the folder cannot be read; this call sits outside the try below, so such an
-		// error is not turned into the error window.
-		DirectoryInfo[] info = dir.GetDirectories();
+		// A folder that cannot be read shows the error window instead of its listing.
+		DirectoryInfo[] info;
+		try { info = dir.GetDirectories(); } catch (System.Exception) { errorwindow = true; return; }
 		
 
 		
@@ -350,6 +350,7 @@ GUI.contentColor =Color.white;
 		DirectoryInfo info3 = new DirectoryInfo(path);
 		FileInfo[] fileInfo = info3.GetFiles();
 		
+		numRows = ifolder + ijpg + result+2;
 		foreach( FileInfo file in fileInfo)
 	
 		
@@ -360,7 +361,6 @@ GUI.contentColor =Color.white;
 				ijpg++;}
 				
 	
-			// numRows stays 0 if the folder has no files, even when it has subfolders.
 			numRows = ifolder + ijpg + result+2;
 		}
 		
@@ -534,6 +534,7 @@ GUI.contentColor =Color.white;
 						   
 					string aurl= "file://"+file.FullName;
 					WWW awww = new WWW(aurl);
+					while (!awww.isDone) {}
 					
 					// Inside the one-second lock a tap records texturepath but loads nothing.
 					if (Time.time>FixedTime){
@@ -673,7 +674,7 @@ GUI.contentColor =Color.white;
 	 	if (GUI.Button (new Rect (100,50 ,80,20), "Yes")) 	
 				    			{		
 				
-				    System.IO.File.Delete(PlayerPrefs.GetString("DirPath")+"/"+PlayerPrefs.GetString("GameObj"));
+				    System.IO.File.Delete(PlayerPrefs.GetString("GameObj"));
 						PlayerPrefs.SetString("GameObj", string.Empty);
 				    
 				    doWindow0=!doWindow0;
@@ -778,6 +779,8 @@ GUI.contentColor =Color.white;
 				aTexture[index]=new Texture2D(64, 64);
 				WWW www = new WWW(url);
 				yield return www;
+			// A load for a folder left meanwhile stops here, before it touches the new folder's array.
+			if (path!=pathcheck) yield break;
 			// The pixels are kept only if the folder has not changed while the file loaded.
 			if (www.isDone && path==pathcheck)
 			{

@@ -42,6 +42,12 @@ public class MenuTests
 			Assert.Equal(0, PlayerPrefs.GetInt("NewScene"));
 			Assert.Equal(cache, PlayerPrefs.GetString("GameObj").Replace("//", "/"));
 			Assert.Null(Opened());
+			// A cache with no part, or none at all, leaves no model and closes the loading dialog.
+			Assert.DoesNotContain("Exception", run.Output);
+			Assert.EndsWith("[phone] progress dialog hidden", run.Output.Trim());
+			PlayerPrefs.SetString("GameObj", cache + ".gone");
+			run.Play("objexportdata", "wait 3");
+			Assert.EndsWith("[phone] progress dialog hidden", run.Output.Trim());
 
 			File.WriteAllText(cache, "g Part\nv 0 0 0\nv 1 0 0\nv 0 1 0\nf 1 2 3\n");
 			run.Play("MainMenu", "click conticon", "wait 3");

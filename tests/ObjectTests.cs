@@ -123,6 +123,13 @@ public class ObjectTests
 			Assert.Contains("Window (0,0,1024,768) Import OBJ", run.Output);
 			Assert.Contains(Models, g => g.name == "Tri");
 
+			// A folder of folders alone still has a row for each of them.
+			Directory.CreateDirectory(run.File("app/sub/a"));
+			Directory.CreateDirectory(run.File("app/sub/b"));
+			PlayerPrefs.SetString("Default", run.File("app/sub"));
+			run.Play("objexportdata", Run.Then(Run.Tools(5, "createsphobj"), "drag 700 300 300 300 4", "wait 2", "click objfiletype", "drag 500 200 500 600 4", "wait 60", "show"));
+			Assert.Equal(4, Camera.main.GetComponent<GUITouchScrollJStextures>().numRows);
+
 			PlayerPrefs.SetString("GameObj", run.File("app/tri.obj"));
 			run.Play("objexportdata", "wait 3", "key Q", "wait 2");
 			Assert.Equal(3, GameObject.Find("new obj").GetComponent<MeshFilter>().mesh.vertexCount);

@@ -29,8 +29,7 @@ using UnityEngine;
 				
 			}
 
-			// tmp is the default colour unless the picker button is held this frame, so the slider
-			// starts from zero each call.
-			tmp.b = GUI.VerticalSlider (new Rect (330,25,100,30), tmp.b, 1.0f, 0.0f);
+			// The slider sets the blue of the picked colour.
+			colorpick.b = GUI.VerticalSlider (new Rect (330,25,100,30), colorpick.b, 1.0f, 0.0f);
 		}
 }

@@ -25,8 +25,9 @@ public Transform targetobj;
 			Mesh mesh=meshCollider.sharedMesh;
 			Vector3[] vertices=mesh.vertices;
 			int[] tri=mesh.triangles;
-			// If the mesh has no vertex colours this array is empty and the indexing below throws.
+			// A mesh with no vertex colours yet starts from cleared ones, as R leaves them.
 			Color[] vertexColorArray=mesh.colors;
+			if(vertexColorArray.Length != vertices.Length) vertexColorArray = new Color[vertices.Length];
 			print ( vertexColorArray.Length );
                
 			colorpicker cp=null;

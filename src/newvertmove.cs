@@ -286,7 +286,7 @@ foreach (var handle in handles){
             default: falloffs = LinearFalloff(yry, Radius); break;
             }
             
-            if(handles.Length < 1000){
+            if(handlecount < 1000){
             vertPos = transform.TransformPoint(verts[i]);
             var newHandle = new GameObject("handle", typeof(MeshRenderer),typeof(MeshFilter));
             handlecount = handlecount + 1;

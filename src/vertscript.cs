@@ -37,7 +37,7 @@ public class vertscript : MonoBehaviour
 	{
 		// The vertices getter returns a copy, so it is read, changed and written back each frame.
 		selectedVerts = collisionMesh.vertices;
-		selectedVerts[VertID] = collisionPlane.transform.InverseTransformPoint(transform.localPosition);
+		selectedVerts[VertID] = collisionPlane.transform.InverseTransformPoint(transform.position);
 		collisionMesh.vertices = selectedVerts;
 		// Recalculating the bounds keeps culling in step with the moved vertex.
 		collisionMesh.RecalculateBounds();

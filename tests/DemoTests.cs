@@ -47,6 +47,8 @@ public class DemoTests
 			Mesh target = GameObject.Find("PaintTarget").GetComponent<MeshCollider>().sharedMesh;
 			Assert.Equal(3, target.colors.Count(c => c == Color.white));
 			Assert.Equal(2.5f, GameObject.Find("PaintTarget").transform.rotation.eulerAngles.y, 2);
+			run.Play("Demos", "click colorPicker", "slide 0.25");
+			Assert.Equal(new Color(1, 1, 0.25f, 1), Camera.main.GetComponent<colorpicker>().colorpick);
 			run.Play("Demos", "tap 100 700", "click colorPicker", "key R", "tap 246 550", "key R");
 			Assert.All(GameObject.Find("PaintTarget").GetComponent<MeshCollider>().sharedMesh.colors, c => Assert.Equal(new Color(0, 0, 0, 0), c));
 			Mesh graded = MeshOf("Gradient");

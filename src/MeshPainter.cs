@@ -337,9 +337,9 @@ public class MeshPainter : MonoBehaviour
 
             if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleErase))
             {
-                vertices[i].x += normalSum.x * falloff * power / 0;
-                vertices[i].y += normalSum.y * falloff * power / 0;
-                vertices[i].z += normalSum.z * falloff * power / 0;
+                vertices[i].x += normalSum.x * falloff * power / speedcountpull;
+                vertices[i].y += normalSum.y * falloff * power / speedcountpull;
+                vertices[i].z += normalSum.z * falloff * power / speedcountpull;
                 countpull++;
             }
         }
@@ -875,7 +875,7 @@ public class MeshPainter : MonoBehaviour
         {
             // Copying the handle positions into the vertices each frame is what makes moving a
             // handle reshape the mesh.
-            vertices[i] = handles[i].transform.localPosition;
+            vertices[i] = plane.transform.InverseTransformPoint(handles[i].transform.position);
             if (Input.GetMouseButton(0))
             {
                 if (!dragging)
@@ -1074,7 +1074,7 @@ public class MeshPainter : MonoBehaviour
         //if in the scale option, collider are off so that scaling will be easier
         if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleScale))
         {
-            hitobject = plane.transform.parent.gameObject;
+            hitobject = plane.transform.parent ? plane.transform.parent.gameObject : plane;
             for (int n = 0; n < hitobject.transform.childCount; n++)
             {
                 ((Collider)(MeshCollider)(((hitobject.transform.GetChild(n)).gameObject.GetComponent(typeof(MeshCollider))))).enabled = false;
@@ -1088,7 +1088,7 @@ public class MeshPainter : MonoBehaviour
             // With no target, the rest of LateUpdate is skipped, including undo keys and brush
             // updates.
             if (!plane) return;
-            hitobject = plane.transform.parent.gameObject;
+            hitobject = plane.transform.parent ? plane.transform.parent.gameObject : plane;
             for (int n = 0; n < hitobject.transform.childCount; n++)
             {
                 ((Collider)(MeshCollider)(((hitobject.transform.GetChild(n)).gameObject.GetComponent(typeof(MeshCollider))))).enabled = true;
@@ -1102,6 +1102,7 @@ public class MeshPainter : MonoBehaviour
             {
                 MoveVerts(holdmesh, holmeshpos, holdmeshpower, holdmeshradius, false);
             }
+            if (holdmesh && ((Export)((gameObject.GetComponent(typeof(Export))))).toggleSymmetry)
             MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
 
         }
@@ -2125,7 +2126,7 @@ public class MeshPainter : MonoBehaviour
         curtexture = (Texture2D)plane.GetComponent<Renderer>().material.mainTexture;
         layerMask = 256;
         layerMask = ~layerMask;
-        layerMask2 = ~layerMask2;
+        layerMask2 = ~layerMask2 & layerMask;
         // The first ray ignores layer 8, the pointer. The second also ignores layer 9, the target,
         // so it reaches the board behind it.
         if (Physics.Raycast(((Camera)(GetComponent<Camera>())).ScreenPointToRay(Input.mousePosition), out hit, float.PositiveInfinity, layerMask))
@@ -2190,7 +2191,7 @@ public class MeshPainter : MonoBehaviour
                                                         blue = (1 - src_alpha) * newColor.b + src_alpha * src.b;
                                                         result = new Color(red, green, blue, newAlpha);
                                                         result = Color.Lerp(newColor, result, opacity);
-                                                        curtexture.SetPixel((int)(uv.x + i - brushwidth / 2), (int)(uv.y + j - brushheight / 2), src);
+                                                        curtexture.SetPixel((int)(uv.x + i - brushwidth / 2), (int)(uv.y + j - brushheight / 2), result);
                                                     }
 
                                         }
@@ -2363,7 +2364,7 @@ public class MeshPainter : MonoBehaviour
                 }
 
                 // A scaled paint texture is made on every call when the rebuild above did not make
-                // one.
+                // one, and released once the stroke is applied.
                 if (!tempbrush)
                 {
                     tempbrush = (Texture2D)Instantiate(texturepaint);
@@ -2440,6 +2441,7 @@ public class MeshPainter : MonoBehaviour
 
                 }
                 curtexture.Apply();
+                Destroy(tempbrush);
 
                 if (PlayerPrefs.GetInt("AutoSave") > 0)
                     StartCoroutine(((statusholder)(plane.GetComponent(typeof(statusholder)))).backuptexture());
@@ -2905,8 +2907,7 @@ public class MeshPainter : MonoBehaviour
     /// </summary>
     public virtual void letgo()
     {
-        handles = GameObject.FindGameObjectsWithTag("handle");
-        for (int i = 0; i < handleparent.transform.childCount; i++)
+        for (int i = handleparent.transform.childCount - 1; i >= 0; i--)
             ((GameObject)(((Component)handleparent.transform.GetChild(i))).gameObject).transform.parent = plane.transform;
     }
 
@@ -2963,9 +2964,9 @@ public class MeshPainter : MonoBehaviour
             verthandle.transform.position = vertPos;
             verthandle.transform.parent = plane.transform;
             verthandle.tag = "handle";
+            // Handle i belongs to vertex i.
+            handles[i] = verthandle;
         }
-        // The list is rebuilt by tag, so it holds every handle in the scene, not only this mesh's.
-        handles = GameObject.FindGameObjectsWithTag("handle");
     }
 
     /// <summary>

@@ -483,22 +483,21 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             {
                 MoveVertVelocity.z = 0f;
             }
-            // The velocity is scaled in place on the field by falloff, hSliderMove and power /
-            // hSliderTime, so the stored value itself shrinks or grows and is not recomputed
-            // between vertices.
-            MoveVertVelocity *= falloff * ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderMove * power / Drag2;
+            // Each vertex's step is the velocity scaled by its falloff, hSliderMove and power /
+            // hSliderTime; the stored velocity itself is left as it is.
+            UnityEngine.Vector3 step = MoveVertVelocity * falloff * ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderMove * power / Drag2;
             monitor = falloff;
             if (!sym)
             {
-                vertices[i].x = vertices[i].x + MoveVertVelocity.x;
-                vertices[i].y = vertices[i].y + MoveVertVelocity.y;
-                vertices[i].z = vertices[i].z + MoveVertVelocity.z;
+                vertices[i].x = vertices[i].x + step.x;
+                vertices[i].y = vertices[i].y + step.y;
+                vertices[i].z = vertices[i].z + step.z;
             }
             else
             {
-                vertices[i].x = vertices[i].x - MoveVertVelocity.x;
-                vertices[i].y = vertices[i].y + MoveVertVelocity.y;
-                vertices[i].z = vertices[i].z + MoveVertVelocity.z;
+                vertices[i].x = vertices[i].x - step.x;
+                vertices[i].y = vertices[i].y + step.y;
+                vertices[i].z = vertices[i].z + step.z;
             }
             i++;
         }
@@ -641,11 +640,11 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             {
                 vertices[i] += (direction * falloff * power);
             }
-            // Copies by running count, not by the vertex index i, so the first countinradius
-            // entries of the source arrays are taken.
-            newvert[countinradius] = vertices[countinradius];
-            newuv[countinradius] = uvs[countinradius];
-            newtris[countinradius] = tris[countinradius];
+            // The in-range vertex i and its uv are copied in order; every three of them make one
+            // triangle.
+            newvert[countinradius] = vertices[i];
+            newuv[countinradius] = uvs[i];
+            newtris[countinradius] = countinradius;
             countinradius++;
             i++;
         }
@@ -697,8 +696,8 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         while (i < vertices.Length)
         {
             // Handle positions are read back as the vertex positions on every frame, whether or
-            // not dragging is active.
-            vertices[i] = handles[i].transform.localPosition;
+            // not dragging is active, in the plane's space whichever parent holds the handle.
+            vertices[i] = plane.transform.InverseTransformPoint(handles[i].transform.position);
             if (UnityEngine.Input.GetMouseButton(0))
             {
                 if (!dragging)
@@ -847,13 +846,14 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             }
         }
         // Keeps applying the vertex drag while its velocity is still coasting down after the
-        // finger lifts; the second call is the mirrored side.
+        // finger lifts; the second call is the mirrored side, with symmetry on.
         if (MoveVertVelocity.x != 0 || MoveVertVelocity.y != 0 || MoveVertVelocity.z != 0)
         {
             if (holdmesh)
             {
                 MoveVerts(holdmesh, holmeshpos, holdmeshpower, holdmeshradius, false);
             }
+            if (holdmesh && ((Export)base.gameObject.GetComponent(typeof(Export))).toggleSymmetry)
             MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
         }
         if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleVertGrab)
@@ -1158,7 +1158,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         posray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
         hitsymm = default(UnityEngine.RaycastHit);
         // The mirrored ray is tried first straight ahead from the mirrored brush, then along the
-        // other directions from the main brush; the first hit wins.
+        // other directions from it; the first hit wins.
         if (symmetry)
         {
             if (UnityEngine.Physics.Raycast(PPtransformSym.position, forward, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
@@ -1167,25 +1167,25 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             }
             else
             {
-                if (UnityEngine.Physics.Raycast(PPtransform.position, forwardright, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
+                if (UnityEngine.Physics.Raycast(PPtransformSym.position, forwardright, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
                 {
                     UnityEngine.MonoBehaviour.print("hit2");
                 }
                 else
                 {
-                    if (UnityEngine.Physics.Raycast(PPtransform.position, forwardleft, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
+                    if (UnityEngine.Physics.Raycast(PPtransformSym.position, forwardleft, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
                     {
                         UnityEngine.MonoBehaviour.print("hit2");
                     }
                     else
                     {
-                        if (UnityEngine.Physics.Raycast(PPtransform.position, back, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
+                        if (UnityEngine.Physics.Raycast(PPtransformSym.position, back, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
                         {
                             UnityEngine.MonoBehaviour.print("hit2");
                         }
                         else
                         {
-                            if (UnityEngine.Physics.Raycast(PPtransform.position, up, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
+                            if (UnityEngine.Physics.Raycast(PPtransformSym.position, up, out hitsymm, UnityEngine.Mathf.Infinity, oldlayer))
                             {
                                 UnityEngine.MonoBehaviour.print("hit2");
                             }
@@ -1418,11 +1418,10 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 }
             }
         }
-        // The mirror hit point is turned into local space of the current object, not of the object
-        // the mirror ray hit.
+        // The mirror hit point is turned into local space of the object the mirror ray hit.
         if (filter2)
         {
-            closestPointOnMesh = plane.transform.worldToLocalMatrix.MultiplyPoint3x4(hitsymm.point);
+            closestPointOnMesh = filter2.transform.worldToLocalMatrix.MultiplyPoint3x4(hitsymm.point);
         }
         // The mesh is backed up before each deform step, for undo.
         if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePullPush)
@@ -2077,7 +2076,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 newbrushSize = oldbrushSize;
             }
             // The source image is rescaled to the brush size on every stroke when the brush was
-            // not resized.
+            // not resized, and released once the stroke is applied.
             if (!oldtex)
             {
                 oldtex = (UnityEngine.Texture2D)UnityEngine.Object.Instantiate(this.texturepaint);
@@ -2125,6 +2124,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 x++;
             }
             mainTexture.Apply();
+            UnityEngine.Object.Destroy(oldtex);
             if (UnityEngine.PlayerPrefs.GetInt("AutoSave") > 0)
             {
                 StartCoroutine_Auto(((statusholder)plane.GetComponent(typeof(statusholder))).backuptexture());
@@ -2391,12 +2391,11 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
 
     public virtual void letgo()
     {
-        handles = UnityEngine.GameObject.FindGameObjectsWithTag("handle");
-        int i = 0;
-        while (i < handleparent.transform.childCount)
+        int i = handleparent.transform.childCount - 1;
+        while (i >= 0)
         {
             handleparent.transform.GetChild(i).gameObject.transform.parent = plane.transform;
-            i++;
+            i--;
         }
     }
 
@@ -2446,9 +2445,9 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             newhandle.transform.position = vertPos;
             newhandle.transform.parent = plane.transform;
             newhandle.tag = "handle";
+            handles[i] = newhandle;
             i++;
         }
-        handles = UnityEngine.GameObject.FindGameObjectsWithTag("handle");
     }
 
     /// <summary>

@@ -514,7 +514,7 @@ public partial class PaintVertices : MonoBehaviour {
 				i++;
 			}
 			
-			return totalVector / ((float) i);
+			return totalVector / i;
 	}
 	
 	/// <summary>

@@ -67,10 +67,10 @@ public partial class PaintVertices : MonoBehaviour
 		}
 		// Rotation speed is scaled by the Export slider each frame. The result persists in
 		// RotateVelocity, so the decay above starts from the scaled value.
-		RotateVelocity *= ((Export)gameObject.GetComponent(typeof(Export))).hSliderRotate;
+		RotateVelocity *= gameObject.GetComponent<Export>().hSliderRotate;
 		// A parented model is turned through its parent, so every sibling turns together about the
 		// parent's pivot.
-		if ((bool)hit.parent)
+		if (hit.parent)
 		{
 			hit.parent.Rotate(RotateVelocity.x, RotateVelocity.y, RotateVelocity.z);
 		}
@@ -104,25 +104,25 @@ public partial class PaintVertices : MonoBehaviour
 		ScaleObj.x = 0f;
 		ScaleObj.y = 0f;
 		ScaleObj.z = 0f;
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleX)
+		if (gameObject.GetComponent<Export>().toggleX)
 		{
 			// Every enabled axis gets the same delta, so selecting X, Y and Z together scales
 			// uniformly.
 			ScaleObj.x += vector.y * Time.deltaTime;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleY)
+		if (gameObject.GetComponent<Export>().toggleY)
 		{
 			ScaleObj.y += vector.y * Time.deltaTime;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleZ)
+		if (gameObject.GetComponent<Export>().toggleZ)
 		{
 			ScaleObj.z += vector.y * Time.deltaTime;
 		}
 		Mathf.Clamp(ScaleObj.x, 0f, 999f);
 		Mathf.Clamp(ScaleObj.y, 0f, 999f);
 		Mathf.Clamp(ScaleObj.z, 0f, 999f);
-		ScaleObj *= ((Export)gameObject.GetComponent(typeof(Export))).hSliderScale;
-		if ((bool)hit.parent)
+		ScaleObj *= gameObject.GetComponent<Export>().hSliderScale;
+		if (hit.parent)
 		{
 			hit.parent.localScale = hit.parent.localScale + new Vector3(ScaleObj.x, ScaleObj.y, ScaleObj.z);
 		}
@@ -136,15 +136,15 @@ public partial class PaintVertices : MonoBehaviour
 	{
 		// Reset first, so the "not below zero" checks below always pass on this fresh zero vector.
 		ScaleObj = Vector3.zero;
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleX && !(ScaleObj.x < 0f))
+		if (gameObject.GetComponent<Export>().toggleX && !(ScaleObj.x < 0f))
 		{
 			ScaleObj.x += moveJoystick.position.y * Time.deltaTime;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleY && !(ScaleObj.y < 0f))
+		if (gameObject.GetComponent<Export>().toggleY && !(ScaleObj.y < 0f))
 		{
 			ScaleObj.y += moveJoystick.position.y * Time.deltaTime;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleZ && !(ScaleObj.z < 0f))
+		if (gameObject.GetComponent<Export>().toggleZ && !(ScaleObj.z < 0f))
 		{
 			ScaleObj.z += moveJoystick.position.y * Time.deltaTime;
 		}
@@ -160,7 +160,7 @@ public partial class PaintVertices : MonoBehaviour
 				ScaleObj = Vector3.zero;
 				break;
 			case TouchPhase.Moved:
-				if (((Export)gameObject.GetComponent(typeof(Export))).noaxisselected)
+				if (gameObject.GetComponent<Export>().noaxisselected)
 				{
 					// Dragging with no axis chosen starts the axis-selection coroutine. It can
 					// start again on every moved frame.
@@ -169,8 +169,8 @@ public partial class PaintVertices : MonoBehaviour
 				break;
 			}
 		}
-		ScaleObj *= ((Export)gameObject.GetComponent(typeof(Export))).hSliderScale;
-		if ((bool)plane.transform.parent)
+		ScaleObj *= gameObject.GetComponent<Export>().hSliderScale;
+		if (plane.transform.parent)
 		{
 			plane.transform.parent.localScale = plane.transform.parent.localScale + new Vector3(ScaleObj.x, ScaleObj.y, ScaleObj.z);
 		}
@@ -187,15 +187,15 @@ public partial class PaintVertices : MonoBehaviour
 	public virtual void Paintontexture()
 	{
 		RaycastHit raycastHit = default(RaycastHit);
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+		if (gameObject.GetComponent<Export>().toggleTexturepaint)
 		{
 			return;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).togglePolypainting)
+		if (gameObject.GetComponent<Export>().togglePolypainting)
 		{
 			return;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleObj)
+		if (gameObject.GetComponent<Export>().toggleObj)
 		{
 			return;
 		}
@@ -203,61 +203,61 @@ public partial class PaintVertices : MonoBehaviour
 		// returns before painting.
 		if (!spraytest)
 		{
-			((Export)gameObject.GetComponent(typeof(Export))).toggleReset = true;
+			gameObject.GetComponent<Export>().toggleReset = true;
 		}
-		polyspeed = ((Export)gameObject.GetComponent(typeof(Export))).PolySpeedValue;
-		if ((bool)spraytest)
+		polyspeed = gameObject.GetComponent<Export>().PolySpeedValue;
+		if (spraytest)
 		{
-			float polyAlpha = ((Export)gameObject.GetComponent(typeof(Export))).PolyAlpha;
+			float polyAlpha = gameObject.GetComponent<Export>().PolyAlpha;
 			Color color = spraytest.transform.renderer.material.color;
 			// Only the board's alpha is replaced by the Export value. Its RGB is kept.
 			float num = (color.a = polyAlpha);
 			Color color2 = color;
 			spraytest.transform.renderer.material.color = color2;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).togglePolyFront)
+		if (gameObject.GetComponent<Export>().togglePolyFront)
 		{
-			((Export)gameObject.GetComponent(typeof(Export))).polyon = true;
-			if ((bool)spraytest)
+			gameObject.GetComponent<Export>().polyon = true;
+			if (spraytest)
 			{
 				// Joystick input is divided by the poly speed, so a larger value gives slower,
 				// finer movement of the board.
 				spraytest.transform.Translate(0f, (0f - moveJoystick.position.y) / polyspeed, 0f);
 			}
 		}
-		else if (((Export)gameObject.GetComponent(typeof(Export))).togglePolyMove)
+		else if (gameObject.GetComponent<Export>().togglePolyMove)
 		{
-			((Export)gameObject.GetComponent(typeof(Export))).polyon = true;
-			if ((bool)spraytest)
+			gameObject.GetComponent<Export>().polyon = true;
+			if (spraytest)
 			{
 				spraytest.transform.Translate((0f - moveJoystick.position.x) / polyspeed, 0f, (0f - moveJoystick.position.y) / polyspeed);
 			}
 		}
-		else if (((Export)gameObject.GetComponent(typeof(Export))).togglePolyRotate)
+		else if (gameObject.GetComponent<Export>().togglePolyRotate)
 		{
-			((Export)gameObject.GetComponent(typeof(Export))).polyon = true;
-			if ((bool)spraytest)
+			gameObject.GetComponent<Export>().polyon = true;
+			if (spraytest)
 			{
 				spraytest.transform.Rotate(0f, 0f - moveJoystick.position.x, 0f);
 			}
 		}
-		else if (((Export)gameObject.GetComponent(typeof(Export))).togglePolyScale)
+		else if (gameObject.GetComponent<Export>().togglePolyScale)
 		{
-			((Export)gameObject.GetComponent(typeof(Export))).polyon = true;
-			if ((bool)spraytest)
+			gameObject.GetComponent<Export>().polyon = true;
+			if (spraytest)
 			{
 				spraytest.transform.localScale = spraytest.transform.localScale + new Vector3((0f - moveJoystick.position.x) / polyspeed, 0f, (0f - moveJoystick.position.y) / polyspeed);
 			}
 		}
-		else if (((Export)gameObject.GetComponent(typeof(Export))).toggleReset)
+		else if (gameObject.GetComponent<Export>().toggleReset)
 		{
-			if ((bool)spraytest)
+			if (spraytest)
 			{
 				// The old board is destroyed before a new one is made, so at most one copy from
 				// this method exists.
 				UnityEngine.Object.Destroy(spraytest);
 			}
-			((Export)gameObject.GetComponent(typeof(Export))).polyon = false;
+			gameObject.GetComponent<Export>().polyon = false;
 			spraytest = (GameObject)UnityEngine.Object.Instantiate(sprayboard);
 			spraytexture = (Texture2D)spraytest.renderer.material.mainTexture;
 			// A new board is placed under the cursor at the current scroll depth zDistance.
@@ -265,11 +265,11 @@ public partial class PaintVertices : MonoBehaviour
 		}
 		else
 		{
-			((Export)gameObject.GetComponent(typeof(Export))).polyon = false;
+			gameObject.GetComponent<Export>().polyon = false;
 		}
 		// The frame that rebuilds the board does not paint, so spraytexture is set before its
 		// first use.
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleReset)
+		if (gameObject.GetComponent<Export>().toggleReset)
 		{
 			return;
 		}
@@ -320,39 +320,39 @@ public partial class PaintVertices : MonoBehaviour
 		MonoBehaviour.print("clicked");
 		// Brush extent in source pixels is radius times the spray texture size. For example,
 		// radius 0.25 on a 512 by 256 spray texture gives a 128 by 64 block.
-		float num5 = radius * (float)spraytexture.width;
-		float num6 = radius * (float)spraytexture.height;
+		float num5 = radius * spraytexture.width;
+		float num6 = radius * spraytexture.height;
 		MonoBehaviour.print(RuntimeServices.op_Addition("maxbrushwidth", num5));
 		MonoBehaviour.print(RuntimeServices.op_Addition("brushSize", brushSize.width));
 		int num7 = default(int);
 		int num8 = default(int);
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexture)
+		if (gameObject.GetComponent<Export>().toggleTexture)
 		{
-			for (num7 = 0; (float)num7 < num6; num7++)
+			for (num7 = 0; num7 < num6; num7++)
 			{
-				for (num8 = 0; (float)num8 < num5; num8++)
+				for (num8 = 0; num8 < num5; num8++)
 				{
 					// Pixels are copied only while the ray hits an object tagged "SrcPixel" and
 					// the source index stays inside the spray texture. Cells past its right or top
 					// edge are skipped, not wrapped.
-					if (raycastHit.transform.tag != "SrcPixel" || ((float)textureCoord2.y + (float)num7 >= (float)spraytexture.height) || ((float)textureCoord2.x + (float)num8 >= (float)spraytexture.width))
+					if (raycastHit.transform.tag != "SrcPixel" || (textureCoord2.y + num7 >= spraytexture.height) || (textureCoord2.x + num8 >= spraytexture.width))
 					{
 						continue;
 					}
-					Color pixel = spraytexture.GetPixel((int)((float)textureCoord2.x + (float)num8), (int)((float)textureCoord2.y + (float)num7));
-					if (hit.transform.tag == "Target" && !((float)textureCoord.y + (float)num7 >= (float)texture2D.height) && !((float)textureCoord.x + (float)num8 >= (float)texture2D.width))
+					Color pixel = spraytexture.GetPixel((int)(textureCoord2.x + num8), (int)(textureCoord2.y + num7));
+					if (hit.transform.tag == "Target" && !(textureCoord.y + num7 >= texture2D.height) && !(textureCoord.x + num8 >= texture2D.width))
 					{
 						// The target is sampled half a brush left and down of the hit, so the
 						// block is centred on the hit point. The source block starts at its own
 						// hit point and is not centred.
-						Color pixel2 = texture2D.GetPixel((int)((float)textureCoord.x + (float)num8 - num5 / 2f), (int)((float)textureCoord.y + (float)num7 - num6 / 2f));
+						Color pixel2 = texture2D.GetPixel((int)(textureCoord.x + num8 - num5 / 2f), (int)(textureCoord.y + num7 - num6 / 2f));
 						float num9 = pixel.a;
 						float r = (1f - num9) * pixel2.r + num9 * pixel.r;
 						float g = (1f - num9) * pixel2.g + num9 * pixel.g;
 						float b = (1f - num9) * pixel2.b + num9 * pixel.b;
 						Color color2 = new Color(r, g, b, newAlpha);
 						color2 = Color.Lerp(pixel2, color2, opacity);
-						texture2D.SetPixel((int)((float)textureCoord.x + (float)num8 - num5 / 2f), (int)((float)textureCoord.y + (float)num7 - num6 / 2f), color2);
+						texture2D.SetPixel((int)(textureCoord.x + num8 - num5 / 2f), (int)(textureCoord.y + num7 - num6 / 2f), color2);
 					}
 				}
 			}
@@ -364,7 +364,7 @@ public partial class PaintVertices : MonoBehaviour
 				int num10 = default(int);
 				for (num10 = 0; num10 < plane.transform.parent.gameObject.transform.childCount; num10++)
 				{
-					StartCoroutine(((statusholder)plane.transform.parent.gameObject.transform.GetChild(num10).gameObject.GetComponent(typeof(statusholder))).backuptexture());
+					StartCoroutine(plane.transform.parent.gameObject.transform.GetChild(num10).gameObject.GetComponent<statusholder>().backuptexture());
 				}
 			}
 		}
@@ -393,10 +393,10 @@ public partial class PaintVertices : MonoBehaviour
 	{
 		// The collider mesh is cleared and then reassigned, so the collider rebuilds from the
 		// edited mesh.
-		if ((bool)unappliedMesh && (bool)(MeshCollider)unappliedMesh.GetComponent(typeof(MeshCollider)))
+		if (unappliedMesh && unappliedMesh.GetComponent<MeshCollider>())
 		{
-			((MeshCollider)unappliedMesh.GetComponent(typeof(MeshCollider))).sharedMesh = null;
-			((MeshCollider)unappliedMesh.GetComponent(typeof(MeshCollider))).sharedMesh = unappliedMesh.sharedMesh;
+			unappliedMesh.GetComponent<MeshCollider>().sharedMesh = null;
+			unappliedMesh.GetComponent<MeshCollider>().sharedMesh = unappliedMesh.sharedMesh;
 		}
 	}
 
@@ -413,15 +413,15 @@ public partial class PaintVertices : MonoBehaviour
 
 	public virtual void Paintontextureonly(Vector3 mospos)
 	{
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+		if (gameObject.GetComponent<Export>().toggleTexturepaint)
 		{
 			return;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).togglePolypainting)
+		if (gameObject.GetComponent<Export>().togglePolypainting)
 		{
 			return;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleObj)
+		if (gameObject.GetComponent<Export>().toggleObj)
 		{
 			return;
 		}
@@ -438,7 +438,7 @@ public partial class PaintVertices : MonoBehaviour
 		}
 		Vector3 vector = transform.position - hit.transform.position;
 		MonoBehaviour.print(RuntimeServices.op_Addition("camera", vector.magnitude));
-		float num2 = (float)brushSize.width * radius;
+		float num2 = brushSize.width * radius;
 		// In this mode the projector preview is hidden by giving it zero scale.
 		PPtransform.localScale = new Vector3(0f, 0f, 0f);
 		Vector2 textureCoord = hit.textureCoord;
@@ -464,7 +464,7 @@ public partial class PaintVertices : MonoBehaviour
 		float r = default(float);
 		Color color5 = default(Color);
 		Color color6 = default(Color);
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaintsrc)
+		if (gameObject.GetComponent<Export>().toggleTexturepaintsrc)
 		{
 			// The brush is copied again when a differently named texture is chosen, so the scaling
 			// below never resizes the shared brush asset.
@@ -476,18 +476,18 @@ public partial class PaintVertices : MonoBehaviour
 			}
 			// The cached brush is rebuilt whenever the scaled width changes. For example, a 64 px
 			// brush at radius 0.5 gives 32, and at 0.75 gives 48. Its height is not compared.
-			num5 = (int)((float)brushSize.width * radius);
+			num5 = (int)(brushSize.width * radius);
 			if (num5 != newbrushSize.width)
 			{
 				Texture2D texture2D3 = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
-				if ((bool)texturepaint)
+				if (texturepaint)
 				{
 					texture2D2 = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
 				}
-				TextureScale.Bilinear(texture2D3, (int)((float)brushSize.width * radius), (int)((float)brushSize.height * radius));
-				if ((bool)texture2D2)
+				TextureScale.Bilinear(texture2D3, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
+				if (texture2D2)
 				{
-					TextureScale.Bilinear(texture2D2, (int)((float)brushSize.width * radius), (int)((float)brushSize.height * radius));
+					TextureScale.Bilinear(texture2D2, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
 				}
 				newbrushSize = texture2D3;
 			}
@@ -496,7 +496,7 @@ public partial class PaintVertices : MonoBehaviour
 			if (!texture2D2)
 			{
 				texture2D2 = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
-				TextureScale.Bilinear(texture2D2, (int)((float)brushSize.width * radius), (int)((float)brushSize.height * radius));
+				TextureScale.Bilinear(texture2D2, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
 			}
 			MonoBehaviour.print(RuntimeServices.op_Addition("newsize", newbrushSize.width));
 			for (num3 = 0; num3 < newbrushSize.height; num3++)
@@ -504,8 +504,8 @@ public partial class PaintVertices : MonoBehaviour
 				for (num4 = 0; num4 < newbrushSize.width; num4++)
 				{
 					color = texture2D2.GetPixel(num4, num3);
-					color2 = texture2D.GetPixel((int)((float)textureCoord.x + (float)num4 - (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f));
-					color3 = texture2D.GetPixel((int)((float)textureCoord.x - (float)num4 + (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f));
+					color2 = texture2D.GetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
+					color3 = texture2D.GetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
 					color4 = newbrushSize.GetPixel(num4, num3);
 					r = color4.a;
 					newAlpha = 1f;
@@ -530,11 +530,11 @@ public partial class PaintVertices : MonoBehaviour
 					}
 					if (mospos == Input.mousePosition)
 					{
-						texture2D.SetPixel((int)((float)textureCoord.x + (float)num4 - (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f), color6);
+						texture2D.SetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color6);
 					}
 					else
 					{
-						texture2D.SetPixel((int)((float)textureCoord.x - (float)num4 + (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f), color5);
+						texture2D.SetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color5);
 					}
 				}
 			}
@@ -547,7 +547,7 @@ public partial class PaintVertices : MonoBehaviour
 				// parent.
 				for (int i = 0; i < plane.transform.parent.gameObject.transform.childCount; i++)
 				{
-					StartCoroutine(((statusholder)plane.transform.parent.gameObject.transform.GetChild(i).gameObject.GetComponent(typeof(statusholder))).backuptexture());
+					StartCoroutine(plane.transform.parent.gameObject.transform.GetChild(i).gameObject.GetComponent<statusholder>().backuptexture());
 				}
 			}
 		}
@@ -555,15 +555,15 @@ public partial class PaintVertices : MonoBehaviour
 
 	public virtual void PaintontextureColoronly(Vector3 mospos)
 	{
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+		if (gameObject.GetComponent<Export>().toggleTexturepaint)
 		{
 			return;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).togglePolypainting)
+		if (gameObject.GetComponent<Export>().togglePolypainting)
 		{
 			return;
 		}
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleObj)
+		if (gameObject.GetComponent<Export>().toggleObj)
 		{
 			return;
 		}
@@ -579,7 +579,7 @@ public partial class PaintVertices : MonoBehaviour
 		}
 		Texture2D texture2D = (Texture2D)hit.transform.gameObject.renderer.material.mainTexture;
 		Vector3 vector = transform.position - hit.transform.position;
-		float num2 = (float)brushSize.width * radius;
+		float num2 = brushSize.width * radius;
 		Vector2 textureCoord = hit.textureCoord;
 		textureCoord.x *= texture2D.width;
 		textureCoord.y *= texture2D.height;
@@ -609,7 +609,7 @@ public partial class PaintVertices : MonoBehaviour
 		float r4 = default(float);
 		float g2 = default(float);
 		Color color6 = default(Color);
-		if (Input.GetMouseButton(0) && ((Export)gameObject.GetComponent(typeof(Export))).toggleColorpaintsrc)
+		if (Input.GetMouseButton(0) && gameObject.GetComponent<Export>().toggleColorpaintsrc)
 		{
 			if (comparename != brushSize.name)
 			{
@@ -617,13 +617,13 @@ public partial class PaintVertices : MonoBehaviour
 				Texture2D texture2D3 = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
 				newbrushSize = texture2D3;
 			}
-			num5 = (int)((float)brushSize.width * radius);
+			num5 = (int)(brushSize.width * radius);
 			if (num5 != newbrushSize.width)
 			{
 				Texture2D texture2D3 = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
-				TextureScale.Bilinear(texture2D3, (int)((float)brushSize.width * radius), (int)((float)brushSize.height * radius));
+				TextureScale.Bilinear(texture2D3, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
 				newbrushSize = texture2D3;
-				testwidth = (int)((float)brushSize.width * radius);
+				testwidth = (int)(brushSize.width * radius);
 			}
 			MonoBehaviour.print(RuntimeServices.op_Addition("newsize", newbrushSize.width));
 			start = new Vector2(textureCoord.x, textureCoord.y);
@@ -633,13 +633,13 @@ public partial class PaintVertices : MonoBehaviour
 				{
 					// The paint colour comes from the HSB picker in Export and is the same for
 					// every cell. Only the brush alpha and opacity vary across the stamp.
-					color = ((Export)gameObject.GetComponent(typeof(Export))).hsb.ToColor();
-					color2 = texture2D.GetPixel((int)((float)textureCoord.x + (float)num4 - (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f));
-					color3 = texture2D.GetPixel((int)((float)textureCoord.x - (float)num4 + (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f));
+					color = gameObject.GetComponent<Export>().hsb.ToColor();
+					color2 = texture2D.GetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
+					color3 = texture2D.GetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
 					color4 = newbrushSize.GetPixel(num4, num3);
 					r = color4.a;
 					newAlpha = 1f;
-					vector2 = new Vector2(textureCoord.x + (float)num4, textureCoord.y + (float)num3);
+					vector2 = new Vector2(textureCoord.x + num4, textureCoord.y + num3);
 					vector3 = new Vector2(num4, num3) + start;
 					vector4 = vector3 + new Vector2(2f, 2f);
 					// The falloff uses the distance from the stroke segment to a point two pixels
@@ -666,11 +666,11 @@ public partial class PaintVertices : MonoBehaviour
 					}
 					if (mospos == Input.mousePosition)
 					{
-						texture2D.SetPixel((int)((float)textureCoord.x + (float)num4 - (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f), color6);
+						texture2D.SetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color6);
 					}
 					else
 					{
-						texture2D.SetPixel((int)((float)textureCoord.x - (float)num4 + (float)newbrushSize.width / 2f), (int)((float)textureCoord.y + (float)num3 - (float)newbrushSize.height / 2f), color5);
+						texture2D.SetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color5);
 					}
 				}
 			}
@@ -680,7 +680,7 @@ public partial class PaintVertices : MonoBehaviour
 			{
 				for (int i = 0; i < plane.transform.parent.gameObject.transform.childCount; i++)
 				{
-					StartCoroutine(((statusholder)plane.transform.parent.gameObject.transform.GetChild(i).gameObject.GetComponent(typeof(statusholder))).backuptexture());
+					StartCoroutine(plane.transform.parent.gameObject.transform.GetChild(i).gameObject.GetComponent<statusholder>().backuptexture());
 				}
 			}
 		}

@@ -19,7 +19,7 @@ public partial class PaintVertices : MonoBehaviour
         RaycastHit hit = default(RaycastHit);
         // In paint mode this method only proceeds if one of the add, remove or drag triangle tools
         // is active.
-        if (((Export)this.gameObject.GetComponent(typeof(Export))).doWindowPaint && !((Export)this.gameObject.GetComponent(typeof(Export))).toggleAddT && !((Export)this.gameObject.GetComponent(typeof(Export))).toggleRemT && !((Export)this.gameObject.GetComponent(typeof(Export))).toggleDrag)
+        if (this.gameObject.GetComponent<Export>().doWindowPaint && !this.gameObject.GetComponent<Export>().toggleAddT && !this.gameObject.GetComponent<Export>().toggleRemT && !this.gameObject.GetComponent<Export>().toggleDrag)
         {
             return;
         }
@@ -37,9 +37,9 @@ public partial class PaintVertices : MonoBehaviour
         // The pick radius grows with camera distance and with radius squared. For example, a
         // distance of 10 and a radius of 0.2 give 10 * 0.2 * 0.2 = 0.4.
         float vrad = this.cameradist * this.radius * radius;
-        if (!((Export)this.gameObject.GetComponent(typeof(Export))).togglePosLock)
+        if (!this.gameObject.GetComponent<Export>().togglePosLock)
         {
-            if ((bool)this.lockedposlocator)
+            if (this.lockedposlocator)
             {
                 Destroy(this.lockedposlocator.gameObject);
             }
@@ -66,7 +66,7 @@ public partial class PaintVertices : MonoBehaviour
                 // Triangles whose area, as triangleSize reports it, exceeds the target's
                 // statusholder.maxTriangleSize are queued by the index of their first corner.
                 // Indices step by 3, so the entries are 0, 3, 6 and so on.
-                if (this.triangleSize(verts[tris[i4]], verts[tris[i4 + 1]], verts[tris[i4 + 2]]) > ((statusholder)this.plane.GetComponent(typeof(statusholder))).maxTriangleSize)
+                if (this.triangleSize(verts[tris[i4]], verts[tris[i4 + 1]], verts[tris[i4 + 2]]) > this.plane.GetComponent<statusholder>().maxTriangleSize)
                 {
                     this.markSubdivision.Add(i4);
                 }
@@ -76,7 +76,7 @@ public partial class PaintVertices : MonoBehaviour
         }
         if (!this.onetimeDrag)
         {
-            if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleDragV || ((Export)this.gameObject.GetComponent(typeof(Export))).toggleDrag)
+            if (this.gameObject.GetComponent<Export>().toggleDragV || this.gameObject.GetComponent<Export>().toggleDrag)
             {
                 this.DragSelectMesh2();
                 DragSelection2.DragSelectionVert(this.plane, mesh);
@@ -119,9 +119,9 @@ public partial class PaintVertices : MonoBehaviour
                     }
                     this.handles2 = (new GameObject[0]);
                 }
-                if (!((Export)this.gameObject.GetComponent(typeof(Export))).togglePosLock)
+                if (!this.gameObject.GetComponent<Export>().togglePosLock)
                 {
-                    if ((bool)this.lockedposlocator)
+                    if (this.lockedposlocator)
                     {
                         Destroy(this.lockedposlocator.gameObject);
                     }
@@ -150,7 +150,7 @@ public partial class PaintVertices : MonoBehaviour
             // is held, not only when the press starts.
             for (int i3 = 0; i3 < this.plane.transform.parent.gameObject.transform.childCount; i3 ++)
             {
-                ((statusholder)this.plane.transform.parent.gameObject.transform.GetChild(i3).gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                this.plane.transform.parent.gameObject.transform.GetChild(i3).gameObject.GetComponent<statusholder>().backupmesh();
             }
             if (!sym)
             {
@@ -177,9 +177,9 @@ public partial class PaintVertices : MonoBehaviour
                     // the model is centred on its own YZ plane.
                     localpos2 = new Vector3(-(localpos.x), localpos.y, localpos.z);
                 }
-                if (((Export)this.gameObject.GetComponent(typeof(Export))).togglePosLock)
+                if (this.gameObject.GetComponent<Export>().togglePosLock)
                 {
-                    if (!(bool)this.lockedposlocator)
+                    if (!this.lockedposlocator)
                     {
                         this.lockedposlocator = ((Transform)UnityEngine.Object.Instantiate(this.PPtransform));
                         this.lockedposlocator.renderer.material.color = Color.red;
@@ -208,7 +208,7 @@ public partial class PaintVertices : MonoBehaviour
                 }
                 if (!this.dragging)
                 {
-                    if (!(bool)this.handle)
+                    if (!this.handle)
                     {
                         this.handle = new GameObject("handle");
                         this.handle.transform.localScale = Vector3.one;
@@ -245,7 +245,7 @@ public partial class PaintVertices : MonoBehaviour
                         this.dragging2 = dragVert2 != -1;
                     }
                 }
-                if (((Export)this.gameObject.GetComponent(typeof(Export))).togglePosLock)
+                if (this.gameObject.GetComponent<Export>().togglePosLock)
                 {
                     if (!sym && this.lockedpos == Vector3.zero)
                     {
@@ -259,7 +259,7 @@ public partial class PaintVertices : MonoBehaviour
             }
             // In paint mode nothing is moved. The early return also skips the mesh write-back
             // below.
-            if (((Export)this.gameObject.GetComponent(typeof(Export))).doWindowPaint)
+            if (this.gameObject.GetComponent<Export>().doWindowPaint)
             {
                 return;
             }
@@ -269,7 +269,7 @@ public partial class PaintVertices : MonoBehaviour
                 {
                     this.StartCoroutine(this.SelectTri());
                 }
-                if (this.holdv.Count > 0 && ((Export)this.gameObject.GetComponent(typeof(Export))).noaxisselected)
+                if (this.holdv.Count > 0 && this.gameObject.GetComponent<Export>().noaxisselected)
                 {
                     this.StartCoroutine(this.SelectAxis());
                 }
@@ -294,7 +294,7 @@ public partial class PaintVertices : MonoBehaviour
                 // Scaling uses only the vertical direction of a single touch. Each moving frame
                 // adds plus or minus deltaTime per enabled axis. At 60 fps that is about 0.0167,
                 // so each vertex moves by about 1.7% of its offset from the selection centre.
-                if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleScaleT && Input.touchCount == 1)
+                if (this.gameObject.GetComponent<Export>().toggleScaleT && Input.touchCount == 1)
                 {
                     this.touch = Input.touches[0];
                     if (this.touch.phase == TouchPhase.Began)
@@ -314,30 +314,30 @@ public partial class PaintVertices : MonoBehaviour
                                 }
                                 if (this.touch.deltaPosition.y > 0)
                                 {
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleX)
+                                    if (this.gameObject.GetComponent<Export>().toggleX)
                                     {
                                         translationVector.x += 1 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleY)
+                                    if (this.gameObject.GetComponent<Export>().toggleY)
                                     {
                                         translationVector.y += 1 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleZ)
+                                    if (this.gameObject.GetComponent<Export>().toggleZ)
                                     {
                                         translationVector.z += 1 * Time.deltaTime;
                                     }
                                 }
                                 if (this.touch.deltaPosition.y < 0)
                                 {
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleX)
+                                    if (this.gameObject.GetComponent<Export>().toggleX)
                                     {
                                         translationVector.x -= 1 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleY)
+                                    if (this.gameObject.GetComponent<Export>().toggleY)
                                     {
                                         translationVector.y -= 1 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleZ)
+                                    if (this.gameObject.GetComponent<Export>().toggleZ)
                                     {
                                         translationVector.z -= 1 * Time.deltaTime;
                                     }
@@ -348,7 +348,7 @@ public partial class PaintVertices : MonoBehaviour
                 }
                 Vector3 rotationVector = default(Vector3);
                 rotationVector = Vector3.zero;
-                if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleRotateT && Input.touchCount == 1)
+                if (this.gameObject.GetComponent<Export>().toggleRotateT && Input.touchCount == 1)
                 {
                     this.touch = Input.touches[0];
                     if (this.touch.phase == TouchPhase.Began)
@@ -368,32 +368,32 @@ public partial class PaintVertices : MonoBehaviour
                                 }
                                 if (this.touch.deltaPosition.y > 0)
                                 {
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleX)
+                                    if (this.gameObject.GetComponent<Export>().toggleX)
                                     {
                                         // A swipe turns the selection a quarter turn (90
                                         // degrees) a second.
                                         rotationVector.x += 90 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleY)
+                                    if (this.gameObject.GetComponent<Export>().toggleY)
                                     {
                                         rotationVector.y += 90 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleZ)
+                                    if (this.gameObject.GetComponent<Export>().toggleZ)
                                     {
                                         rotationVector.z += 90 * Time.deltaTime;
                                     }
                                 }
                                 if (this.touch.deltaPosition.y < 0)
                                 {
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleX)
+                                    if (this.gameObject.GetComponent<Export>().toggleX)
                                     {
                                         rotationVector.x -= 90 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleY)
+                                    if (this.gameObject.GetComponent<Export>().toggleY)
                                     {
                                         rotationVector.y -= 90 * Time.deltaTime;
                                     }
-                                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleZ)
+                                    if (this.gameObject.GetComponent<Export>().toggleZ)
                                     {
                                         rotationVector.z -= 90 * Time.deltaTime;
                                     }
@@ -407,7 +407,7 @@ public partial class PaintVertices : MonoBehaviour
                 while (enumerator.MoveNext())
                 {
                     int j = (int)enumerator.Current;
-                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleMoveT && this.startpos1 != this.endpos1)
+                    if (this.gameObject.GetComponent<Export>().toggleMoveT && this.startpos1 != this.endpos1)
                     {
                         if (this.handlestri != null)
                         {
@@ -425,17 +425,17 @@ public partial class PaintVertices : MonoBehaviour
                         UnityRuntimeServices.Update(enumerator, j);
                         uvs[j].y += (moveresults.y + moveresults.z) / (uvmap.height);
                         UnityRuntimeServices.Update(enumerator, j);
-                        if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleX)
+                        if (this.gameObject.GetComponent<Export>().toggleX)
                         {
                             verts[j].x += moveresults.x;
                             UnityRuntimeServices.Update(enumerator, j);
                         }
-                        if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleY)
+                        if (this.gameObject.GetComponent<Export>().toggleY)
                         {
                             verts[j].y += moveresults.y;
                             UnityRuntimeServices.Update(enumerator, j);
                         }
-                        if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleZ)
+                        if (this.gameObject.GetComponent<Export>().toggleZ)
                         {
                             verts[j].z += moveresults.z;
                             UnityRuntimeServices.Update(enumerator, j);
@@ -445,7 +445,7 @@ public partial class PaintVertices : MonoBehaviour
                     // translated position.
                     Vector3 tempvert = verts[j];
                     UnityRuntimeServices.Update(enumerator, j);
-                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleRotateT)
+                    if (this.gameObject.GetComponent<Export>().toggleRotateT)
                     {
                         // Each vertex is turned by this frame's rotation, around the local origin,
                         // not around the selection centre.
@@ -453,7 +453,7 @@ public partial class PaintVertices : MonoBehaviour
                         verts[j] = this.handle.transform.rotation * tempvert;
                         UnityRuntimeServices.Update(enumerator, j);
                     }
-                    if (((Export)this.gameObject.GetComponent(typeof(Export))).toggleScaleT)
+                    if (this.gameObject.GetComponent<Export>().toggleScaleT)
                     {
                         // Each axis scales the offset from center_point, which was computed before
                         // any vertex moved this frame.

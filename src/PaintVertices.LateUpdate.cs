@@ -42,7 +42,7 @@ public partial class PaintVertices : MonoBehaviour	{
 				// Cutter depth is its own local z scale plus the target mesh's bounds depth and
 				// height. For example, a scale z of 1 with bounds 2 deep and 3 tall gives 6, long
 				// enough to pass through the mesh.
-				float endmesh = cutter.transform.localScale.z + (((MeshFilter)plane.GetComponent(typeof(MeshFilter))).mesh.bounds.size.z + ((MeshFilter)plane.GetComponent(typeof(MeshFilter))).mesh.bounds.size.y);
+				float endmesh = cutter.transform.localScale.z + (plane.GetComponent<MeshFilter>().mesh.bounds.size.z + plane.GetComponent<MeshFilter>().mesh.bounds.size.y);
 				Vector3 holderV = cutter.transform.localScale;
 				holderV.z = endmesh;
 				cutter.transform.localScale = holderV;
@@ -250,9 +250,9 @@ public partial class PaintVertices : MonoBehaviour	{
 			if(!plane) return;
 			GameObject parentgo = plane.transform.parent.gameObject;
 			for (int i = 0; i< parentgo.transform.childCount; i++)
-      		if(((Collider)((MeshCollider)parentgo.transform.GetChild(i).gameObject.GetComponent(typeof(MeshCollider)))).enabled == bo) {
+      		if(parentgo.transform.GetChild(i).gameObject.GetComponent<MeshCollider>().enabled == bo) {
       			EtceteraAndroid.showProgressDialog("Optimizing","Please Wait...");
-      			((Collider)((MeshCollider)parentgo.transform.GetChild(i).gameObject.GetComponent(typeof(MeshCollider)))).enabled = false;
+      			parentgo.transform.GetChild(i).gameObject.GetComponent<MeshCollider>().enabled = false;
       			EtceteraAndroid.hideProgressDialog();
       		}
       		newScaleObject();
@@ -263,9 +263,9 @@ public partial class PaintVertices : MonoBehaviour	{
 			if(!plane) return;
 			GameObject parentgo = plane.transform.parent.gameObject;
 			for (int i = 0; i< parentgo.transform.childCount; i++)
-      		if(((Collider)((MeshCollider)parentgo.transform.GetChild(i).gameObject.GetComponent(typeof(MeshCollider)))).enabled != bo) {
+      		if(parentgo.transform.GetChild(i).gameObject.GetComponent<MeshCollider>().enabled != bo) {
       			EtceteraAndroid.showProgressDialog("Applying Collider","Please Wait...");
-      			((Collider)((MeshCollider)parentgo.transform.GetChild(i).gameObject.GetComponent(typeof(MeshCollider)))).enabled = true;
+      			parentgo.transform.GetChild(i).gameObject.GetComponent<MeshCollider>().enabled = true;
       			EtceteraAndroid.hideProgressDialog();
       		}	
 		}

@@ -10,7 +10,7 @@ public partial class PaintVertices : MonoBehaviour
     /// </summary>
     public virtual  void MoveVerts( Mesh mesh,  Vector3 position,  float power,  float inRadius,  bool sym)
     {
-        float tempfloat= ((Export)gameObject.GetComponent(typeof(Export))).hSliderTime;
+        float tempfloat= gameObject.GetComponent<Export>().hSliderTime;
         int ctr = 0;
         Vector3[] verts = mesh.vertices;
         Vector2[] uvs = mesh.uv;
@@ -18,11 +18,11 @@ public partial class PaintVertices : MonoBehaviour
         // Squared radius so the distance tests below can compare sqrMagnitude and only take a
         // square root for vertices that pass.
         float rad = inRadius * inRadius;
-        float tempfloat1 = ((Export)gameObject.GetComponent(typeof(Export))).hSliderMoveStr;
+        float tempfloat1 = gameObject.GetComponent<Export>().hSliderMoveStr;
         // While the position lock is on and the stroke is not mirrored, a stored lock point
         // replaces the incoming position, so the brush stays on the first grabbed spot.
         // Vector3.zero means "not set", so a lock exactly at the origin can never be held.
-        if (((Export)gameObject.GetComponent(typeof(Export))).togglePosLock)
+        if (gameObject.GetComponent<Export>().togglePosLock)
         {
             if (!lockedposlocator)
             {
@@ -51,7 +51,7 @@ public partial class PaintVertices : MonoBehaviour
         }
         // Turning the lock off drops the marker and clears both stored points, so the next locked
         // stroke records fresh ones.
-        if (!((Export)gameObject.GetComponent(typeof(Export))).togglePosLock)
+        if (!gameObject.GetComponent<Export>().togglePosLock)
         {
             if (lockedposlocator)
             {
@@ -137,7 +137,7 @@ public partial class PaintVertices : MonoBehaviour
                         {
                             // The first moving touch records the lock point and the second records
                             // lockedpos2; once both are set, later moves leave them unchanged.
-                            if (((Export)gameObject.GetComponent(typeof(Export))).togglePosLock && !sym)
+                            if (gameObject.GetComponent<Export>().togglePosLock && !sym)
                             {
                                 if (lockedpos == Vector3.zero)
                                 {
@@ -154,7 +154,7 @@ public partial class PaintVertices : MonoBehaviour
                             MoveVertVelocity.x = (touch.deltaPosition.x / tempfloat1);
                             MoveVertVelocity.y = (touch.deltaPosition.y / tempfloat1);
                             MoveVertVelocity.z = ((touch.deltaPosition.x / tempfloat1) + (touch.deltaPosition.y / tempfloat1));
-                            if (((Export)gameObject.GetComponent(typeof(Export))).noaxisselected)
+                            if (gameObject.GetComponent<Export>().noaxisselected)
                             {
                                 StartCoroutine(SelectAxis());
                             }
@@ -162,21 +162,21 @@ public partial class PaintVertices : MonoBehaviour
                     }
                 }
             }
-            if (((Export)gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
-                if (((Export)gameObject.GetComponent(typeof(Export))).toggleX)
+                if (gameObject.GetComponent<Export>().toggleX)
                 {
                     MoveVertVelocity.x = power;
                 }
-                if (((Export)gameObject.GetComponent(typeof(Export))).toggleY)
+                if (gameObject.GetComponent<Export>().toggleY)
                 {
                     MoveVertVelocity.y = power;
                 }
-                if (((Export)gameObject.GetComponent(typeof(Export))).toggleZ)
+                if (gameObject.GetComponent<Export>().toggleZ)
                 {
                     MoveVertVelocity.z = power;
                 }
-                if (((Export)gameObject.GetComponent(typeof(Export))).noaxisselected)
+                if (gameObject.GetComponent<Export>().noaxisselected)
                 {
                     StartCoroutine(SelectAxis());
                 }
@@ -187,18 +187,18 @@ public partial class PaintVertices : MonoBehaviour
             }
             // Worked example: coeffd 0.5, hSliderMove 2, power 1 and hSliderTime 4 give a step of
             // 0.25 along weightCenter. A zero hSliderTime divides by zero.
-            MoveVertVelocity = weightCenter * coeffd * ((Export)gameObject.GetComponent(typeof(Export))).hSliderMove * power / tempfloat;
+            MoveVertVelocity = weightCenter * coeffd * gameObject.GetComponent<Export>().hSliderMove * power / tempfloat;
             monitor = coeffd;
             // Axes whose toggle is off are zeroed, so the move is limited to the enabled axes.
-            if (!((Export)gameObject.GetComponent(typeof(Export))).toggleX)
+            if (!gameObject.GetComponent<Export>().toggleX)
             {
                 MoveVertVelocity.x = 0;
             }
-            if (!((Export)gameObject.GetComponent(typeof(Export))).toggleY)
+            if (!gameObject.GetComponent<Export>().toggleY)
             {
                 MoveVertVelocity.y = 0;
             }
-            if (!((Export)gameObject.GetComponent(typeof(Export))).toggleZ)
+            if (!gameObject.GetComponent<Export>().toggleZ)
             {
                 MoveVertVelocity.z = 0;
             }
@@ -277,11 +277,11 @@ public partial class PaintVertices : MonoBehaviour
                     coeffd = LinearFalloff(dist1, inRadius);
                 }
             }
-            if (((Export)gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 verts[i] += new Vector3(xstrength, ystrength, zstrength);
             }
-            if (((Export)gameObject.GetComponent(typeof(Export))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 verts[i] += weightCenter * coeffd * power;
             }
@@ -337,11 +337,11 @@ public partial class PaintVertices : MonoBehaviour
                     coeffd = LinearFalloff(dist2, inRadius);
                 }
             }
-            if (((Export)gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 verts[i] += new Vector3(xstrength, ystrength, zstrength);
             }
-            if (((Export)gameObject.GetComponent(typeof(Export))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 verts[i] += weightCenter * coeffd * power;
             }
@@ -353,7 +353,7 @@ public partial class PaintVertices : MonoBehaviour
         print(("counts in radius:" + ctr));
         print(("verts:" + verts.Length));
         GameObject test = new GameObject("test", new System.Type[] {typeof(MeshRenderer), typeof(MeshFilter)});
-        Mesh nextmesh = ((MeshFilter)test.GetComponent(typeof(MeshFilter))).mesh;
+        Mesh nextmesh = test.GetComponent<MeshFilter>().mesh;
         nextmesh.vertices = newvert;
         nextmesh.uv = newuv;
         nextmesh.triangles = newtris;
@@ -395,7 +395,7 @@ public partial class PaintVertices : MonoBehaviour
         float rad = cameradist * radius * radius;
         float sqrRad = rad * rad;
         float holdrad = cameradist * pull * radius;
-        if (!((Export)gameObject.GetComponent(typeof(Export))).togglePosLock)
+        if (!gameObject.GetComponent<Export>().togglePosLock)
         {
             if (lockedposlocator)
             {
@@ -415,7 +415,7 @@ public partial class PaintVertices : MonoBehaviour
         {
             for (int i = 0; i < triangles.Length - 2; i += 3)
             {
-                if (triangleSize(verts[triangles[i]], verts[triangles[i + 1]], verts[triangles[i + 2]]) > ((statusholder)plane.GetComponent(typeof(statusholder))).maxTriangleSize)
+                if (triangleSize(verts[triangles[i]], verts[triangles[i + 1]], verts[triangles[i + 2]]) > plane.GetComponent<statusholder>().maxTriangleSize)
                 {
                     markSubdivision.Add(i);
                 }
@@ -467,7 +467,7 @@ public partial class PaintVertices : MonoBehaviour
                     }
                     handles2 = new GameObject[0];
                 }
-                if (!((Export)gameObject.GetComponent(typeof(Export))).togglePosLock)
+                if (!gameObject.GetComponent<Export>().togglePosLock)
                 {
                     if (lockedposlocator)
                     {
@@ -496,7 +496,7 @@ public partial class PaintVertices : MonoBehaviour
             // held, not just when the drag starts.
             for (int j = 0; j < plane.transform.parent.gameObject.transform.childCount; ++j)
             {
-                ((statusholder)plane.transform.parent.gameObject.transform.GetChild(j).gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                plane.transform.parent.gameObject.transform.GetChild(j).gameObject.GetComponent<statusholder>().backupmesh();
             }
             Vector3 mouseScreenPoint = default(Vector3);
             if (!sym)
@@ -533,7 +533,7 @@ public partial class PaintVertices : MonoBehaviour
                 {
                     pos2 = new Vector3(-pos.x, pos.y, pos.z);
                 }
-                if (((Export)gameObject.GetComponent(typeof(Export))).togglePosLock)
+                if (gameObject.GetComponent<Export>().togglePosLock)
                 {
                     if (!lockedposlocator)
                     {
@@ -604,7 +604,7 @@ public partial class PaintVertices : MonoBehaviour
                         dragging2 = ctr != -1;
                     }
                 }
-                if (((Export)gameObject.GetComponent(typeof(Export))).togglePosLock)
+                if (gameObject.GetComponent<Export>().togglePosLock)
                 {
                     if (!sym && lockedpos == Vector3.zero)
                     {

@@ -12,22 +12,22 @@ public partial class PaintVertices : MonoBehaviour {
             return;
 
 
-        var HandleScriptedit = (Export) gameObject.GetComponent(typeof(Export));
+        var HandleScriptedit = gameObject.GetComponent<Export>();
         radius = HandleScriptedit.hSliderValue;
 
-        var HandleScriptMove = (Export) gameObject.GetComponent(typeof(Export));
+        var HandleScriptMove = gameObject.GetComponent<Export>();
         float move = HandleScriptMove.hSliderMove;
 
-        var HandleScriptRot = (Export) gameObject.GetComponent(typeof(Export));
+        var HandleScriptRot = gameObject.GetComponent<Export>();
         float rot = HandleScriptRot.hSliderRotate;
 
-        var HandleScriptScale = (Export) gameObject.GetComponent(typeof(Export));
+        var HandleScriptScale = gameObject.GetComponent<Export>();
         float scale = HandleScriptScale.hSliderScale;
 
-        var HandleScriptPull = (Export) gameObject.GetComponent(typeof(Export));
+        var HandleScriptPull = gameObject.GetComponent<Export>();
         pull = HandleScriptPull.hSliderPull;
 
-        var HandleScriptOpacity = (Export) gameObject.GetComponent(typeof(Export));
+        var HandleScriptOpacity = gameObject.GetComponent<Export>();
         opacity = HandleScriptOpacity.hSliderOpacity;
 
 
@@ -47,7 +47,7 @@ public partial class PaintVertices : MonoBehaviour {
 
             PPtransform.renderer.material.color = c;
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).doWindowExport)
+        if( gameObject.GetComponent<Export>().doWindowExport)
             return;
 
         // 256 is the bit for layer 8, the layer set on the brush marker above, so inverting it
@@ -62,23 +62,23 @@ public partial class PaintVertices : MonoBehaviour {
         // These branches are checked in order. Texture paint shows the joystick only when polyon
         // is already set. Fine mode and scale set polyon, and no matching mode hides both controls
         // and clears polyon.
-        if( ((Export) gameObject.GetComponent(typeof(Export))).polyon && ((Export) gameObject.GetComponent(typeof(Export))).toggleTexture )
+        if( gameObject.GetComponent<Export>().polyon && gameObject.GetComponent<Export>().toggleTexture )
             moveJoystick.gui.enabled = true;
-        else if( ((Export) gameObject.GetComponent(typeof(Export))).toggleFine ) {
-            ((Export) gameObject.GetComponent(typeof(Export))).polyon = true;
+        else if( gameObject.GetComponent<Export>().toggleFine ) {
+            gameObject.GetComponent<Export>().polyon = true;
             moveJoystick.gui.enabled = true;
             ApplyButton.gui.enabled = true;
         }
-        else if( ((Export) gameObject.GetComponent(typeof(Export))).toggleScale ) {
-            ((Export) gameObject.GetComponent(typeof(Export))).polyon = true;
+        else if( gameObject.GetComponent<Export>().toggleScale ) {
+            gameObject.GetComponent<Export>().polyon = true;
             moveJoystick.gui.enabled = true;
         }
-        else if( ((Export) gameObject.GetComponent(typeof(Export))).doWindowFile ) 
-            ((Export) gameObject.GetComponent(typeof(Export))).polyon = true;
+        else if( gameObject.GetComponent<Export>().doWindowFile ) 
+            gameObject.GetComponent<Export>().polyon = true;
         else  {
             moveJoystick.gui.enabled = false;
             ApplyButton.gui.enabled = false;
-            ((Export) gameObject.GetComponent(typeof(Export))).polyon = false;
+            gameObject.GetComponent<Export>().polyon = false;
         }
 
         // Only the last touch in the list decides Istouch, because each pass overwrites it.
@@ -96,7 +96,7 @@ public partial class PaintVertices : MonoBehaviour {
 
         // In fine mode the joystick nudges the marker by 0.01 units per unit of stick deflection
         // on x and y.
-        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleFine )
+        if( gameObject.GetComponent<Export>().toggleFine )
         {
             Vector3 t = PPtransform.position;
             t.x = PPtransform.position.x + (moveJoystick.position.x * 0.01f);
@@ -119,7 +119,7 @@ public partial class PaintVertices : MonoBehaviour {
                 PPtransform.LookAt( plane.transform.position);
         }
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleView )
+        if( gameObject.GetComponent<Export>().toggleView )
             zDistance = 0;
         else
             zDistance = 1;
@@ -149,7 +149,7 @@ public partial class PaintVertices : MonoBehaviour {
             if(PPtransformSym)
                 Destroy(PPtransformSym.gameObject);
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).doWindowSettings )
+        if( gameObject.GetComponent<Export>().doWindowSettings )
             return;
 
         if(symmetry) {
@@ -160,39 +160,39 @@ public partial class PaintVertices : MonoBehaviour {
 
 
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).doWindowPaint ) {
+        if( gameObject.GetComponent<Export>().doWindowPaint ) {
             // A blank object gets its own copy of the background texture, so painting does not
             // change the shared asset.
             if(plane.renderer.material.mainTexture == null)
                 plane.renderer.material.mainTexture = (Texture2D)Instantiate(newbackgroundsize2);
 
-            if(((Export) gameObject.GetComponent(typeof(Export))).objtexture != plane.renderer.material.mainTexture )
-                ((Export) gameObject.GetComponent(typeof(Export))).objtexture = (Texture2D) plane.renderer.material.mainTexture;
+            if(gameObject.GetComponent<Export>().objtexture != plane.renderer.material.mainTexture )
+                gameObject.GetComponent<Export>().objtexture = (Texture2D) plane.renderer.material.mainTexture;
 
         }
 
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).togglePickColor )
+        if( gameObject.GetComponent<Export>().togglePickColor )
             PaintontexturePickColor();
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleTexture )
+        if( gameObject.GetComponent<Export>().toggleTexture )
             Paintontexture();
 
 
         // These modes handle their own input, so the brush raycast and deform below are skipped.
-        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleObj )
+        if( gameObject.GetComponent<Export>().toggleObj )
             return;
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleObj2 )
+        if( gameObject.GetComponent<Export>().toggleObj2 )
             return;
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleTexturepaint2 )
+        if( gameObject.GetComponent<Export>().toggleTexturepaint2 )
             return;
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).togglePolypainting )
+        if( gameObject.GetComponent<Export>().togglePolypainting )
             return;
 
-        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleDrag )
+        if( gameObject.GetComponent<Export>().toggleDrag )
             return;
 
 
@@ -300,11 +300,11 @@ public partial class PaintVertices : MonoBehaviour {
                 // toggleObjLock keeps the current object even when another one is hit.
                 if (hit.transform.tag != "handle" && hit.transform.gameObject != plane) {
 
-                    if(!((Export) gameObject.GetComponent(typeof(Export))).toggleCreateCombine) {
-                        if( ((Export) gameObject.GetComponent(typeof(Export))).toggleGizmo ) {
+                    if(!gameObject.GetComponent<Export>().toggleCreateCombine) {
+                        if( gameObject.GetComponent<Export>().toggleGizmo ) {
                             plane.renderer.material.color = Color.white;
 
-                            if ( !((Export) gameObject.GetComponent(typeof(Export))).toggleObjLock )
+                            if ( !gameObject.GetComponent<Export>().toggleObjLock )
                                 plane = hit.transform.gameObject;
 
                             plane.renderer.material.color = Color.red;
@@ -312,7 +312,7 @@ public partial class PaintVertices : MonoBehaviour {
                         else
                             plane.renderer.material.color = Color.white;
 
-                        if ( !((Export) gameObject.GetComponent(typeof(Export))).toggleObjLock && hit.transform.gameObject.name != "GameDrawManager" )
+                        if ( !gameObject.GetComponent<Export>().toggleObjLock && hit.transform.gameObject.name != "GameDrawManager" )
                             plane = hit.transform.gameObject;
                     }
 
@@ -321,9 +321,9 @@ public partial class PaintVertices : MonoBehaviour {
                     // as one unit.
                     if(hit.transform.gameObject.name != "GameDrawManager")
                         if( hit.transform.parent )
-                            ((Export) gameObject.GetComponent(typeof(Export))).mesh1 = hit.transform.parent.gameObject;
+                            gameObject.GetComponent<Export>().mesh1 = hit.transform.parent.gameObject;
                         else    
-                            ((Export) gameObject.GetComponent(typeof(Export))).mesh1 = hit.transform.gameObject;
+                            gameObject.GetComponent<Export>().mesh1 = hit.transform.gameObject;
                 }
 
                 // A hit object is moved to layer 9 and tagged Target once, unless it is tagged
@@ -334,7 +334,7 @@ public partial class PaintVertices : MonoBehaviour {
                 }
 
 
-                if( ((Export) gameObject.GetComponent(typeof(Export))).doWindowPaint )
+                if( gameObject.GetComponent<Export>().doWindowPaint )
                     if(hit.transform.tag == "build") {
                         // Painting an object tagged build shows a notice instead of painting
                         // silently.
@@ -355,7 +355,7 @@ public partial class PaintVertices : MonoBehaviour {
 
                 PPtransform.localScale = new Vector3( newsize,newsize, newsize);
 
-                if( !((Export) gameObject.GetComponent(typeof(Export))).toggleFine )
+                if( !gameObject.GetComponent<Export>().toggleFine )
                 {
                     Vector3 t = PPtransform.position;
                     t.x = pointDown.x;
@@ -411,12 +411,12 @@ public partial class PaintVertices : MonoBehaviour {
 
                 // Fine mode turns symmetry off and disables zoom so the joystick and marker keep
                 // their scale.
-                if( ((Export) gameObject.GetComponent(typeof(Export))).toggleFine ) {
-                    ((Export) gameObject.GetComponent(typeof(Export))).toggleSymmetry = false;
-                    ((zoom) gameObject.GetComponent(typeof(zoom))).enabled = false;
+                if( gameObject.GetComponent<Export>().toggleFine ) {
+                    gameObject.GetComponent<Export>().toggleSymmetry = false;
+                    gameObject.GetComponent<zoom>().enabled = false;
                 }
                 else
-                    ((zoom) gameObject.GetComponent(typeof(zoom))).enabled = true;
+                    gameObject.GetComponent<zoom>().enabled = true;
 
 
                 MeshFilter filter  = hit.collider.GetComponent<MeshFilter>();
@@ -430,7 +430,7 @@ public partial class PaintVertices : MonoBehaviour {
                 // Mirroring the local x gives the symmetric point when both sides belong to one
                 // mesh.
                 Vector3 localHitPos2sym = new Vector3(-localHitPos2.x,localHitPos2.y,localHitPos2.z);
-                if( ((Export) gameObject.GetComponent(typeof(Export))).toggleVertGrab )
+                if( gameObject.GetComponent<Export>().toggleVertGrab )
                     return;
 
                 // While the button is up, start and end are kept on the current hit, so a new
@@ -439,13 +439,13 @@ public partial class PaintVertices : MonoBehaviour {
                     startpos = endpos = localHitPos2;
                 }    
 
-                if(((Export) gameObject.GetComponent(typeof(Export))).toggleFine==false)
+                if(gameObject.GetComponent<Export>().toggleFine==false)
                     if(!Input.GetMouseButton(0))
                         return;
 
                 // In fine mode a stroke applies only on a single tap of the Apply button, not
                 // while the mouse is held.
-                if(((Export) gameObject.GetComponent(typeof(Export))).toggleFine==true)
+                if(gameObject.GetComponent<Export>().toggleFine==true)
                     if(ApplyButton.tapCount != 1)
                         return;
 
@@ -461,11 +461,11 @@ public partial class PaintVertices : MonoBehaviour {
                     // On Android, extra fingers count as a gesture and not a stroke. Fine mode
                     // allows two touches, for the joystick plus Apply, and normal mode allows one.
                     if(Application.platform == RuntimePlatform.Android) {
-                        if(((Export) gameObject.GetComponent(typeof(Export))).toggleFine==true)
+                        if(gameObject.GetComponent<Export>().toggleFine==true)
                             if(Input.touchCount >2)
                                 return;
 
-                        if(((Export) gameObject.GetComponent(typeof(Export))).toggleFine==false)
+                        if(gameObject.GetComponent<Export>().toggleFine==false)
                             if(Input.touchCount >1)
                                 return;
                     }
@@ -475,17 +475,17 @@ public partial class PaintVertices : MonoBehaviour {
                     if (filter2)
                         normal = filter2.transform.InverseTransformPoint(hitSym.point);
 
-                    if(((Export) gameObject.GetComponent(typeof(Export))).togglePullPush || ((Export) gameObject.GetComponent(typeof(Export))).toggleErase){
+                    if(gameObject.GetComponent<Export>().togglePullPush || gameObject.GetComponent<Export>().toggleErase){
                         // Every sibling under the object's parent, or a parentless object itself,
                         // backs up its mesh before the deform so the change can be reverted.
-                        if(!plane.transform.parent) ((statusholder)plane.GetComponent(typeof(statusholder))).backupmesh(); else
+                        if(!plane.transform.parent) plane.GetComponent<statusholder>().backupmesh(); else
                         for(int q = 0; q < plane.transform.parent.gameObject.transform.childCount;q++)
-                            ((statusholder)plane.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                            plane.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent<statusholder>().backupmesh();
 
                         if(symmetry && filter2 && hitSym.transform.gameObject)
                         {
                             for(int q = 0; q < hitSym.transform.parent.gameObject.transform.childCount;q++)
-                                ((statusholder)hitSym.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                                hitSym.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent<statusholder>().backupmesh();
 
                         }
 
@@ -502,47 +502,47 @@ public partial class PaintVertices : MonoBehaviour {
                         endpos = filter.transform.InverseTransformPoint(hit.point);
                         // Pull is scaled by deltaTime so the deform rate does not depend on frame
                         // rate.
-                        DeformMesh(filter.mesh, localHitPos2, newpull * Time.deltaTime, newsize, (float) hit.triangleIndex);
+                        DeformMesh(filter.mesh, localHitPos2, newpull * Time.deltaTime, newsize, hit.triangleIndex);
                         startpos = filter.transform.InverseTransformPoint(hit.point);
 
                         if (symmetry) {
                             // The same mesh on both sides is deformed twice, once at the mirrored
                             // local point. A different mesh is deformed at its own hit point.
                             if(filter == filter2)
-                                DeformMesh(filter.mesh, localHitPos2sym, newpull * Time.deltaTime, newsize, (float) hit.triangleIndex);
+                                DeformMesh(filter.mesh, localHitPos2sym, newpull * Time.deltaTime, newsize, hit.triangleIndex);
                             else if(filter2)
-                                DeformMesh(filter2.mesh, normal, newpull * Time.deltaTime, newsize, (float) hit.triangleIndex);
+                                DeformMesh(filter2.mesh, normal, newpull * Time.deltaTime, newsize, hit.triangleIndex);
                         }
                         autosubdivide();
                     }
-                    if(((Export) gameObject.GetComponent(typeof(Export))).toggleTexturepaintsrc) {
+                    if(gameObject.GetComponent<Export>().toggleTexturepaintsrc) {
                         Paintontextureonly(Input.mousePosition);
                         if(symmetry)
                             Paintontextureonly(screenPos);
                     }
 
 
-                    if(((Export) gameObject.GetComponent(typeof(Export))).toggleColorpaintsrc) {
+                    if(gameObject.GetComponent<Export>().toggleColorpaintsrc) {
                         PaintontextureColoronly(Input.mousePosition);
                         if(symmetry)
                             PaintontextureColoronly(screenPos); }
 
 
-                    if( ((Export) gameObject.GetComponent(typeof(Export))).toggleMoveV )
+                    if( gameObject.GetComponent<Export>().toggleMoveV )
                     {
-                        if(!plane.transform.parent) ((statusholder)plane.GetComponent(typeof(statusholder))).backupmesh(); else
+                        if(!plane.transform.parent) plane.GetComponent<statusholder>().backupmesh(); else
                         for(int q = 0; q < plane.transform.parent.gameObject.transform.childCount;q++)
-                            ((statusholder)plane.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                            plane.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent<statusholder>().backupmesh();
                         if(symmetry && filter2 && hitSym.transform.gameObject)
                         {
                             for(int q = 0; q < hitSym.transform.parent.gameObject.transform.childCount;q++)
-                                ((statusholder)hitSym.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                                hitSym.transform.parent.gameObject.transform.GetChild(q).gameObject.GetComponent<statusholder>().backupmesh();
                         }
 
                         holdmesh = filter.mesh;
                         // While locked, holmeshpos keeps its earlier grab point, so vertices keep
                         // moving about that point.
-                        if(((Export) gameObject.GetComponent(typeof(Export))).locked == false)
+                        if(gameObject.GetComponent<Export>().locked == false)
                             holmeshpos = localHitPos2;
                         if( filter.mesh.vertexCount < 3000 )
                             if(Time.time > FixedTime) {
@@ -564,11 +564,11 @@ public partial class PaintVertices : MonoBehaviour {
                             MoveVerts(filter2 && filter2 != filter ? filter2.mesh : holdmesh,holmeshpos2,holdmeshpower,holdmeshradius,true);
                     }
 
-                    if( ((Export) gameObject.GetComponent(typeof(Export))).toggleMove )
-                        ((statusholder)plane.GetComponent(typeof(statusholder))).backupposition();
+                    if( gameObject.GetComponent<Export>().toggleMove )
+                        plane.GetComponent<statusholder>().backupposition();
 
-                    if( ((Export) gameObject.GetComponent(typeof(Export))).toggleRotate ) {
-                        ((statusholder)plane.GetComponent(typeof(statusholder))).backupposition();
+                    if( gameObject.GetComponent<Export>().toggleRotate ) {
+                        plane.GetComponent<statusholder>().backupposition();
                         // The rotated object is stored in RotateSlowdown, the object the slowdown
                         // applies to.
                         RotateSlowdown = filter.transform;
@@ -608,7 +608,7 @@ public partial class PaintVertices : MonoBehaviour {
                 MoveVelocity.x = touch.deltaPosition.x/100;
                 MoveVelocity.y = touch.deltaPosition.y/100;
                 MoveVelocity.z = (touch.deltaPosition.x/100) + (touch.deltaPosition.y/100);
-                if( ((Export) gameObject.GetComponent(typeof(Export))).noaxisselected )
+                if( gameObject.GetComponent<Export>().noaxisselected )
                     StartCoroutine(SelectAxis());
             }
             else if( touch.phase == TouchPhase.Stationary ) {
@@ -622,14 +622,14 @@ public partial class PaintVertices : MonoBehaviour {
 
 
         // Locked axes are zeroed before the speed slider scales the rest.
-        if(((Export) gameObject.GetComponent(typeof(Export))).toggleX == false)
+        if(gameObject.GetComponent<Export>().toggleX == false)
             MoveVelocity.x = 0;
-        if(((Export) gameObject.GetComponent(typeof(Export))).toggleY == false)
+        if(gameObject.GetComponent<Export>().toggleY == false)
             MoveVelocity.y = 0;
-        if(((Export) gameObject.GetComponent(typeof(Export))).toggleZ == false)
+        if(gameObject.GetComponent<Export>().toggleZ == false)
             MoveVelocity.z = 0;
 
-        Vector3 step = MoveVelocity * ((Export) gameObject.GetComponent(typeof(Export))).hSliderMove;
+        Vector3 step = MoveVelocity * gameObject.GetComponent<Export>().hSliderMove;
 
         if( hit.parent )
             hit.parent.Translate(step.x, step.y, step.z);
@@ -667,7 +667,7 @@ public partial class PaintVertices : MonoBehaviour {
                 RotateVelocity.x = touch.deltaPosition.x;
                 RotateVelocity.y = touch.deltaPosition.y;
                 RotateVelocity.z = touch.deltaPosition.y + touch.deltaPosition.x;
-                if( ((Export) gameObject.GetComponent(typeof(Export))).noaxisselected )
+                if( gameObject.GetComponent<Export>().noaxisselected )
                     StartCoroutine(SelectAxis());
             }
             else if( touch.phase == TouchPhase.Stationary ) {
@@ -681,18 +681,18 @@ public partial class PaintVertices : MonoBehaviour {
         if (Input.GetKeyDown (KeyCode.K))
             RotateVelocity.z = 30;
                 
-        if(((Export) gameObject.GetComponent(typeof(Export))).toggleX == false)
+        if(gameObject.GetComponent<Export>().toggleX == false)
             RotateVelocity.x = 0;
-        if(((Export) gameObject.GetComponent(typeof(Export))).toggleY == false){
+        if(gameObject.GetComponent<Export>().toggleY == false){
             RotateVelocity.y = 0;}
-        if(((Export) gameObject.GetComponent(typeof(Export))).toggleZ == false)
+        if(gameObject.GetComponent<Export>().toggleZ == false)
             RotateVelocity.z = 0;
 
         Mathf.Clamp( RotateVelocity.x , 0 , 90);
         Mathf.Clamp( RotateVelocity.y , 0 , 90);
         Mathf.Clamp( RotateVelocity.z , 0 , 90);
 
-        Vector3 step = RotateVelocity * ((Export) gameObject.GetComponent(typeof(Export))).hSliderRotate;
+        Vector3 step = RotateVelocity * gameObject.GetComponent<Export>().hSliderRotate;
 
         if( hit.parent )
             hit.parent.Rotate (step.x , step.y  , step.z );

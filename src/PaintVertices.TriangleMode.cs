@@ -115,7 +115,7 @@ public partial class PaintVertices : MonoBehaviour{
 			// Every sibling under the plane's parent is asked to snapshot its mesh before this
 			// frame edits it, so undo covers all parts, not just the hit one; each child must
 			// carry a statusholder.
-			for (;u<plane.transform.parent.gameObject.transform.childCount; u++)((statusholder)plane.transform.parent.gameObject.transform.GetChild(u).gameObject.GetComponent(typeof(statusholder))).backupmesh();
+			for (;u<plane.transform.parent.gameObject.transform.childCount; u++)plane.transform.parent.gameObject.transform.GetChild(u).gameObject.GetComponent<statusholder>().backupmesh();
 
 			if (!sym) curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPointV.z);
 			// Mirroring the screen X gives the symmetric cursor position, e.g. x = 300 on a

@@ -46,7 +46,7 @@ Rect rButton = new Rect(0, 0,  rowSize.x,  rowSize.y);
 			// basemesh.
 			if(createbox.name=="objfiletype"){
 			
-				GetComponent<Export>().rebuilder.gameObject.GetComponent<Example2>().once = false;
+				rebuilder.gameObject.GetComponent<Example2>().once = false;
 				toggleObj2 = true;
 			
 				GetComponent<PaintVertices>().ignoringRaycast = false;

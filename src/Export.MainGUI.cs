@@ -28,7 +28,7 @@ public partial class Export : MonoBehaviour {
         }
         // Set on every draw, so it stays true for as long as the menu is being shown.
         polyon = true;
-        ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = true;
+        gameObject.GetComponent<PaintVertices>().ignoringRaycast = true;
         // The visible area is one screen wide, while the content below is six screens wide; the
         // ratio gives the six swipeable pages.
         Rect viewRect = new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height * 260 / Screenheightsize);
@@ -86,7 +86,7 @@ public partial class Export : MonoBehaviour {
         if (GUI.Button(new Rect(Screen.width * 0 + Screen.width / 2, Screen.height * 130 / Screenheightsize, Screen.width * 90 / Screenwidthsize, Screen.height * 30 / Screenheightsize), legendicon)) doWindowInstruct = !doWindowInstruct;
         // Flips the exit-confirmation flag held on the PaintVertices component of this same
         // GameObject.
-        if (GUI.Button(new Rect(Screen.width * 0 + Screen.width * 0.4f, Screen.height * 170 / Screenheightsize, Screen.width * 90 / Screenwidthsize, Screen.height * 30 / Screenheightsize), exiticon)) ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).exitwindow = !((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).exitwindow;
+        if (GUI.Button(new Rect(Screen.width * 0 + Screen.width * 0.4f, Screen.height * 170 / Screenheightsize, Screen.width * 90 / Screenwidthsize, Screen.height * 30 / Screenheightsize), exiticon)) gameObject.GetComponent<PaintVertices>().exitwindow = !gameObject.GetComponent<PaintVertices>().exitwindow;
         GUI.Label(new Rect(Screen.width * 1 + Screen.width / 2, 0, Screen.width * 100 / Screenwidthsize, Screen.height * 30 / Screenheightsize), vertmode);
         toggleMoveV = GUI.Toggle(new Rect(Screen.width * 1 + Screen.width * 0.2f, Screen.height * 40 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), toggleMoveV, MoveVicon);
         toggleVertGrab = GUI.Toggle(new Rect(Screen.width * 1 + Screen.width * 0.4f, Screen.height * 40 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), toggleVertGrab, VertGrabicon);
@@ -94,7 +94,7 @@ public partial class Export : MonoBehaviour {
         toggleVertSettings = GUI.Toggle(new Rect(Screen.width * 1 + Screen.width * 0.4f, Screen.height * 70 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), toggleVertSettings, settingsVicon);
         // This button uses the add-layer icon and calls instantrebuild, the same call as the "Add
         // New Layer" button on the triangle page.
-        if (GUI.Button(new Rect(Screen.width * 1 + Screen.width * 0.4f, Screen.height * 100 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), addlayericon)) ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).instantrebuild();
+        if (GUI.Button(new Rect(Screen.width * 1 + Screen.width * 0.4f, Screen.height * 100 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), addlayericon)) gameObject.GetComponent<PaintVertices>().instantrebuild();
         togglePosLock = GUI.Toggle(new Rect(Screen.width * 1 + Screen.width * 0.25f, Screen.height * 130 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), togglePosLock, lockpos);
         toggleObjLock = GUI.Toggle(new Rect(Screen.width * 1 + Screen.width * 0.5f, Screen.height * 130 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), toggleObjLock, lockcubeicon);
         GUI.Label(new Rect(Screen.width * 2 + Screen.width / 2, 0, Screen.width * 100 / Screenwidthsize, Screen.height * 30 / Screenheightsize), trimode);
@@ -111,24 +111,24 @@ public partial class Export : MonoBehaviour {
         if (toggleScaleT) this.Note("Scale Selected Triangles");
         if (GUI.Button(new Rect(Screen.width * 2 + Screen.width * 0.4f, Screen.height * 100 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), Textrude)) {
             this.Note("Extrude Selected Triangles");
-            ((statusholder)plane.GetComponent(typeof(statusholder))).ExtrudeSelection();
+            plane.GetComponent<statusholder>().ExtrudeSelection();
             // Each one-shot triangle action below drops the add, remove and drag modes in the same
             // way.
             toggleAddT = false;
             toggleRemT = false;
             toggleDrag = false;
-            ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).cleartrihandles();
+            gameObject.GetComponent<PaintVertices>().cleartrihandles();
         }
         if (GUI.Button(new Rect(Screen.width * 2 + Screen.width / 4, Screen.height * 130 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), addlayericon)) {
             this.Note("Add New Layer");
-            ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).instantrebuild();
+            gameObject.GetComponent<PaintVertices>().instantrebuild();
             toggleAddT = false;
             toggleRemT = false;
             toggleDrag = false;
         }
         if (GUI.Button(new Rect(Screen.width * 2 + Screen.width / 2, Screen.height * 130 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), vertincicon)) {
             this.Note("Subdivide by Triangle");
-            ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).autosubdivideTri();
+            gameObject.GetComponent<PaintVertices>().autosubdivideTri();
             toggleAddT = false;
             toggleRemT = false;
             toggleDrag = false;
@@ -140,7 +140,7 @@ public partial class Export : MonoBehaviour {
             toggleDrag = false;
             // The pivot is centred on the PaintVertices plane, which may be a different object
             // from this component's own plane field.
-            ExtrudeMeshC.CenterObjectPivot(((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane);
+            ExtrudeMeshC.CenterObjectPivot(gameObject.GetComponent<PaintVertices>().plane);
         }
         GUI.Label(new Rect(Screen.width * 3 + Screen.width / 2, 0, Screen.width * 100 / Screenwidthsize, Screen.height * 30 / Screenheightsize), paintmode);
         toggleColorpaint2 = GUI.Toggle(new Rect(Screen.width * 3 + Screen.width * 0.5f, Screen.height * 40 / Screenheightsize, Screen.width * 90 / Screenwidthsize, Screen.height * 28 / Screenheightsize), toggleColorpaint2, Changeicon);
@@ -196,13 +196,13 @@ public partial class Export : MonoBehaviour {
             this.Note("Subdivide Entire Object");
             // AddLayer is run as a coroutine on this component, so subdivision can spread over
             // several frames and stops if this object is disabled.
-            StartCoroutine(((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).AddLayer());
+            StartCoroutine(gameObject.GetComponent<PaintVertices>().AddLayer());
         }
         toggleSmooth = GUI.Toggle(new Rect(Screen.width * 5 + Screen.width * 0.5f, Screen.height * 130 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 30 / Screenheightsize), toggleSmooth, smoothicon);
         // The texture scroller is enabled or disabled on every pass to mirror toggleObj2, which no
         // control in this window changes.
-        if (toggleObj2) ((GUITouchScrollJStextures)gameObject.GetComponent(typeof(GUITouchScrollJStextures))).enabled = true;
-        if (!toggleObj2) ((GUITouchScrollJStextures)gameObject.GetComponent(typeof(GUITouchScrollJStextures))).enabled = false;
+        if (toggleObj2) gameObject.GetComponent<GUITouchScrollJStextures>().enabled = true;
+        if (!toggleObj2) gameObject.GetComponent<GUITouchScrollJStextures>().enabled = false;
         // Must pair with BeginScrollView above; every control between them belongs to the scrolled
         // pages.
         GUI.EndScrollView();

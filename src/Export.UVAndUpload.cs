@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 public partial class Export  :  MonoBehaviour {
 	public virtual void DoWindowOK(int windowID) {
-			((Export)(gameObject.GetComponent(typeof(Export)))).doWindowFile =  false;
+			doWindowFile =  false;
 		if(GUI.Button(new Rect((Screen.width * 60) * hSliderScreenSize / Screenwidthsize, Screen.height * 50 / Screenheightsize, Screen.width * 80 / Screenwidthsize, Screen.height * 20 / Screenheightsize), okicon)) {
 			successwindow =  false;
 			failwindow =  false;
@@ -29,7 +29,7 @@ public partial class Export  :  MonoBehaviour {
 			EditorObjExporter2string.ExportWholeSelectionToSingle(mesh1, (cachepath + ("cachere")));
 		}
 		// The export is given a fixed two seconds to finish writing before its file is checked.
-		yield return new WaitForSeconds((float)(2));
+		yield return new WaitForSeconds(2);
 		// mesh1 is destroyed only once the export file exists, so the model on screen is never
 		// dropped without a file to rebuild it from.
 		if(File.Exists((cachepath + ("cachere.dxmd")))) {
@@ -42,7 +42,7 @@ public partial class Export  :  MonoBehaviour {
 		// Rebuild reads the file path from the "GameObj" key, so this key has to be written before
 		// Rebuild is called.
 		PlayerPrefs.SetString(("GameObj"), (cachepath + ("cachere.dxmd")));
-		((Example2)(rebuilder.gameObject.GetComponent(typeof(Example2)))).Rebuild();
+		rebuilder.gameObject.GetComponent<Example2>().Rebuild();
 		toggleCreateRebuild  = false;
 		EtceteraAndroid.hideProgressDialog();
 	}
@@ -78,21 +78,21 @@ public partial class Export  :  MonoBehaviour {
 	public virtual IEnumerator UploadPic() {
 		doScreenShot =  false;
 		if(plane.GetComponent(typeof(statusholder))) 
-		((statusholder)(plane.GetComponent(typeof(statusholder)))).Showmenu =  false;
+		plane.GetComponent<statusholder>().Showmenu =  false;
 		Showmenu =  false;
-		((PaintVertices)(gameObject.GetComponent(typeof(PaintVertices)))).PPtransform.localScale =  new Vector3((float)(0), (float)(0), (float)(0));
+		gameObject.GetComponent<PaintVertices>().PPtransform.localScale =  Vector3.zero;
 		if(!paid) {
 			AdvertisementHandler.HideAds();
 		}
 		// The two-second wait lets the hidden UI and ads leave the screen. WaitForEndOfFrame is
 		// needed because ReadPixels can only read the finished frame buffer.
-		yield return new WaitForSeconds((float)(2));
+		yield return new WaitForSeconds(2);
 		yield return new WaitForEndOfFrame();
 			var width =  Screen.width;
 			var height =  Screen.height;
 			// RGB24 leaves out alpha, so the PNG is opaque.
 			var tex =  (new Texture2D(width, height, TextureFormat.RGB24, false));
-		tex.ReadPixels(new Rect((float)(0), (float)(0), (float)(width), (float)(height)), 0, 0);
+		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 			var bytes =  (tex.EncodeToPNG());
 		Destroy(tex);
@@ -108,13 +108,13 @@ public partial class Export  :  MonoBehaviour {
 			print(("Finished Uploading Screenshot"));
 		}
 		// The menus and ads come back only after the upload has ended, whether it failed or not.
-		yield return new WaitForSeconds((float)(2));
+		yield return new WaitForSeconds(2);
 		Showmenu =  true;
 		if(!paid) {
 			AdvertisementHandler.ShowAds();
 		}
 		if(plane.GetComponent(typeof(statusholder))) 
-		((statusholder)(plane.GetComponent(typeof(statusholder)))).Showmenu =  true;
+		plane.GetComponent<statusholder>().Showmenu =  true;
 	}
 	/// <summary>
 	/// Consent window for the screenshot that preview() captured into onlinetex. Both buttons
@@ -162,7 +162,7 @@ public partial class Export  :  MonoBehaviour {
 		toggleColorpaintsrc  = false;
 		toggleTexturepaintsrc  = false;
 			Mesh mesh;
-		mesh =  (((MeshFilter)(plane.GetComponent(typeof(MeshFilter)))).mesh);
+		mesh =  (plane.GetComponent<MeshFilter>().mesh);
 			var uvmap =  (mesh.uv);
 		// windowRects is rebuilt every GUI call with one entry per UV, so its indices always match
 		// uvmap and selection.
@@ -273,19 +273,19 @@ public partial class Export  :  MonoBehaviour {
 		plane.renderer.material.mainTexture.name =  plane.renderer.material.mainTexture.name.Replace(("(Clone)"),"");
 		}
 		if(GUI.Button(new Rect(PopWindow.x * (1.2f) * (0), PopWindow.y * (0), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), restoreuv)) {
-			mesh =  (((MeshFilter)(plane.GetComponent(typeof(MeshFilter)))).mesh);
+			mesh =  (plane.GetComponent<MeshFilter>().mesh);
 			// Restores the UVs from the copy that statusholder keeps as origUV.
-			uvmap =  (((statusholder)(plane.GetComponent(typeof(statusholder)))).origUV);
+			uvmap =  (plane.GetComponent<statusholder>().origUV);
 			mesh.uv = uvmap;
 		}
 		if(GUI.Button(new Rect(PopWindow.x * (1.2f) * (0.2f), PopWindow.y * (0), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), unwrapicon)) {
-			((PaintVertices)(gameObject.GetComponent(typeof(PaintVertices)))).Unwrap(mesh);
+			gameObject.GetComponent<PaintVertices>().Unwrap(mesh);
 		}
 		if(GUI.Button(new Rect(PopWindow.x * (1.2f) * (0), PopWindow.y * (0.2f), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), cubeuv)) {
 			EtceteraAndroid.showProgressDialog(("Modifying UV"), ("Please Wait..."));
 			// Cubic projection is scaled by the inverse of the mesh bounds, for example a size of
 			// 2 gives 0.5, so the whole model spans about one UV tile.
-			UVEditorC.MakeCubic((((MeshFilter)(plane.GetComponent(typeof(MeshFilter)))).mesh), new Vector3((1 / mesh.bounds.size.x), (1 / mesh.bounds.size.y), (1) / mesh.bounds.size.z));
+			UVEditorC.MakeCubic((plane.GetComponent<MeshFilter>().mesh), new Vector3((1 / mesh.bounds.size.x), (1 / mesh.bounds.size.y), (1) / mesh.bounds.size.z));
 			EtceteraAndroid.hideProgressDialog();
 		}
 		if(GUI.Button(new Rect(PopWindow.x * (1.2f) * (0.2f), PopWindow.y * (0.2f), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), planaruv)) {
@@ -295,7 +295,7 @@ public partial class Export  :  MonoBehaviour {
 		}
 		if(GUI.Button(new Rect(PopWindow.x * (1.2f) * (0.4f), PopWindow.y * (0.2f), PopWindow.x * (0.2f), PopWindow.y * (0.2f)), sphereuv)) {
 			EtceteraAndroid.showProgressDialog(("Modifying UV"), ("Please Wait..."));
-			UVEditorC.MakeSpherical((((MeshFilter)(plane.GetComponent(typeof(MeshFilter)))).mesh), (float)(1));
+			UVEditorC.MakeSpherical((plane.GetComponent<MeshFilter>().mesh), 1);
 			EtceteraAndroid.hideProgressDialog();
 		}
 		tiling =  GUI.Toggle(new Rect(PopWindow.x * (1.2f) * (0), PopWindow.y * (0.4f), PopWindow.x * (0.2f), PopWindow.y * (0.1f)), tiling, tilingicon);
@@ -437,24 +437,24 @@ public partial class Export  :  MonoBehaviour {
 	}
 	public virtual IEnumerator preview() {
 		if(plane.GetComponent(typeof(statusholder))) 
-		((statusholder)(plane.GetComponent(typeof(statusholder)))).Showmenu =  false;
+		plane.GetComponent<statusholder>().Showmenu =  false;
 		Showmenu =  false;
-		((PaintVertices)(gameObject.GetComponent(typeof(PaintVertices)))).PPtransform.localScale =  new Vector3((float)(0), (float)(0), (float)(0));
-		yield return new WaitForSeconds((float)(2));
+		gameObject.GetComponent<PaintVertices>().PPtransform.localScale =  Vector3.zero;
+		yield return new WaitForSeconds(2);
 		yield return new WaitForEndOfFrame();
 			var width =  Screen.width;
 			var height =  Screen.height;
 		onlinetex =  (new Texture2D(width, height, TextureFormat.RGB24, false));
-		onlinetex.ReadPixels(new Rect((float)(0), (float)(0), (float)(width), (float)(height)), 0, 0);
+		onlinetex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		onlinetex.Apply();
 		// Captures wider than 1024 pixels are resized to 1024x600 before they can be uploaded.
 		if(onlinetex.width > 1024) {
 			TextureScale.Bilinear(onlinetex, 1024, 600);
 		}
-		yield return new WaitForSeconds((float)(2));
+		yield return new WaitForSeconds(2);
 		Showmenu =  true;
 		if(plane.GetComponent(typeof(statusholder))) 
-		((statusholder)(plane.GetComponent(typeof(statusholder)))).Showmenu =  true;
+		plane.GetComponent<statusholder>().Showmenu =  true;
 	}
 	/// <summary>
 	/// successwindow is set only when the upload succeeds. Errors are only printed.

@@ -42,7 +42,7 @@ public partial class Export : MonoBehaviour
 		toggleCreateCombine = GUI.Toggle(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.44f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.13f), toggleCreateCombine, comboicon);
 		if (GUI.Button(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.57f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.13f), vertincicon))
 		{
-			StartCoroutine(((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).AddLayer());
+			StartCoroutine(gameObject.GetComponent<PaintVertices>().AddLayer());
 		}
 		toggleSmooth = GUI.Toggle(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.7f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.13f), toggleSmooth, smoothicon);
 		toggleDelete = GUI.Toggle(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.83f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.13f), toggleDelete, deleteicon);
@@ -50,21 +50,21 @@ public partial class Export : MonoBehaviour
 		{
 			// Nothing is created while raycasting is ignored, which stops the same touch that hit
 			// the menu from spawning a shape.
-			if (!((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast)
+			if (!gameObject.GetComponent<PaintVertices>().ignoringRaycast)
 			{
 				// The createbox icon name selects the action. When it is "objfiletype", the box
 				// toggle imports an OBJ file; otherwise it builds the base model from
 				// creategameobject, if one is set.
 				if (createbox.name != "objfiletype")
 				{
-					if ((bool)creategameobject)
+					if (creategameobject)
 					{
-						((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).basemodels(creategameobject);
+						gameObject.GetComponent<PaintVertices>().basemodels(creategameobject);
 					}
 				}
 				else if (createbox.name == "objfiletype")
 				{
-					((Example2)rebuilder.gameObject.GetComponent(typeof(Example2))).ImportOBJ();
+					rebuilder.gameObject.GetComponent<Example2>().ImportOBJ();
 				}
 			}
 		}
@@ -72,11 +72,11 @@ public partial class Export : MonoBehaviour
 		// is set.
 		if (toggleObj2)
 		{
-			((GUITouchScrollJStextures)gameObject.GetComponent(typeof(GUITouchScrollJStextures))).enabled = true;
+			gameObject.GetComponent<GUITouchScrollJStextures>().enabled = true;
 		}
 		if (!toggleObj2)
 		{
-			((GUITouchScrollJStextures)gameObject.GetComponent(typeof(GUITouchScrollJStextures))).enabled = false;
+			gameObject.GetComponent<GUITouchScrollJStextures>().enabled = false;
 		}
 	}
 
@@ -141,7 +141,7 @@ public partial class Export : MonoBehaviour
 					{
 						Previewnormalmap = null;
 					}
-					if ((bool)texturepaintBump && (texturepaintBump != Previewnormalmapsource || !Previewnormalmap))
+					if (texturepaintBump && (texturepaintBump != Previewnormalmapsource || !Previewnormalmap))
 					{
 						Previewnormalmap = (Texture2D)UnityEngine.Object.Instantiate(texturepaintBump);
 						Previewnormalmapsource = texturepaintBump;
@@ -149,7 +149,7 @@ public partial class Export : MonoBehaviour
 				}
 				// A new copy is made only when the source texture differs from the one the preview
 				// was copied from, or the preview is gone. Each copy is a new texture object.
-				if (!toggleColorpaint && (bool)texturepaint && (texturepaint != Previewtexturepaintsource || !Previewtexturepaint))
+				if (!toggleColorpaint && texturepaint && (texturepaint != Previewtexturepaintsource || !Previewtexturepaint))
 				{
 					Previewtexturepaint = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
 					Previewtexturepaintsource = texturepaint;
@@ -171,11 +171,11 @@ public partial class Export : MonoBehaviour
 			{
 				// Previews are copied only if none exist yet, so switching to colour paint keeps
 				// the existing previews.
-				if (!toggleColorpaint && (bool)texturepaintBump && !Previewnormalmap)
+				if (!toggleColorpaint && texturepaintBump && !Previewnormalmap)
 				{
 					Previewnormalmap = (Texture2D)UnityEngine.Object.Instantiate(texturepaintBump);
 				}
-				if ((bool)texturepaint && !Previewtexturepaint)
+				if (texturepaint && !Previewtexturepaint)
 				{
 					Previewtexturepaint = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
 				}
@@ -199,7 +199,7 @@ public partial class Export : MonoBehaviour
 			}
 		}
 		GUI.contentColor = Color.white;
-		if (GUI.Button(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.46f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.1f), ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.name))
+		if (GUI.Button(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.46f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.1f), gameObject.GetComponent<PaintVertices>().plane.name))
 		{
 		}
 		toggleObj = GUI.Toggle(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.56f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.23f), toggleObj, objtexture);
@@ -210,17 +210,17 @@ public partial class Export : MonoBehaviour
 			// generated normal.
 			if (!toggleColorpaint)
 			{
-				if (!((statusholder)plane.GetComponent(typeof(statusholder))).generatedNormal)
+				if (!plane.GetComponent<statusholder>().generatedNormal)
 				{
 					Previewnormalmap = null;
 				}
-				if ((bool)((statusholder)plane.GetComponent(typeof(statusholder))).generatedNormal && ((statusholder)plane.GetComponent(typeof(statusholder))).generatedNormal != Previewnormalmap)
+				if (plane.GetComponent<statusholder>().generatedNormal && plane.GetComponent<statusholder>().generatedNormal != Previewnormalmap)
 				{
-					Previewnormalmap = ((statusholder)plane.GetComponent(typeof(statusholder))).generatedNormal;
+					Previewnormalmap = plane.GetComponent<statusholder>().generatedNormal;
 				}
 			}
 			// The object texture becomes the preview only if no preview is set yet.
-			if (!toggleColorpaint && (bool)objtexture && Previewtexturepaint == null)
+			if (!toggleColorpaint && objtexture && Previewtexturepaint == null)
 			{
 				Previewtexturepaint = objtexture;
 			}
@@ -228,11 +228,11 @@ public partial class Export : MonoBehaviour
 			toggleTexturepaintsrc = false;
 			toggleColorpaintsrc = false;
 		}
-		toggleBrush = GUI.Toggle(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.79f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.2f), toggleBrush, ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).brushSize);
+		toggleBrush = GUI.Toggle(new Rect(PopMenuWindow.x * 0.1f, PopMenuWindow.y * 0.79f, PopMenuWindow.x * 0.8f, PopMenuWindow.y * 0.2f), toggleBrush, gameObject.GetComponent<PaintVertices>().brushSize);
 		// While colour painting, raycasting is turned off so the paint tool handles touches.
 		if (toggleColorpaint)
 		{
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = true;
+			gameObject.GetComponent<PaintVertices>().ignoringRaycast = true;
 		}
 	}
 
@@ -240,7 +240,7 @@ public partial class Export : MonoBehaviour
 	{
 		// Opening the file menu blocks scene raycasts so taps on the menu do not reach the model.
 		polyon = true;
-		((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = true;
+		gameObject.GetComponent<PaintVertices>().ignoringRaycast = true;
 		// Each button is laid out on a 40-unit vertical step scaled by Screen.height over
 		// Screenheightsize.
 		if (GUI.Button(new Rect(Screen.width * 5 / Screenwidthsize, Screen.height * 10 / Screenheightsize, Screen.width * 90 / Screenwidthsize, Screen.height * 30 / Screenheightsize), importicon))
@@ -278,7 +278,7 @@ public partial class Export : MonoBehaviour
 		if (GUI.Button(new Rect(Screen.width * 5 / Screenwidthsize, Screen.height * 250 / Screenheightsize, Screen.width * 90 / Screenwidthsize, Screen.height * 30 / Screenheightsize), exiticon))
 		{
 			((AudioSource)audio).Stop();
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).exitwindow = !((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).exitwindow;
+			gameObject.GetComponent<PaintVertices>().exitwindow = !gameObject.GetComponent<PaintVertices>().exitwindow;
 		}
 	}
 
@@ -286,7 +286,7 @@ public partial class Export : MonoBehaviour
 	{
 		toggleColorpaintsrc = false;
 		toggleTexturepaintsrc = false;
-		((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = true;
+		gameObject.GetComponent<PaintVertices>().ignoringRaycast = true;
 		Texture2D texture2D = brushtexture[0];
 		Texture2D texture2D2 = brushtexture[1];
 		// Layout uses integer math on Screen size over Screenwidthsize and Screenheightsize, so
@@ -294,20 +294,20 @@ public partial class Export : MonoBehaviour
 		// directly, so the array needs at least three entries.
 		if (GUI.Button(new Rect(Screen.width * 10 / Screenwidthsize, Screen.height * 20 / Screenheightsize, Screen.width * 50 * hSliderScreenSize / Screenwidthsize, Screen.height * 50 / Screenheightsize), brushtexture[0]))
 		{
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).brushSize = brushtexture[0];
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = false;
+			gameObject.GetComponent<PaintVertices>().brushSize = brushtexture[0];
+			gameObject.GetComponent<PaintVertices>().ignoringRaycast = false;
 			toggleBrush = !toggleBrush;
 		}
 		if (GUI.Button(new Rect(Screen.width * 60 * hSliderScreenSize / Screenwidthsize, Screen.height * 20 / Screenheightsize, Screen.width * 50 * hSliderScreenSize / Screenwidthsize, Screen.height * 50 / Screenheightsize), brushtexture[1]))
 		{
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).brushSize = brushtexture[1];
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = false;
+			gameObject.GetComponent<PaintVertices>().brushSize = brushtexture[1];
+			gameObject.GetComponent<PaintVertices>().ignoringRaycast = false;
 			toggleBrush = !toggleBrush;
 		}
 		if (GUI.Button(new Rect(Screen.width * 110 * hSliderScreenSize / Screenwidthsize, Screen.height * 20 / Screenheightsize, Screen.width * 50 * hSliderScreenSize / Screenwidthsize, Screen.height * 50 / Screenheightsize), brushtexture[2]))
 		{
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).brushSize = brushtexture[2];
-			((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = false;
+			gameObject.GetComponent<PaintVertices>().brushSize = brushtexture[2];
+			gameObject.GetComponent<PaintVertices>().ignoringRaycast = false;
 			toggleBrush = !toggleBrush;
 		}
 		GUI.Label(new Rect(Screen.width * 10 / Screenwidthsize, Screen.height * 70 / Screenheightsize, Screen.width * 100 * hSliderScreenSize / Screenwidthsize, Screen.height * 20 / Screenheightsize), "Brush Size ");
@@ -354,17 +354,17 @@ public partial class Export : MonoBehaviour
 		Rect position = new Rect(PopSettingsWindowMed.x * 0.1f, PopSettingsWindowMed.y * 0.1f, PopSettingsWindowMed.x * 0.8f, PopSettingsWindowMed.y * 0.33f);
 		// The scroll content is one row of brushes laid side by side, so its width is count times
 		// row width; rScrolltouch keeps the visible rectangle for touch scrolling elsewhere.
-		Rect viewRect = new Rect(0f, 0f, (float)length * rowSize.x, rowSize.y);
+		Rect viewRect = new Rect(0f, 0f, length * rowSize.x, rowSize.y);
 		rScrolltouch = position;
 		scrollPosition4 = GUI.BeginScrollView(position, scrollPosition4, viewRect, false, false);
-		((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = true;
+		gameObject.GetComponent<PaintVertices>().ignoringRaycast = true;
 		Rect position2 = new Rect(0f, 0f, rowSize.x, rowSize.y);
 		for (int i = 0; i < brushtexture.Length; i++)
 		{
 			if (GUI.Button(position2, brushtexture[i]))
 			{
-				((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).brushSize = brushtexture[i];
-				((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = false;
+				gameObject.GetComponent<PaintVertices>().brushSize = brushtexture[i];
+				gameObject.GetComponent<PaintVertices>().ignoringRaycast = false;
 				toggleBrush = !toggleBrush;
 			}
 			// Each button sits one row width to the right of the last, inside the horizontal

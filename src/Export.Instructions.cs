@@ -17,9 +17,9 @@ public partial class Export : MonoBehaviour {
                             // window from elsewhere. This call still finishes the current pass
                             // after the click.
                             doWindowInstruct = !doWindowInstruct;
-                            ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = false;
+                            gameObject.GetComponent<PaintVertices>().ignoringRaycast = false;
                     }
-                    ((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).ignoringRaycast = true;
+                    gameObject.GetComponent<PaintVertices>().ignoringRaycast = true;
         // The view covers the whole screen, and the content is 400 by 460 virtual units. A
         // scrollbar appears only when that scaled content is larger than the screen. Every label
         // below is placed in content coordinates, not window coordinates, until EndScrollView.

@@ -15,7 +15,7 @@ public partial class Export : MonoBehaviour {
 			if (GUI.Button (new Rect(PopSettingsWindowMed.x*0.1f, PopSettingsWindowMed.y * 0.5f, PopSettingsWindowMed.x*0.4f, PopSettingsWindowMed.y * 0.2f), "Save") && InputName != string.Empty) {
 				// Vertex grabbing is turned off and the handles are cleared before the export, so
 				// the handles aren't part of the exported mesh.
-				gameObject.GetComponent<Export>().toggleVertGrab = false;
+				toggleVertGrab = false;
 				gameObject.GetComponent<PaintVertices>().clearhandles();
 				// The name is stored first so that it is in place when exportobj runs.
 				PlayerPrefs.SetString("ExportName", InputName);
@@ -29,7 +29,7 @@ public partial class Export : MonoBehaviour {
         	if (GUI.Button (new Rect(PopSettingsWindowMed.x*0.1f, PopSettingsWindowMed.y * 0.7f, PopSettingsWindowMed.x*0.4f, PopSettingsWindowMed.y * 0.2f), "eMail") && InputName != string.Empty) {
 				// email is set before exportobj runs. Nothing here resets it.
 				email = true;
-				gameObject.GetComponent<Export>().toggleVertGrab = false;
+				toggleVertGrab = false;
 				gameObject.GetComponent<PaintVertices>().clearhandles();
 				PlayerPrefs.SetString("ExportName", InputName);
 				exportobj ();

@@ -92,7 +92,7 @@ IEnumerator Autosave()
 		yield break;
 	}
 	PlayerPrefs.SetString("GameObj",path+"cachere.dxmd");
-	((Example2)rebuilder.gameObject.GetComponent(typeof(Example2))).Rebuild();
+	rebuilder.gameObject.GetComponent<Example2>().Rebuild();
 	toggleCreateRebuild=false;
 	EtceteraAndroid.hideProgressDialog();
 }

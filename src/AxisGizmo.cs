@@ -17,8 +17,8 @@ public class AxisGizmo: MonoBehaviour {
 	/// The lines are drawn over the finished scene.
 	/// </summary>
 	public void OnPostRender() {
-		if(((Export)gameObject.GetComponent(typeof(Export))).toggleGizmo==true){
-			target=((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.transform;
+		if(gameObject.GetComponent<Export>().toggleGizmo==true){
+			target=gameObject.GetComponent<PaintVertices>().plane.transform;
 		}else{
 			target=null;
 		}

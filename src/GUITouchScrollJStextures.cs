@@ -89,9 +89,9 @@ public int Screenwidthsize=484;
 	string url2= "file://"+Application.dataPath+ "/Textures/TX_CH_Main_Juliet_Cloth_D_Cos21.png";
 		WWW dwww = new WWW(url2);
 		yield return dwww;
-		Previewimage=(Texture2D)((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.renderer.material.mainTexture;
+		Previewimage=(Texture2D)gameObject.GetComponent<PaintVertices>().plane.renderer.material.mainTexture;
 	
-	texturepath=((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).maintexturepath;
+	texturepath=gameObject.GetComponent<PaintVertices>().maintexturepath;
 		
 		
 		
@@ -103,7 +103,7 @@ public int Screenwidthsize=484;
 	
 	public void Update () 
 	{
-	if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+	if (gameObject.GetComponent<Export>().toggleTexturepaint)
 	{
 	if (Input.GetKeyDown(KeyCode.Escape))
 			{
@@ -231,7 +231,7 @@ else
 		// The browser fills the screen; its title follows whether Export is in paint mode or model
 		// import mode.
 		windowRect = new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height);		
-		if (((Export)gameObject.GetComponent(typeof(Export))).doWindowPaint)
+		if (gameObject.GetComponent<Export>().doWindowPaint)
 			GUI.Window(0, windowRect, DoDirWindow, "Select Texture");
 		else
 			GUI.Window(0, windowRect, DoDirWindow, "Import OBJ");
@@ -261,11 +261,11 @@ else
 		GUI.BringWindowToFront(0);
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			if (((Export)gameObject.GetComponent(typeof(Export))).doWindowPaint)
-			((Export)gameObject.GetComponent(typeof(Export))).toggleColorpaint=true;
-			((statusholder)((Export)gameObject.GetComponent(typeof(Export))).plane.GetComponent(typeof(statusholder))).selectBump=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturenormal=false;
+			if (gameObject.GetComponent<Export>().doWindowPaint)
+			gameObject.GetComponent<Export>().toggleColorpaint=true;
+			gameObject.GetComponent<Export>().plane.GetComponent<statusholder>().selectBump=false;
+			gameObject.GetComponent<Export>().toggleTexturepaint=false;
+			gameObject.GetComponent<Export>().toggleTexturenormal=false;
 			Picker.Previewimage=null;
 		}
 		// An image chosen through the platform picker is applied here, the same way as a tapped
@@ -279,18 +279,18 @@ else
 			{
 			  TextureScale.Bilinear (Previewimage,  MaxSize,  MaxSize); 
 			}
-			if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
-				((Export)gameObject.GetComponent(typeof(Export))).Previewtexturepaint=(Texture2D)Instantiate(Previewimage);
-			if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturenormal)
-				((Export)gameObject.GetComponent(typeof(Export))).Previewnormalmap=(Texture2D)Instantiate(Previewimage);	
-			if (((statusholder)((Export)gameObject.GetComponent(typeof(Export))).plane.GetComponent(typeof(statusholder))).selectBump)
-				((statusholder)((Export)gameObject.GetComponent(typeof(Export))).plane.GetComponent(typeof(statusholder))).bumpMap=(Texture2D)Instantiate(Previewimage);	
+			if (gameObject.GetComponent<Export>().toggleTexturepaint)
+				gameObject.GetComponent<Export>().Previewtexturepaint=(Texture2D)Instantiate(Previewimage);
+			if (gameObject.GetComponent<Export>().toggleTexturenormal)
+				gameObject.GetComponent<Export>().Previewnormalmap=(Texture2D)Instantiate(Previewimage);	
+			if (gameObject.GetComponent<Export>().plane.GetComponent<statusholder>().selectBump)
+				gameObject.GetComponent<Export>().plane.GetComponent<statusholder>().bumpMap=(Texture2D)Instantiate(Previewimage);	
 				
-			if (((Export)gameObject.GetComponent(typeof(Export))).doWindowPaint)
-			((Export)gameObject.GetComponent(typeof(Export))).toggleColorpaint=true;
-			((statusholder)((Export)gameObject.GetComponent(typeof(Export))).plane.GetComponent(typeof(statusholder))).selectBump=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturenormal=false;
+			if (gameObject.GetComponent<Export>().doWindowPaint)
+			gameObject.GetComponent<Export>().toggleColorpaint=true;
+			gameObject.GetComponent<Export>().plane.GetComponent<statusholder>().selectBump=false;
+			gameObject.GetComponent<Export>().toggleTexturepaint=false;
+			gameObject.GetComponent<Export>().toggleTexturenormal=false;
 			
 				// Blocks the row-tap import for one second after an import.
 				FixedTime=Time.time+1;
@@ -298,20 +298,20 @@ else
 			
 		}
 		// Android paint mode draws only the picker result handling and no list or buttons.
-		if (((Export)gameObject.GetComponent(typeof(Export))).doWindowPaint && Application.platform == RuntimePlatform.Android) {	return; }
+		if (gameObject.GetComponent<Export>().doWindowPaint && Application.platform == RuntimePlatform.Android) {	return; }
 		// Positions are given in a 484x322 reference layout and scaled to the real screen. On an
 		// 800x480 screen the Close button is 800*80/484 = 132 px wide.
 		if (GUI.Button(new Rect(0, UnityEngine.Screen.height*5/Screenheightsize, UnityEngine.Screen.width*80/Screenwidthsize, UnityEngine.Screen.height*20/Screenheightsize), "Close"))
 		{
 
 			
-     			((Export)gameObject.GetComponent(typeof(Export))).toggleObj2=false;
-		((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturenormal=false;
-			((statusholder)((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.GetComponent(typeof(statusholder))).selectBump=false;
+     			gameObject.GetComponent<Export>().toggleObj2=false;
+		gameObject.GetComponent<Export>().toggleTexturepaint=false;
+			gameObject.GetComponent<Export>().toggleTexturenormal=false;
+			gameObject.GetComponent<PaintVertices>().plane.GetComponent<statusholder>().selectBump=false;
 		}
 	
-		if (((Export)gameObject.GetComponent(typeof(Export))).doWindowPaint && GUI.Button(new Rect(UnityEngine.Screen.width*90/Screenwidthsize, UnityEngine.Screen.height*5/Screenheightsize, UnityEngine.Screen.width*80/Screenwidthsize, UnityEngine.Screen.height*20/Screenheightsize), "Media"
+		if (gameObject.GetComponent<Export>().doWindowPaint && GUI.Button(new Rect(UnityEngine.Screen.width*90/Screenwidthsize, UnityEngine.Screen.height*5/Screenheightsize, UnityEngine.Screen.width*80/Screenwidthsize, UnityEngine.Screen.height*20/Screenheightsize), "Media"
 			))
 		{
 			AndroidMediaBrowser.ImageBrowser.Pick();
@@ -354,7 +354,7 @@ GUI.contentColor =Color.white;
 		foreach( FileInfo file in fileInfo)
 	
 		
-		if (!((Export)gameObject.GetComponent(typeof(Export))).toggleObj2)
+		if (!gameObject.GetComponent<Export>().toggleObj2)
 		{
 	
 		if (file.Extension == ".jpg" || file.Extension == ".png"){
@@ -365,7 +365,7 @@ GUI.contentColor =Color.white;
 		}
 		
 		else
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleObj2)
+		if (gameObject.GetComponent<Export>().toggleObj2)
 		{
 				// Model mode matches only the two spellings ".obj" and ".OBJ"; image mode matches
 				// only lowercase ".jpg" and ".png".
@@ -489,7 +489,7 @@ GUI.contentColor =Color.white;
 			foreach( FileInfo file in fileInfo)
 		
 		
-		if (!((Export)gameObject.GetComponent(typeof(Export))).toggleObj2)
+		if (!gameObject.GetComponent<Export>().toggleObj2)
 		{			
 					
 					{	
@@ -543,25 +543,25 @@ GUI.contentColor =Color.white;
 			{
 			  TextureScale.Bilinear (Previewimage,  MaxSize,  MaxSize); 
 			}
-			if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
-				((Export)gameObject.GetComponent(typeof(Export))).Previewtexturepaint=(Texture2D)Instantiate(Previewimage);
-			if (((Export)gameObject.GetComponent(typeof(Export))).toggleTexturenormal)
-				((Export)gameObject.GetComponent(typeof(Export))).Previewnormalmap=(Texture2D)Instantiate(Previewimage);	
+			if (gameObject.GetComponent<Export>().toggleTexturepaint)
+				gameObject.GetComponent<Export>().Previewtexturepaint=(Texture2D)Instantiate(Previewimage);
+			if (gameObject.GetComponent<Export>().toggleTexturenormal)
+				gameObject.GetComponent<Export>().Previewnormalmap=(Texture2D)Instantiate(Previewimage);	
 			// A copy is made for each active target (paint texture, normal map, bump map), so the
 			// loaded image can be destroyed right after.
-			if (((statusholder)((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.GetComponent(typeof(statusholder))).selectBump)
-				((statusholder)((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.GetComponent(typeof(statusholder))).bumpMap=(Texture2D)Instantiate(Previewimage);	
+			if (gameObject.GetComponent<PaintVertices>().plane.GetComponent<statusholder>().selectBump)
+				gameObject.GetComponent<PaintVertices>().plane.GetComponent<statusholder>().bumpMap=(Texture2D)Instantiate(Previewimage);	
 			awww.Dispose();
 			Destroy(Previewimage);
 			
 			
 				// After an import every selection flag is cleared, closing the browser; paint mode
 				// goes back to colour painting.
-				if (((Export)gameObject.GetComponent(typeof(Export))).doWindowPaint)
-			((Export)gameObject.GetComponent(typeof(Export))).toggleColorpaint=true;
-			((statusholder)((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.GetComponent(typeof(statusholder))).selectBump=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturenormal=false;
+				if (gameObject.GetComponent<Export>().doWindowPaint)
+			gameObject.GetComponent<Export>().toggleColorpaint=true;
+			gameObject.GetComponent<PaintVertices>().plane.GetComponent<statusholder>().selectBump=false;
+			gameObject.GetComponent<Export>().toggleTexturepaint=false;
+			gameObject.GetComponent<Export>().toggleTexturenormal=false;
 			
 				FixedTime=Time.time+1;
 			
@@ -583,7 +583,7 @@ GUI.contentColor =Color.white;
 		
 		else
 		
-		if (((Export)gameObject.GetComponent(typeof(Export))).toggleObj2)
+		if (gameObject.GetComponent<Export>().toggleObj2)
 		{
 			if (file.Extension == ".obj" || file.Extension == ".OBJ")
         {	
@@ -632,10 +632,10 @@ GUI.contentColor =Color.white;
 				  
 				  
 				  
-				     ((Export)gameObject.GetComponent(typeof(Export))).toggleObj2=false;
-				     ((Export)gameObject.GetComponent(typeof(Export))).toggleTexturepaint=false;
-			((Export)gameObject.GetComponent(typeof(Export))).toggleTexturenormal=false;
-			((statusholder)((PaintVertices)gameObject.GetComponent(typeof(PaintVertices))).plane.GetComponent(typeof(statusholder))).selectBump=false;
+				     gameObject.GetComponent<Export>().toggleObj2=false;
+				     gameObject.GetComponent<Export>().toggleTexturepaint=false;
+			gameObject.GetComponent<Export>().toggleTexturenormal=false;
+			gameObject.GetComponent<PaintVertices>().plane.GetComponent<statusholder>().selectBump=false;
 				    			}
 				    			}
             	}

@@ -14,7 +14,7 @@ public class linerengizmo: MonoBehaviour {
 	public GameObject cam;
 		
 	public void Start() {
-        LineRenderer lineRenderer = (LineRenderer)gameObject.AddComponent(typeof(LineRenderer));
+        LineRenderer lineRenderer = gameObject.AddComponent<LineRenderer>();
 		lineRenderer.material = new Material(Shader.Find("Particles/Additive"));
 		lineRenderer.SetColors(StartColor, EndColor);
 		lineRenderer.SetWidth(0.2f, 0.2f);
@@ -22,11 +22,11 @@ public class linerengizmo: MonoBehaviour {
 	}
 		
 	public void Update() {
-		LineRenderer lineRenderer = (LineRenderer)GetComponent(typeof(LineRenderer));
+		LineRenderer lineRenderer = GetComponent<LineRenderer>();
 		// The handle follows the PaintVertices plane only while Export.toggleGizmo is on.
-		if(((Export)cam.GetComponent(typeof(Export))).toggleGizmo==true){
+		if(cam.GetComponent<Export>().toggleGizmo==true){
 			lineRenderer.enabled=true;
-			target=((PaintVertices)cam.GetComponent(typeof(PaintVertices))).plane.transform;
+			target=cam.GetComponent<PaintVertices>().plane.transform;
 		}else{
 			lineRenderer.enabled=false;
 			target=null;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class GUITouchMainMenu : MonoBehaviour
@@ -55,10 +54,10 @@ public class GUITouchMainMenu : MonoBehaviour
         // is used.
         if (Application.platform == RuntimePlatform.Android)
         {
-            path = Boo.Lang.Runtime.RuntimeServices.op_Addition("/mnt/sdcard", "/d3DSculptor/");
+            path = "/mnt/sdcard" + "/d3DSculptor/";
 
             if (!Directory.Exists(path))
-                path = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Application.persistentDataPath, "/"), "d3DSculptor"), "/");
+                path = Application.persistentDataPath + "/" + "d3DSculptor" + "/";
             
         }
         else
@@ -159,20 +158,20 @@ public class GUITouchMainMenu : MonoBehaviour
 
         string exportPath;
         if (Application.platform == RuntimePlatform.Android)
-                exportPath = Boo.Lang.Runtime.RuntimeServices.op_Addition(Application.persistentDataPath, "/");
+                exportPath = Application.persistentDataPath + "/";
             else
-                exportPath = Boo.Lang.Runtime.RuntimeServices.op_Addition(Application.dataPath, "/");
+                exportPath = Application.dataPath + "/";
 
 
-            exportPath = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(exportPath, "cached"), "/");
+            exportPath = exportPath + "cached" + "/";
         // The continue button is drawn only while the cached model file exists. The same cached
         // folder is the one Clear Cache deletes.
-        if (File.Exists(Boo.Lang.Runtime.RuntimeServices.op_Addition(exportPath, "cache.dxmd")) && GUI.Button(new Rect(Screen.width*125/Screenwidthsize, Screen.height*140/Screenheightsize, Screen.width / 2, Screen.height*20/Screenheightsize), conticon))
+        if (File.Exists(exportPath + "cache.dxmd") && GUI.Button(new Rect(Screen.width*125/Screenwidthsize, Screen.height*140/Screenheightsize, Screen.width / 2, Screen.height*20/Screenheightsize), conticon))
         {
             // NewScene = 0 with GameObj tells the next scene which file to open, so both must be
             // set before LoadLevel.
             PlayerPrefs.SetInt("NewScene",0);
-                PlayerPrefs.SetString("GameObj", Boo.Lang.Runtime.RuntimeServices.op_Addition(exportPath, "cache.dxmd"));
+                PlayerPrefs.SetString("GameObj", exportPath + "cache.dxmd");
                 Application.LoadLevel("objexportdata");
         }
         if (GUI.Button(new Rect(Screen.width*125/Screenwidthsize, Screen.height*215/Screenheightsize, Screen.width / 2, Screen.height*20/Screenheightsize), loadicon))
@@ -182,10 +181,10 @@ public class GUITouchMainMenu : MonoBehaviour
                 // These two checks are exact opposites, so exactly one scene load runs. The Thor
                 // folder is the one exportobj creates, so a project that was never exported goes
                 // to FirstTime.
-                if (Directory.Exists(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(path, "/"), "Thor"), "/")))
+                if (Directory.Exists(path + "/" + "Thor" + "/"))
                     Application.LoadLevel("objexport");
 
-                if (!Directory.Exists(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(path, "/"), "Thor"), "/")))
+                if (!Directory.Exists(path + "/" + "Thor" + "/"))
                     Application.LoadLevel("FirstTime");
         }
 
@@ -382,18 +381,18 @@ public class GUITouchMainMenu : MonoBehaviour
     /// </summary>
     public virtual void exportobj(GameObject meshname)
     {
-        string exportPath = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(path, "/"), "Thor"), "/");
-        string textureexport = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(path, "/"), "Textures"), "/");
+        string exportPath = path + "/" + "Thor" + "/";
+        string textureexport = path + "/" + "Textures" + "/";
         System.IO.Directory.CreateDirectory(exportPath);
         System.IO.Directory.CreateDirectory(textureexport);
         
-        EditorObjExporter2.ExportWholeSelectionToSingle(meshname, Boo.Lang.Runtime.RuntimeServices.op_Addition(exportPath, "Thor"));
+        EditorObjExporter2.ExportWholeSelectionToSingle(meshname, exportPath + "Thor");
         
         
         
         for (int i = 0; i < mesh1.transform.childCount; i++)            //renders mesh textures
         {
-            print(Boo.Lang.Runtime.RuntimeServices.op_Addition("child", mesh1.transform.childCount));
+            print("child" + mesh1.transform.childCount);
             // A child without a main texture writes no PNG; later children and the extra textures
             // still do.
             if (mesh1.transform.GetChild(i).gameObject.renderer.material.mainTexture == null)
@@ -414,7 +413,7 @@ public class GUITouchMainMenu : MonoBehaviour
             exportTexture.SetPixels(0, 0, texture2.width, texture2.height, pixelse, 0);
             exportTexture.Apply();
             byte[] bytes = exportTexture.EncodeToPNG();
-            System.IO.File.WriteAllBytes(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(exportPath, texture3), ".png"), bytes );
+            System.IO.File.WriteAllBytes(exportPath + texture3 + ".png", bytes );
 
         }
         for (int i = 0; i < xtratextures.Length; i++)           //renders additional textures
@@ -429,7 +428,7 @@ public class GUITouchMainMenu : MonoBehaviour
                 exportTexture2.SetPixels(0, 0, texture22.width, texture22.height, pixelse2, 0);
                 exportTexture2.Apply();
                 byte[] bytes2 = exportTexture2.EncodeToPNG();
-                System.IO.File.WriteAllBytes(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(textureexport, texture32), ".png"), bytes2);
+                System.IO.File.WriteAllBytes(textureexport + texture32 + ".png", bytes2);
         }
        
     }
@@ -443,12 +442,12 @@ public class GUITouchMainMenu : MonoBehaviour
 	{
 	   string exportPath;
         if (Application.platform == RuntimePlatform.Android)
-            exportPath = Boo.Lang.Runtime.RuntimeServices.op_Addition(Application.persistentDataPath, "/");
+            exportPath = Application.persistentDataPath + "/";
         else
-            exportPath = Boo.Lang.Runtime.RuntimeServices.op_Addition(Application.dataPath, "/");
+            exportPath = Application.dataPath + "/";
 
 
-        exportPath = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(exportPath, "cached"), "/");
+        exportPath = exportPath + "cached" + "/";
         
         if(GUI.Button(new Rect(Screen.width*110/Screenwidthsize,Screen.height*50/Screenheightsize,Screen.width*70/Screenwidthsize,Screen.height*20/Screenheightsize),"Yes"))
         {

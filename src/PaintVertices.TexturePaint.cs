@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public partial class PaintVertices : MonoBehaviour
@@ -86,7 +85,7 @@ public partial class PaintVertices : MonoBehaviour
 		float num = 1f;
 		Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, zDistance));
 		float num2 = hit.position.magnitude + vector.magnitude;
-		MonoBehaviour.print(RuntimeServices.op_Addition("mag", num2));
+		MonoBehaviour.print("mag" + num2);
 		if (Input.touchCount == 1)
 		{
 			touch = Input.touches[0];
@@ -294,7 +293,7 @@ public partial class PaintVertices : MonoBehaviour
 			return;
 		}
 		Vector3 vector = transform.position - hit.transform.position;
-		MonoBehaviour.print(RuntimeServices.op_Addition("camera", vector.magnitude));
+		MonoBehaviour.print("camera" + vector.magnitude);
 		// The preview size grows with camera distance, so the brush keeps a steady size on screen.
 		float num4 = vector.magnitude * radius;
 		PPtransform.localScale = new Vector3(num4, num4, 0f);
@@ -304,10 +303,10 @@ public partial class PaintVertices : MonoBehaviour
 		Vector2 textureCoord2 = raycastHit.textureCoord;
 		textureCoord2.x *= spraytexture.width;
 		textureCoord2.y *= spraytexture.height;
-		SrcWidth.text = RuntimeServices.op_Addition("Src: ", spraytexture.width.ToString());
-		TargetWidth.text = RuntimeServices.op_Addition("Target: ", texture2D.width.ToString());
-		MonoBehaviour.print(RuntimeServices.op_Addition("plane", textureCoord.x));
-		MonoBehaviour.print(RuntimeServices.op_Addition("src", textureCoord2.x));
+		SrcWidth.text = "Src: " + spraytexture.width.ToString();
+		TargetWidth.text = "Target: " + texture2D.width.ToString();
+		MonoBehaviour.print("plane" + textureCoord.x);
+		MonoBehaviour.print("src" + textureCoord2.x);
 		// On phones and tablets, multi-touch is left for gestures and never paints.
 		if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && Input.touchCount > 1)
 		{
@@ -322,8 +321,8 @@ public partial class PaintVertices : MonoBehaviour
 		// radius 0.25 on a 512 by 256 spray texture gives a 128 by 64 block.
 		float num5 = radius * spraytexture.width;
 		float num6 = radius * spraytexture.height;
-		MonoBehaviour.print(RuntimeServices.op_Addition("maxbrushwidth", num5));
-		MonoBehaviour.print(RuntimeServices.op_Addition("brushSize", brushSize.width));
+		MonoBehaviour.print("maxbrushwidth" + num5);
+		MonoBehaviour.print("brushSize" + brushSize.width);
 		int num7 = default(int);
 		int num8 = default(int);
 		if (gameObject.GetComponent<Export>().toggleTexture)
@@ -437,7 +436,7 @@ public partial class PaintVertices : MonoBehaviour
 			return;
 		}
 		Vector3 vector = transform.position - hit.transform.position;
-		MonoBehaviour.print(RuntimeServices.op_Addition("camera", vector.magnitude));
+		MonoBehaviour.print("camera" + vector.magnitude);
 		float num2 = brushSize.width * radius;
 		// In this mode the projector preview is hidden by giving it zero scale.
 		PPtransform.localScale = new Vector3(0f, 0f, 0f);
@@ -498,7 +497,7 @@ public partial class PaintVertices : MonoBehaviour
 				texture2D2 = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
 				TextureScale.Bilinear(texture2D2, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
 			}
-			MonoBehaviour.print(RuntimeServices.op_Addition("newsize", newbrushSize.width));
+			MonoBehaviour.print("newsize" + newbrushSize.width);
 			for (num3 = 0; num3 < newbrushSize.height; num3++)
 			{
 				for (num4 = 0; num4 < newbrushSize.width; num4++)
@@ -583,7 +582,7 @@ public partial class PaintVertices : MonoBehaviour
 		Vector2 textureCoord = hit.textureCoord;
 		textureCoord.x *= texture2D.width;
 		textureCoord.y *= texture2D.height;
-		MonoBehaviour.print(RuntimeServices.op_Addition("hitcor", hit.textureCoord));
+		MonoBehaviour.print("hitcor" + hit.textureCoord);
 		if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && Input.touchCount > 1)
 		{
 			return;
@@ -625,7 +624,7 @@ public partial class PaintVertices : MonoBehaviour
 				newbrushSize = texture2D3;
 				testwidth = (int)(brushSize.width * radius);
 			}
-			MonoBehaviour.print(RuntimeServices.op_Addition("newsize", newbrushSize.width));
+			MonoBehaviour.print("newsize" + newbrushSize.width);
 			start = new Vector2(textureCoord.x, textureCoord.y);
 			for (num3 = 0; num3 < newbrushSize.height; num3++)
 			{
@@ -675,7 +674,7 @@ public partial class PaintVertices : MonoBehaviour
 				}
 			}
 			texture2D.Apply();
-			MonoBehaviour.print(RuntimeServices.op_Addition("dist", dist));
+			MonoBehaviour.print("dist" + dist);
 			if (PlayerPrefs.GetInt("AutoSave") > 0)
 			{
 				for (int i = 0; i < plane.transform.parent.gameObject.transform.childCount; i++)

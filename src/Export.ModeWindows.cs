@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.IO;
-using Boo;
 
 public partial class Export : MonoBehaviour {
 

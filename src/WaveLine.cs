@@ -7,7 +7,7 @@ public class WaveLine: MonoBehaviour {
 	public int lengthOfLineRenderer = 20;
 
 	public void Start() {
-		LineRenderer lineRenderer = (LineRenderer)gameObject.AddComponent(typeof(LineRenderer));
+		LineRenderer lineRenderer = gameObject.AddComponent<LineRenderer>();
 		lineRenderer.material = new Material(Shader.Find("Particles/Additive"));
 		lineRenderer.SetColors(StartColor, EndColor);
 		lineRenderer.SetWidth(0.2f, 0.2f);
@@ -15,7 +15,7 @@ public class WaveLine: MonoBehaviour {
 	}
 
 	public void Update() {
-		LineRenderer lineRenderer = (LineRenderer)GetComponent(typeof(LineRenderer));
+		LineRenderer lineRenderer = GetComponent<LineRenderer>();
 		for (int i = 0; i < lengthOfLineRenderer; i++) {
 			// Points are 0.5 apart on x, so 20 points span 9.5 units. Adding Time.time to the
 			// cosine moves the wave each frame, with y staying within -1 to 1.

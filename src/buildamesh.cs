@@ -9,7 +9,7 @@ public class buildamesh: MonoBehaviour {
 	
 	public void Start () {
 		GameObject myGameObject = new GameObject("test", typeof(MeshRenderer), typeof(MeshFilter));
-		Mesh mesh = ((MeshFilter)myGameObject.GetComponent(typeof(MeshFilter))).mesh;
+		Mesh mesh = myGameObject.GetComponent<MeshFilter>().mesh;
 		// Clearing first lets the new vertex array be set without old triangle indices pointing
 		// past its end.
 		mesh.Clear();
@@ -26,8 +26,8 @@ public class buildamesh: MonoBehaviour {
  
 		// One triangle over vertices 0, 1, 2. uv entries match vertices one to one.
 		mesh.triangles=new int[]{0, 1, 2 };
-		((MeshFilter)myGameObject.GetComponent(typeof(MeshFilter))).mesh =mesh;
-		((MeshFilter)myGameObject.GetComponent(typeof(MeshFilter))).mesh.RecalculateBounds();
+		myGameObject.GetComponent<MeshFilter>().mesh =mesh;
+		myGameObject.GetComponent<MeshFilter>().mesh.RecalculateBounds();
 
 	}
 

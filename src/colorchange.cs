@@ -3,7 +3,7 @@ using UnityEngine;
 	public class colorchange : MonoBehaviour {
 	
 		public virtual void Start () {
-			Mesh mesh = ((MeshFilter) GetComponent(typeof(MeshFilter))).mesh;
+			Mesh mesh = GetComponent<MeshFilter>().mesh;
 			Vector3[] vertices = mesh.vertices;
 			Color[] colors = new Color[vertices.Length];
 			// Vertex y is the lerp factor, so y <= 0 gives pure red and y >= 1 pure green; 0.5

@@ -9,7 +9,7 @@ public Transform targetobj;
     	if(Input.GetKeyDown("r")){
         	// sharedMesh is changed in place, so every object using this mesh loses its colours
         	// too.
-        	Mesh mesh = ((MeshFilter)targetobj.GetComponent(typeof(MeshFilter))).sharedMesh;     
+        	Mesh mesh = targetobj.GetComponent<MeshFilter>().sharedMesh;     
           	// A new Color array is all zeros, so the reset paints every vertex transparent black.
           	Color[] vertexColorArray = new Color[mesh.vertices.Length];
         	mesh.colors=vertexColorArray;        

@@ -144,7 +144,7 @@ public class MeshPainter : MonoBehaviour
         // The pointer is placed one unit in front of the target's screen depth. Update sets this
         // back to 1 on every hit and to 0 on a miss.
         zDistance = 1;
-        ((Export)((gameObject.GetComponent(typeof(Export))))).Showmenu = true;
+        gameObject.GetComponent<Export>().Showmenu = true;
 
         // A stored scene index of 0 means no start model is loaded. Any other value picks that
         // entry of startmesh, so the index must stay below startmesh.Length.
@@ -182,7 +182,7 @@ public class MeshPainter : MonoBehaviour
                 // The first child becomes the working object. Export.mesh1 gets the parent, so
                 // export works on the whole model and not one part.
                 plane = clone.transform.GetChild(0).gameObject;
-                ((Export)((gameObject.GetComponent(typeof(Export))))).mesh1 = plane.transform.parent.gameObject;
+                gameObject.GetComponent<Export>().mesh1 = plane.transform.parent.gameObject;
 
                 // Each part gets its own texture copy, so painting one part never shows on
                 // another. Each also gets a MeshCollider so raycasts return texture coordinates,
@@ -192,13 +192,13 @@ public class MeshPainter : MonoBehaviour
                     GameObject newObject = clone.transform.GetChild(n).gameObject;
                     newObject.renderer.material = defaultMaterial2;
                     newObject.renderer.material.mainTexture = (Texture)((Texture2D)Instantiate(newbackgroundsize2));
-                    ((MeshFilter)(newObject.GetComponent(typeof(MeshFilter)))).mesh.Optimize();
+                    newObject.GetComponent<MeshFilter>().mesh.Optimize();
                     newObject.AddComponent(typeof(MeshCollider));
                     newObject.AddComponent(typeof(statusholder));
-                    ((statusholder)(newObject.GetComponent(typeof(statusholder)))).cam = transform.gameObject;
-                    ((statusholder)(newObject.GetComponent(typeof(statusholder)))).UndoButton = UndoButton;
-                    ((statusholder)(newObject.GetComponent(typeof(statusholder)))).RedoButton = RedoButton;
-                    ((statusholder)(newObject.GetComponent(typeof(statusholder)))).SaveIcon = saveicon;
+                    newObject.GetComponent<statusholder>().cam = transform.gameObject;
+                    newObject.GetComponent<statusholder>().UndoButton = UndoButton;
+                    newObject.GetComponent<statusholder>().RedoButton = RedoButton;
+                    newObject.GetComponent<statusholder>().SaveIcon = saveicon;
                 }
                 loadingText.active = false;
 
@@ -244,7 +244,7 @@ public class MeshPainter : MonoBehaviour
     public virtual void DeformMesh(Mesh mesh, Vector3 position, float power, float inRadius)
     {
         //Get the slider for speed value
-        float speedcountpull = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderTime;
+        float speedcountpull = gameObject.GetComponent<Export>().hSliderTime;
 
         //grab all the verticies from the mesh as a vector3 array.
         //In C#/JS (I wont call it Unity Script) is faster to store
@@ -315,7 +315,7 @@ public class MeshPainter : MonoBehaviour
             }
 
             // Fine mode adds a fixed offset to every vertex in range, with no falloff applied.
-            if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine))
+            if ((gameObject.GetComponent<Export>().toggleFine))
                 vertices[i] += new Vector3(xstrength, ystrength, zstrength);
 
             // The last vertex processed is copied into these fields so they can be watched in the
@@ -325,7 +325,7 @@ public class MeshPainter : MonoBehaviour
             monitorpower = power;
             monitordistance = distance;
 
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 // The step is direction x falloff x power / slider. For example, falloff 0.5,
                 // power 0.02 and slider 2 move the vertex 0.005 along the normal.
@@ -335,7 +335,7 @@ public class MeshPainter : MonoBehaviour
                 countpull++;
             }
 
-            if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleErase))
+            if ((gameObject.GetComponent<Export>().toggleErase))
             {
                 vertices[i].x += normalSum.x * falloff * power / speedcountpull;
                 vertices[i].y += normalSum.y * falloff * power / speedcountpull;
@@ -385,7 +385,7 @@ public class MeshPainter : MonoBehaviour
 
 
         // The slider divides the displacement, as in DeformMesh.
-        float speedcount = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderTime;
+        float speedcount = gameObject.GetComponent<Export>().hSliderTime;
 
         int count = 0;
         Vector3[] vertices = mesh.vertices;
@@ -396,13 +396,13 @@ public class MeshPainter : MonoBehaviour
         // the mutch faster Vector3.SqrMagnitude do the comparison.
         float squaredRadius = inRadius * inRadius;
         // Touch deltas in pixels are divided by this strength slider before use.
-        float slider = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderMoveStr;
+        float slider = gameObject.GetComponent<Export>().hSliderMoveStr;
 
 
 
         // Position lock pins the brush to the first point grabbed, so the drag keeps working on
         // the same vertices even as the pointer moves over other parts of the mesh.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePosLock))
+        if ((gameObject.GetComponent<Export>().togglePosLock))
         {
 
             // A translucent red copy of the pointer is created once to show where the lock is.
@@ -438,7 +438,7 @@ public class MeshPainter : MonoBehaviour
         }
         // Leaving lock mode removes the marker and clears both stored points, so the next lock
         // starts fresh.
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).togglePosLock)
+        if (!gameObject.GetComponent<Export>().togglePosLock)
         {
 
             if (lockedposlocator)
@@ -527,7 +527,7 @@ public class MeshPainter : MonoBehaviour
                 {
                     // The first moved frame stores the lock point; a second distinct point is kept
                     // only once the first is set.
-                    if (((Export)((gameObject.GetComponent(typeof(Export))))).togglePosLock)
+                    if (gameObject.GetComponent<Export>().togglePosLock)
                         if (!sym)
                         {
                             if (lockedpos == Vector3.zero)
@@ -547,24 +547,24 @@ public class MeshPainter : MonoBehaviour
                     // For example, a delta of (4, 2) with slider 2 gives z = 3.
                     MoveVertVelocity.z = touch.deltaPosition.x / slider + touch.deltaPosition.y / slider;
                     // Shows the axis hint for two seconds when no axis is enabled in the UI.
-                    if ((((Export)((gameObject.GetComponent(typeof(Export))))).noaxisselected))
+                    if ((gameObject.GetComponent<Export>().noaxisselected))
                         StartCoroutine(SelectAxis());
 
                 }
             }
 
             // Axes that are switched off are zeroed, so the vertices only move along enabled axes.
-            if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleX)
+            if (!gameObject.GetComponent<Export>().toggleX)
                 MoveVertVelocity.x = 0;
-            if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleY)
+            if (!gameObject.GetComponent<Export>().toggleY)
                 MoveVertVelocity.y = 0;
-            if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleZ)
+            if (!gameObject.GetComponent<Export>().toggleZ)
                 MoveVertVelocity.z = 0;
 
             // The scale is applied to the stored field itself, so each vertex inside the loop
             // shrinks it again. Vertices handled later in the same call therefore move less than
             // earlier ones.
-            MoveVertVelocity *= falloff * ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderMove * power / speedcount;
+            MoveVertVelocity *= falloff * gameObject.GetComponent<Export>().hSliderMove * power / speedcount;
             monitor = falloff;
             if (!sym)
             {
@@ -682,12 +682,12 @@ public class MeshPainter : MonoBehaviour
                     break;
             }
 
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 vertices[i] += new Vector3(xstrength, ystrength, zstrength);
             }
 
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 vertices[i] += normalSum * falloff * power;
             }
@@ -757,12 +757,12 @@ public class MeshPainter : MonoBehaviour
                     break;
             }
 
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 vertices[i] += new Vector3(xstrength, ystrength, zstrength);
             }
 
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 vertices[i] += normalSum * falloff * power;
             }
@@ -782,7 +782,7 @@ public class MeshPainter : MonoBehaviour
 
         // The result is a separate object; the source mesh is never written back.
         GameObject vertexobj = new GameObject("test", typeof(MeshRenderer), typeof(MeshFilter));
-        Mesh meshvert = ((MeshFilter)(vertexobj.GetComponent(typeof(MeshFilter)))).mesh;
+        Mesh meshvert = vertexobj.GetComponent<MeshFilter>().mesh;
         meshvert.vertices = newvert;
         meshvert.uv = newuv;
         meshvert.triangles = newtris;
@@ -832,7 +832,7 @@ public class MeshPainter : MonoBehaviour
         if (vertices.Length > 1000)
             return;
 
-        if (((Export)((gameObject.GetComponent(typeof(Export))))).togglePosLock)
+        if (gameObject.GetComponent<Export>().togglePosLock)
         {
             if (lockedpos != Vector3.zero)
             {
@@ -993,7 +993,7 @@ public class MeshPainter : MonoBehaviour
     public virtual void LateUpdate()
     {
         // Escape toggles the exit prompt, except during texture paint, where it is left alone.
-        if (!(((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaint))
+        if (!(gameObject.GetComponent<Export>().toggleTexturepaint))
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
@@ -1024,7 +1024,7 @@ public class MeshPainter : MonoBehaviour
 
 
         //if we want to combine the meshes that we select
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateCombine))
+        if ((gameObject.GetComponent<Export>().toggleCreateCombine))
         {
             hit = new RaycastHit();
             hitobject = plane;
@@ -1034,13 +1034,13 @@ public class MeshPainter : MonoBehaviour
             {
                 hitobject.transform.parent = hit.transform.gameObject.transform.parent.transform;
                 hit.transform.gameObject.transform.parent.name = "combined";
-                ((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateCombine = false;
+                gameObject.GetComponent<Export>().toggleCreateCombine = false;
             }
 
         }
 
         //delete object if it is in the way
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleDelete))
+        if ((gameObject.GetComponent<Export>().toggleDelete))
         {
 
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -1049,13 +1049,13 @@ public class MeshPainter : MonoBehaviour
             {
                 plane = hit.transform.gameObject;
                 deletewindow = true;
-                ((Export)((gameObject.GetComponent(typeof(Export))))).toggleDelete = false;
+                gameObject.GetComponent<Export>().toggleDelete = false;
             }
 
         }
 
         // The rebuild runs on the whole parent model, not only the part that was hit.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateRebuild))
+        if ((gameObject.GetComponent<Export>().toggleCreateRebuild))
         {
 
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -1063,27 +1063,27 @@ public class MeshPainter : MonoBehaviour
             if (Input.GetMouseButton(0) && Physics.Raycast(ray, out hit, float.PositiveInfinity))
             {
                 plane = hit.transform.gameObject;
-                ((Export)((gameObject.GetComponent(typeof(Export))))).mesh1 = hit.transform.parent.gameObject;
-                StartCoroutine(((Export)((gameObject.GetComponent(typeof(Export))))).rebuild());
-                ((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateRebuild = false;
+                gameObject.GetComponent<Export>().mesh1 = hit.transform.parent.gameObject;
+                StartCoroutine(gameObject.GetComponent<Export>().rebuild());
+                gameObject.GetComponent<Export>().toggleCreateRebuild = false;
             }
 
         }
 
 
         //if in the scale option, collider are off so that scaling will be easier
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleScale))
+        if ((gameObject.GetComponent<Export>().toggleScale))
         {
             hitobject = plane.transform.parent ? plane.transform.parent.gameObject : plane;
             for (int n = 0; n < hitobject.transform.childCount; n++)
             {
-                ((Collider)(MeshCollider)(((hitobject.transform.GetChild(n)).gameObject.GetComponent(typeof(MeshCollider))))).enabled = false;
+                ((Collider)(hitobject.transform.GetChild(n)).gameObject.GetComponent<MeshCollider>()).enabled = false;
             }
             newScaleObject();
         }
 
         //turn cols re enable after scaling is off
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleScale)
+        if (!gameObject.GetComponent<Export>().toggleScale)
         {
             // With no target, the rest of LateUpdate is skipped, including undo keys and brush
             // updates.
@@ -1091,7 +1091,7 @@ public class MeshPainter : MonoBehaviour
             hitobject = plane.transform.parent ? plane.transform.parent.gameObject : plane;
             for (int n = 0; n < hitobject.transform.childCount; n++)
             {
-                ((Collider)(MeshCollider)(((hitobject.transform.GetChild(n)).gameObject.GetComponent(typeof(MeshCollider))))).enabled = true;
+                ((Collider)(hitobject.transform.GetChild(n)).gameObject.GetComponent<MeshCollider>()).enabled = true;
             }
         }
 
@@ -1102,14 +1102,14 @@ public class MeshPainter : MonoBehaviour
             {
                 MoveVerts(holdmesh, holmeshpos, holdmeshpower, holdmeshradius, false);
             }
-            if (holdmesh && ((Export)((gameObject.GetComponent(typeof(Export))))).toggleSymmetry)
+            if (holdmesh && gameObject.GetComponent<Export>().toggleSymmetry)
             MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
 
         }
 
         //while in vert move, this is activated by cllick and dragging the mouse radius around, this is used by mostly
         //cloth and non linear smooth organic meshes.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleVertGrab))
+        if ((gameObject.GetComponent<Export>().toggleVertGrab))
         {
             if (plane)
                 MoveVerts2();
@@ -1157,24 +1157,24 @@ public class MeshPainter : MonoBehaviour
             }
 
         }
-        texturepaint = ((Export)((gameObject.GetComponent(typeof(Export))))).texturepaint;
-        symmetry = ((Export)((gameObject.GetComponent(typeof(Export))))).toggleSymmetry;
+        texturepaint = gameObject.GetComponent<Export>().texturepaint;
+        symmetry = gameObject.GetComponent<Export>().toggleSymmetry;
 
 
         // Object mode sets the flag that makes Update and the grab skip all raycasting.
-        if (((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj2)
+        if (gameObject.GetComponent<Export>().toggleObj2)
             ignoringRaycast = true;
 
         //load different brush, we want to move objs around without destroying the texture paint on it
         if (spraytest)
         {
-            if (spraytest.GetComponent<Renderer>().material.mainTexture != ((Export)((gameObject.GetComponent(typeof(Export))))).stexture)
+            if (spraytest.GetComponent<Renderer>().material.mainTexture != gameObject.GetComponent<Export>().stexture)
             {
-                spraytest.GetComponent<Renderer>().material.mainTexture = ((Export)((gameObject.GetComponent(typeof(Export))))).stexture;
+                spraytest.GetComponent<Renderer>().material.mainTexture = gameObject.GetComponent<Export>().stexture;
                 spraytexture = (Texture2D)spraytest.GetComponent<Renderer>().material.mainTexture;
             }
 
-            if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexture)
+            if (!gameObject.GetComponent<Export>().toggleTexture)
                 GameObject.Destroy(spraytest);
         }
 
@@ -1196,12 +1196,12 @@ public class MeshPainter : MonoBehaviour
         if (ignoringRaycast)
             return;
 
-        radius = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderValue;
-        float speedRotate = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderMove;
-        float speedRotate2 = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderRotate;
-        float speedScale = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderScale;
-        pull = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderPull;
-        opacity = ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderOpacity;
+        radius = gameObject.GetComponent<Export>().hSliderValue;
+        float speedRotate = gameObject.GetComponent<Export>().hSliderMove;
+        float speedRotate2 = gameObject.GetComponent<Export>().hSliderRotate;
+        float speedScale = gameObject.GetComponent<Export>().hSliderScale;
+        pull = gameObject.GetComponent<Export>().hSliderPull;
+        opacity = gameObject.GetComponent<Export>().hSliderOpacity;
 
         // An example: a 256-wide brush gives 512 / 256 × 512 = 1024.
         float testsize = 512f / brushSize.width * 512;
@@ -1232,7 +1232,7 @@ public class MeshPainter : MonoBehaviour
         collsym = Vector3.zero;
         campos = new Vector2();
         camposwalls = new Vector3();
-        if (((Export)((gameObject.GetComponent(typeof(Export))))).doWindowExport)
+        if (gameObject.GetComponent<Export>().doWindowExport)
             return;
 
         layerMask = 256;
@@ -1245,28 +1245,28 @@ public class MeshPainter : MonoBehaviour
 
         // The on-screen stick and apply button are only shown in modes that use them. The polyon
         // flag in Export follows the same choice.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).polyon) && ((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexture)
+        if ((gameObject.GetComponent<Export>().polyon) && gameObject.GetComponent<Export>().toggleTexture)
             moveJoystick.gui.enabled = true;
-        else if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine))
+        else if ((gameObject.GetComponent<Export>().toggleFine))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
             moveJoystick.gui.enabled = true;
             ApplyButton.gui.enabled = true;
         }
-        else if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleScale))
+        else if ((gameObject.GetComponent<Export>().toggleScale))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
             moveJoystick.gui.enabled = true;
         }
-        else if (((Export)((gameObject.GetComponent(typeof(Export))))).doWindowFile)
+        else if (gameObject.GetComponent<Export>().doWindowFile)
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
         }
         else
         {
             moveJoystick.gui.enabled = false;
             ApplyButton.gui.enabled = false;
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = false;
+            gameObject.GetComponent<Export>().polyon = false;
         }
         // Only the last touch in the list decides Istouch. A touch on the stick or apply button
         // stops the pointer from following that finger.
@@ -1283,7 +1283,7 @@ public class MeshPainter : MonoBehaviour
         }
         // Fine mode moves the pointer by the joystick at 0.01 units per full deflection each
         // frame, and not by the mouse.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine))
+        if ((gameObject.GetComponent<Export>().toggleFine))
         {
             Vector3 finePosition = PPtransform.position;
             finePosition.x += moveJoystick.position.x * .01f;
@@ -1320,7 +1320,7 @@ public class MeshPainter : MonoBehaviour
                 Destroy(PPtransformSym.gameObject);
         }
 
-        if (((Export)((gameObject.GetComponent(typeof(Export))))).doWindowSettings)
+        if (gameObject.GetComponent<Export>().doWindowSettings)
             return;
 
         // The mirrored screen position reflects about the screen's centre line. For example, width
@@ -1328,37 +1328,37 @@ public class MeshPainter : MonoBehaviour
         if ((symmetry))
             symMousePos = new Vector3(Screen.width - Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).doWindowPaint))
+        if ((gameObject.GetComponent<Export>().doWindowPaint))
         {
             // A target without a texture gets a fresh copy of the background before paint mode
             // reads it.
             if (plane.GetComponent<Renderer>().material.mainTexture == null)
                 plane.GetComponent<Renderer>().material.mainTexture = (Texture2D)(Instantiate(newbackgroundsize2));
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).objtexture != (Texture2D)(plane.GetComponent<Renderer>().material.mainTexture))
-                ((Export)((gameObject.GetComponent(typeof(Export))))).objtexture = (Texture2D)(plane.GetComponent<Renderer>().material.mainTexture);
+            if (gameObject.GetComponent<Export>().objtexture != (Texture2D)(plane.GetComponent<Renderer>().material.mainTexture))
+                gameObject.GetComponent<Export>().objtexture = (Texture2D)(plane.GetComponent<Renderer>().material.mainTexture);
         }
 
 
 
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePickColor))
+        if ((gameObject.GetComponent<Export>().togglePickColor))
             PaintontexturePickColor();
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexture))
+        if ((gameObject.GetComponent<Export>().toggleTexture))
             Paintontexture();
 
 
 
         // These modes stop here, so the sculpt and pick steps below never run in them.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj))
+        if ((gameObject.GetComponent<Export>().toggleObj))
             return;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj2))
+        if ((gameObject.GetComponent<Export>().toggleObj2))
             return;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaint2))
+        if ((gameObject.GetComponent<Export>().toggleTexturepaint2))
             return;
 
 
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolypainting))
+        if ((gameObject.GetComponent<Export>().togglePolypainting))
             return;
 
 
@@ -1418,9 +1418,9 @@ public class MeshPainter : MonoBehaviour
                 {
                     // Gizmo mode marks the newly hit object red and the old one white. Object lock
                     // keeps the current target even when another object is hit.
-                    if (hit.transform.gameObject != plane && !((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateCombine)
+                    if (hit.transform.gameObject != plane && !gameObject.GetComponent<Export>().toggleCreateCombine)
                     {
-                        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleGizmo))
+                        if ((gameObject.GetComponent<Export>().toggleGizmo))
                         {
                             plane.GetComponent<Renderer>().material.color = Color.white;
 
@@ -1430,7 +1430,7 @@ public class MeshPainter : MonoBehaviour
                         }
                         else
                             plane.GetComponent<Renderer>().material.color = Color.white;
-                        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleObjLock)
+                        if (!gameObject.GetComponent<Export>().toggleObjLock)
                             plane = hit.transform.gameObject;
                     }
                 }
@@ -1451,9 +1451,9 @@ public class MeshPainter : MonoBehaviour
 
                 if (plane)
                 {
-                    if (hit.transform.gameObject != plane && !((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateCombine)
+                    if (hit.transform.gameObject != plane && !gameObject.GetComponent<Export>().toggleCreateCombine)
                     {
-                        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleGizmo))
+                        if ((gameObject.GetComponent<Export>().toggleGizmo))
                         {
                             plane.GetComponent<Renderer>().material.color = Color.white;
 
@@ -1463,7 +1463,7 @@ public class MeshPainter : MonoBehaviour
                         }
                         else
                             plane.GetComponent<Renderer>().material.color = Color.white;
-                        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleObjLock)
+                        if (!gameObject.GetComponent<Export>().toggleObjLock)
                             plane = hit.transform.gameObject;
                     }
                 }
@@ -1481,7 +1481,7 @@ public class MeshPainter : MonoBehaviour
 
 
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleVertGrab))
+        if ((gameObject.GetComponent<Export>().toggleVertGrab))
         {
             return;
         }
@@ -1497,7 +1497,7 @@ public class MeshPainter : MonoBehaviour
         {
             if (hit.transform.gameObject != plane)
             {
-                if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleGizmo))
+                if ((gameObject.GetComponent<Export>().toggleGizmo))
                 {
                     plane.GetComponent<Renderer>().material.color = Color.white;
                     plane.GetComponent<Renderer>().material.color = Color.red;
@@ -1506,9 +1506,9 @@ public class MeshPainter : MonoBehaviour
                 else
                     plane.GetComponent<Renderer>().material.color = Color.white;
                 if (hit.transform.parent)
-                    ((Export)((gameObject.GetComponent(typeof(Export))))).mesh1 = hit.transform.parent.gameObject;
+                    gameObject.GetComponent<Export>().mesh1 = hit.transform.parent.gameObject;
                 else
-                    ((Export)((gameObject.GetComponent(typeof(Export))))).mesh1 = hit.transform.gameObject;
+                    gameObject.GetComponent<Export>().mesh1 = hit.transform.gameObject;
             }
         }
 
@@ -1553,7 +1553,7 @@ public class MeshPainter : MonoBehaviour
 
 
 
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine)
+        if (!gameObject.GetComponent<Export>().toggleFine)
         {
             Vector3 pointerPosition = PPtransform.position;
             pointerPosition.x = col.x;
@@ -1591,14 +1591,14 @@ public class MeshPainter : MonoBehaviour
 
 
         // Fine mode turns symmetry and zoom off, so the joystick alone places the pointer.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine))
+        if ((gameObject.GetComponent<Export>().toggleFine))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).toggleSymmetry = false;
-            ((zoom)((gameObject.GetComponent(typeof(zoom))))).enabled = false;
+            gameObject.GetComponent<Export>().toggleSymmetry = false;
+            gameObject.GetComponent<zoom>().enabled = false;
         }
         else
         {
-            ((zoom)((gameObject.GetComponent(typeof(zoom))))).enabled = true;
+            gameObject.GetComponent<zoom>().enabled = true;
         }
 
 
@@ -1624,7 +1624,7 @@ public class MeshPainter : MonoBehaviour
         rev = hitmesh.transform.InverseTransformPoint(hit.point);
 
         revsym = new Vector3(-rev.x, rev.y, rev.z);
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).doWindowVertices))
+        if ((gameObject.GetComponent<Export>().doWindowVertices))
             if ((symmetry))
             {
                 // When both rays hit the same mesh, the mirror pointer is snapped onto the
@@ -1659,12 +1659,12 @@ public class MeshPainter : MonoBehaviour
 
 
         // Edits need the button held, or in fine mode a single tap on the apply button.
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine)
+        if (!gameObject.GetComponent<Export>().toggleFine)
             if (!Input.GetMouseButton(0))
                 return;
 
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine))
+        if ((gameObject.GetComponent<Export>().toggleFine))
         {
             if (ApplyButton.tapCount != 1)
             {
@@ -1681,9 +1681,9 @@ public class MeshPainter : MonoBehaviour
             // made.
             if (Application.platform == RuntimePlatform.Android)
             {
-                if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine) && Input.touchCount > 2)
+                if ((gameObject.GetComponent<Export>().toggleFine) && Input.touchCount > 2)
                     return;
-                else if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleFine && Input.touchCount > 1)
+                else if (!gameObject.GetComponent<Export>().toggleFine && Input.touchCount > 1)
                     return;
             }
             if (hitMeshsym)
@@ -1692,14 +1692,14 @@ public class MeshPainter : MonoBehaviour
 
             // The mesh is backed up before every deform so undo can restore it. With symmetry, the
             // mirrored object is backed up too.
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).togglePullPush || ((Export)((gameObject.GetComponent(typeof(Export))))).toggleErase)
+            if (gameObject.GetComponent<Export>().togglePullPush || gameObject.GetComponent<Export>().toggleErase)
             {
-                ((statusholder)(plane.GetComponent(typeof(statusholder)))).backupmesh();
+                plane.GetComponent<statusholder>().backupmesh();
 
                 if ((symmetry))
                     if (hitMeshsym)
                         if (rayhitsym.transform.gameObject)
-                            ((statusholder)(rayhitsym.transform.gameObject.GetComponent(typeof(statusholder)))).backupmesh();
+                            rayhitsym.transform.gameObject.GetComponent<statusholder>().backupmesh();
 
                 // The step is scaled by frame time so the push rate does not depend on frame rate.
                 DeformMesh(hitmesh.mesh, rev, power * Time.deltaTime, squaredRadius);
@@ -1726,31 +1726,31 @@ public class MeshPainter : MonoBehaviour
             }
 
 
-            if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaintsrc))
+            if ((gameObject.GetComponent<Export>().toggleTexturepaintsrc))
             {
                 Paintontextureonly(Input.mousePosition);
                 if ((symmetry)) Paintontextureonly(symMousePos);
             }
 
-            if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleColorpaintsrc))
+            if ((gameObject.GetComponent<Export>().toggleColorpaintsrc))
             {
                 PaintontextureColoronly(Input.mousePosition);
                 if ((symmetry)) PaintontextureColoronly(symMousePos);
             }
-            if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleMoveV))
+            if ((gameObject.GetComponent<Export>().toggleMoveV))
             {
 
-                ((statusholder)(plane.GetComponent(typeof(statusholder)))).backupmesh();
+                plane.GetComponent<statusholder>().backupmesh();
                 if ((symmetry))
                     if (hitMeshsym)
                         if (rayhitsym.transform.gameObject)
-                            ((statusholder)(rayhitsym.transform.gameObject.GetComponent(typeof(statusholder)))).backupmesh();
+                            rayhitsym.transform.gameObject.GetComponent<statusholder>().backupmesh();
                 // The mesh, points and strength are stored so LateUpdate can keep moving vertices
                 // after the touch ends.
                 holdmesh = hitmesh.mesh;
 
                 // When locked, the old grab point is kept, so the drag stays on the same vertices.
-                if (!((Export)((gameObject.GetComponent(typeof(Export))))).locked)
+                if (!gameObject.GetComponent<Export>().locked)
                 {
                     holmeshpos = rev;
                 }
@@ -1770,15 +1770,15 @@ public class MeshPainter : MonoBehaviour
                     MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
             }
 
-            if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleMove))
+            if ((gameObject.GetComponent<Export>().toggleMove))
             {
-                ((statusholder)(plane.GetComponent(typeof(statusholder)))).backupposition();
+                plane.GetComponent<statusholder>().backupposition();
                 RotateSlowdown = hitmesh.transform;
                 MoveObject(hitmesh.transform);
             }
-            if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleRotate))
+            if ((gameObject.GetComponent<Export>().toggleRotate))
             {
-                ((statusholder)(plane.GetComponent(typeof(statusholder)))).backupposition();
+                plane.GetComponent<statusholder>().backupposition();
                 RotateSlowdown = hitmesh.transform;
                 RotateObject(RotateSlowdown);
             }
@@ -1837,20 +1837,20 @@ public class MeshPainter : MonoBehaviour
                 MoveVelocity.y = touch.deltaPosition.y / 100;
                 // Z takes the sum of both screen deltas, as in MoveVerts.
                 MoveVelocity.z = touch.deltaPosition.x / 100 + touch.deltaPosition.y / 100;
-                if ((((Export)((gameObject.GetComponent(typeof(Export))))).noaxisselected))
+                if ((gameObject.GetComponent<Export>().noaxisselected))
                     StartCoroutine(SelectAxis());
             }
         }
 
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleX)
+        if (!gameObject.GetComponent<Export>().toggleX)
             MoveVelocity.x = 0;
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleY)
+        if (!gameObject.GetComponent<Export>().toggleY)
             MoveVelocity.y = 0;
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleZ)
+        if (!gameObject.GetComponent<Export>().toggleZ)
             MoveVelocity.z = 0;
         // The speed slider is applied to the stored velocity itself, so the coasting velocity also
         // shrinks by that factor every frame.
-        MoveVelocity *= ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderMove;
+        MoveVelocity *= gameObject.GetComponent<Export>().hSliderMove;
 
         if (hit.parent)
             hit.parent.Translate(MoveVelocity.x, MoveVelocity.y, MoveVelocity.z);
@@ -1899,7 +1899,7 @@ public class MeshPainter : MonoBehaviour
                 RotateVelocity.x = touch.deltaPosition.x;
                 RotateVelocity.y = touch.deltaPosition.y;
                 RotateVelocity.z = touch.deltaPosition.y + touch.deltaPosition.x;
-                if ((((Export)((gameObject.GetComponent(typeof(Export))))).noaxisselected))
+                if ((gameObject.GetComponent<Export>().noaxisselected))
                     StartCoroutine(SelectAxis());
             }
         }
@@ -1908,13 +1908,13 @@ public class MeshPainter : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.K))
             RotateVelocity.z = 30;
 
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleX)
+        if (!gameObject.GetComponent<Export>().toggleX)
             RotateVelocity.x = 0;
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleY)
+        if (!gameObject.GetComponent<Export>().toggleY)
             RotateVelocity.y = 0;
-        if (!((Export)((gameObject.GetComponent(typeof(Export))))).toggleZ)
+        if (!gameObject.GetComponent<Export>().toggleZ)
             RotateVelocity.z = 0;
-        RotateVelocity *= ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderRotate;
+        RotateVelocity *= gameObject.GetComponent<Export>().hSliderRotate;
 
         if (hit.parent)
             hit.parent.Rotate(RotateVelocity.x, RotateVelocity.y, RotateVelocity.z);
@@ -1953,14 +1953,14 @@ public class MeshPainter : MonoBehaviour
         ScaleObj.x = 0;
         ScaleObj.y = 0;
         ScaleObj.z = 0;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleX))
+        if ((gameObject.GetComponent<Export>().toggleX))
             ScaleObj.x = ScaleObj.x + transformscale.y;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleY))
+        if ((gameObject.GetComponent<Export>().toggleY))
             ScaleObj.y = ScaleObj.y + transformscale.y;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleZ))
+        if ((gameObject.GetComponent<Export>().toggleZ))
             ScaleObj.z = ScaleObj.z + transformscale.y;
 
-        ScaleObj *= ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderScale;
+        ScaleObj *= gameObject.GetComponent<Export>().hSliderScale;
         if (hit.parent)
             hit.parent.localScale = hit.parent.localScale + new Vector3(ScaleObj.x, ScaleObj.y, ScaleObj.z);
         else
@@ -1976,11 +1976,11 @@ public class MeshPainter : MonoBehaviour
         ScaleObj.x = 0;
         ScaleObj.y = 0;
         ScaleObj.z = 0;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleX))
+        if ((gameObject.GetComponent<Export>().toggleX))
             ScaleObj.x = ScaleObj.x + moveJoystick.position.y;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleY))
+        if ((gameObject.GetComponent<Export>().toggleY))
             ScaleObj.y = ScaleObj.y + moveJoystick.position.y;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleZ))
+        if ((gameObject.GetComponent<Export>().toggleZ))
             ScaleObj.z = ScaleObj.z + moveJoystick.position.y;
 
 
@@ -1996,13 +1996,13 @@ public class MeshPainter : MonoBehaviour
             }
             else if (touch.phase == TouchPhase.Moved)
             {
-                if ((((Export)((gameObject.GetComponent(typeof(Export))))).noaxisselected))
+                if ((gameObject.GetComponent<Export>().noaxisselected))
                     StartCoroutine(SelectAxis());
             }
         }
 
 
-        ScaleObj *= ((Export)((gameObject.GetComponent(typeof(Export))))).hSliderScale;
+        ScaleObj *= gameObject.GetComponent<Export>().hSliderScale;
 
         if (plane.transform.parent)
             plane.transform.parent.localScale = plane.transform.parent.localScale + new Vector3(ScaleObj.x, ScaleObj.y, ScaleObj.z);
@@ -2031,17 +2031,17 @@ public class MeshPainter : MonoBehaviour
 
         RaycastHit hit2 = new RaycastHit();
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaint))
+        if ((gameObject.GetComponent<Export>().toggleTexturepaint))
             return;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolypainting))
+        if ((gameObject.GetComponent<Export>().togglePolypainting))
             return;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj))
+        if ((gameObject.GetComponent<Export>().toggleObj))
             return;
         // With no board, reset is forced, so one is created in front of the cursor.
         if (!spraytest)
-            ((Export)((gameObject.GetComponent(typeof(Export))))).toggleReset = true;
+            gameObject.GetComponent<Export>().toggleReset = true;
 
-        polyspeed = ((Export)((gameObject.GetComponent(typeof(Export))))).PolySpeedValue;
+        polyspeed = gameObject.GetComponent<Export>().PolySpeedValue;
 
 
 
@@ -2067,7 +2067,7 @@ public class MeshPainter : MonoBehaviour
 
         if ((spraytest))
         {
-            float tempalpha = ((Export)((gameObject.GetComponent(typeof(Export))))).PolyAlpha;
+            float tempalpha = gameObject.GetComponent<Export>().PolyAlpha;
             Color tempcolor = spraytest.transform.GetComponent<Renderer>().material.color;
             tempcolor.a = tempalpha;
             spraytest.transform.GetComponent<Renderer>().material.color = tempcolor;
@@ -2075,35 +2075,35 @@ public class MeshPainter : MonoBehaviour
 
 
         // Only one board action runs per frame, in this order: front, move, rotate, scale, reset.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolyFront))
+        if ((gameObject.GetComponent<Export>().togglePolyFront))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
             if (spraytest)
                 spraytest.transform.Translate(0, -moveJoystick.position.y / polyspeed, 0);
         }
-        else if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolyMove))
+        else if ((gameObject.GetComponent<Export>().togglePolyMove))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
             if (spraytest)
                 spraytest.transform.Translate(-moveJoystick.position.x / polyspeed, 0, -moveJoystick.position.y / polyspeed);
         }
-        else if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolyRotate))
+        else if ((gameObject.GetComponent<Export>().togglePolyRotate))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
             if (spraytest)
                 spraytest.transform.Rotate(0, -moveJoystick.position.x, 0);
         }
-        else if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolyScale))
+        else if ((gameObject.GetComponent<Export>().togglePolyScale))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
             if (spraytest)
                 spraytest.transform.localScale = spraytest.transform.localScale + new Vector3(-moveJoystick.position.x / polyspeed, 0, -moveJoystick.position.y / polyspeed);
         }
-        else if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleReset))
+        else if ((gameObject.GetComponent<Export>().toggleReset))
         {
             if (spraytest)
                 Destroy(spraytest);
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = false;
+            gameObject.GetComponent<Export>().polyon = false;
 
 
 
@@ -2117,11 +2117,11 @@ public class MeshPainter : MonoBehaviour
 
         }
         else
-            ((Export)((gameObject.GetComponent(typeof(Export))))).polyon = false;
+            gameObject.GetComponent<Export>().polyon = false;
 
 
         // The frame that rebuilds the board does not paint.
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleReset))
+        if ((gameObject.GetComponent<Export>().toggleReset))
             return;
         curtexture = (Texture2D)plane.GetComponent<Renderer>().material.mainTexture;
         layerMask = 256;
@@ -2168,7 +2168,7 @@ public class MeshPainter : MonoBehaviour
                     brushheight = radius * spraytexture.height;
                     print("maxbrushwidth" + brushwidth);
                     print("brushSize" + brushSize.width);
-                    if (((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexture)
+                    if (gameObject.GetComponent<Export>().toggleTexture)
                     {
 
                         for (int j = 0; j < brushheight; j++)
@@ -2208,7 +2208,7 @@ public class MeshPainter : MonoBehaviour
 
                         // Backups are only started when the AutoSave preference is above 0.
                         if (PlayerPrefs.GetInt("AutoSave") > 0)
-                            StartCoroutine(((statusholder)(plane.GetComponent(typeof(statusholder)))).backuptexture());
+                            StartCoroutine(plane.GetComponent<statusholder>().backuptexture());
                     }
 
 
@@ -2260,8 +2260,8 @@ public class MeshPainter : MonoBehaviour
         {
             if (unappliedMesh.GetComponent(typeof(MeshCollider)))
             {
-                ((MeshCollider)(unappliedMesh.GetComponent(typeof(MeshCollider)))).sharedMesh = null;
-                ((MeshCollider)(unappliedMesh.GetComponent(typeof(MeshCollider)))).sharedMesh = unappliedMesh.sharedMesh;
+                unappliedMesh.GetComponent<MeshCollider>().sharedMesh = null;
+                unappliedMesh.GetComponent<MeshCollider>().sharedMesh = unappliedMesh.sharedMesh;
             }
         }
     }
@@ -2293,12 +2293,12 @@ public class MeshPainter : MonoBehaviour
     {
 
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaint))
+        if ((gameObject.GetComponent<Export>().toggleTexturepaint))
             return;
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolypainting))
+        if ((gameObject.GetComponent<Export>().togglePolypainting))
             return;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj))
+        if ((gameObject.GetComponent<Export>().toggleObj))
             return;
 
 
@@ -2331,7 +2331,7 @@ public class MeshPainter : MonoBehaviour
             int i;
 
 
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaintsrc)
+            if (gameObject.GetComponent<Export>().toggleTexturepaintsrc)
             {
                 Texture2D temptex;
                 int tempb;
@@ -2444,7 +2444,7 @@ public class MeshPainter : MonoBehaviour
                 Destroy(tempbrush);
 
                 if (PlayerPrefs.GetInt("AutoSave") > 0)
-                    StartCoroutine(((statusholder)(plane.GetComponent(typeof(statusholder)))).backuptexture());
+                    StartCoroutine(plane.GetComponent<statusholder>().backuptexture());
 
             }
 
@@ -2463,12 +2463,12 @@ public class MeshPainter : MonoBehaviour
     /// </summary>
     public virtual void PaintontextureColoronly(Vector3 mospos)
     {
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaint))
+        if ((gameObject.GetComponent<Export>().toggleTexturepaint))
             return;
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolypainting))
+        if ((gameObject.GetComponent<Export>().togglePolypainting))
             return;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj))
+        if ((gameObject.GetComponent<Export>().toggleObj))
             return;
 
 
@@ -2500,7 +2500,7 @@ public class MeshPainter : MonoBehaviour
             int i;
 
 
-            if (((Export)((gameObject.GetComponent(typeof(Export))))).toggleColorpaintsrc)
+            if (gameObject.GetComponent<Export>().toggleColorpaintsrc)
             {
 
                 Texture2D temptex;
@@ -2531,7 +2531,7 @@ public class MeshPainter : MonoBehaviour
                     {
                         Color temptex1;
 
-                        temptex1 = ((Export)((gameObject.GetComponent(typeof(Export))))).hsb.ToColor();
+                        temptex1 = gameObject.GetComponent<Export>().hsb.ToColor();
                         Color newColor;
 
                         newColor = curtexture.GetPixel((int)(uv.x + i - newbrushSize.width / 2), (int)(uv.y + j - newbrushSize.height / 2));
@@ -2588,7 +2588,7 @@ public class MeshPainter : MonoBehaviour
                 curtexture.Apply();
 
                 if (PlayerPrefs.GetInt("AutoSave") > 0)
-                    StartCoroutine(((statusholder)(plane.GetComponent(typeof(statusholder)))).backuptexture());
+                    StartCoroutine(plane.GetComponent<statusholder>().backuptexture());
 
             }
 
@@ -2609,12 +2609,12 @@ public class MeshPainter : MonoBehaviour
     /// </summary>
     public virtual void PaintontexturePickColor()
     {
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleTexturepaint))
+        if ((gameObject.GetComponent<Export>().toggleTexturepaint))
             return;
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolypainting))
+        if ((gameObject.GetComponent<Export>().togglePolypainting))
             return;
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj))
+        if ((gameObject.GetComponent<Export>().toggleObj))
             return;
 
 
@@ -2643,13 +2643,13 @@ public class MeshPainter : MonoBehaviour
                     return;
                 print("clicked");
 
-                if (((Export)((gameObject.GetComponent(typeof(Export))))).togglePickColor)
+                if (gameObject.GetComponent<Export>().togglePickColor)
                 {
                     Color temptex1;
                     temptex1 = curtexture.GetPixel((int)uv.x, (int)uv.y);
-                    ((Export)((gameObject.GetComponent(typeof(Export))))).hsb = HSBColor.FromColor(temptex1);
-                    ((Export)((gameObject.GetComponent(typeof(Export))))).colorp = temptex1;
-                    ((Export)((gameObject.GetComponent(typeof(Export))))).stringToEdit2 = ((Export)((gameObject.GetComponent(typeof(Export))))).RGBToHex(temptex1);
+                    gameObject.GetComponent<Export>().hsb = HSBColor.FromColor(temptex1);
+                    gameObject.GetComponent<Export>().colorp = temptex1;
+                    gameObject.GetComponent<Export>().stringToEdit2 = gameObject.GetComponent<Export>().RGBToHex(temptex1);
                 }
 
 
@@ -2664,7 +2664,7 @@ public class MeshPainter : MonoBehaviour
     public virtual void applycolor()
     {
         Texture2D tempobject = (Texture2D)((Texture)Instantiate(plane.GetComponent<Renderer>().material.mainTexture));
-        Color tempcolor = ((Export)((gameObject.GetComponent(typeof(Export))))).hsb.ToColor();
+        Color tempcolor = gameObject.GetComponent<Export>().hsb.ToColor();
         Color[] tempsrc = tempobject.GetPixels(0, 0, tempobject.width, tempobject.height);
         Color[] tempdst = new Color[tempsrc.Length];
 
@@ -2678,16 +2678,16 @@ public class MeshPainter : MonoBehaviour
         tempobject.SetPixels(0, 0, tempobject.width, tempobject.height, tempdst);
 
         tempobject.Apply();
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).toggleObj))
+        if ((gameObject.GetComponent<Export>().toggleObj))
         {
             plane.GetComponent<Renderer>().material.mainTexture = tempobject;
             if (PlayerPrefs.GetInt("AutoSave") > 0)
-                StartCoroutine(((statusholder)(plane.GetComponent(typeof(statusholder)))).backuptexture());
+                StartCoroutine(plane.GetComponent<statusholder>().backuptexture());
         }
 
 
-        if ((((Export)((gameObject.GetComponent(typeof(Export))))).togglePolypainting))
-            ((Export)((gameObject.GetComponent(typeof(Export))))).stexture = tempobject;
+        if ((gameObject.GetComponent<Export>().togglePolypainting))
+            gameObject.GetComponent<Export>().stexture = tempobject;
 
 
 
@@ -2713,7 +2713,7 @@ public class MeshPainter : MonoBehaviour
         // division. For example, at width 968, x 10 becomes 20.
         if (GUI.Button(new Rect(Screen.width * 10 / 484, Screen.height * 50 / 322, Screen.width * 80 / 484, Screen.height * 30 / 322), "Save"))
         {
-            ((Export)((gameObject.GetComponent(typeof(Export))))).exporttostring();
+            gameObject.GetComponent<Export>().exporttostring();
             Application.Quit();
 
         }
@@ -2806,15 +2806,15 @@ public class MeshPainter : MonoBehaviour
     /// </summary>
     public virtual void AddLayer()
     {
-        Mesh mf = ((MeshCollider)(((plane.collider).GetComponent(typeof(MeshCollider))))).sharedMesh;
+        Mesh mf = (plane.collider).GetComponent<MeshCollider>().sharedMesh;
 
-        ((MeshCollider)(plane.GetComponent(typeof(MeshCollider)))).sharedMesh = null;
-        ((MeshCollider)(plane.GetComponent(typeof(MeshCollider)))).sharedMesh = mf;
+        plane.GetComponent<MeshCollider>().sharedMesh = null;
+        plane.GetComponent<MeshCollider>().sharedMesh = mf;
 
 
-        if (((Export)((gameObject.GetComponent(typeof(Export))))).doWindowBuild && mf.vertexCount < 3000)
+        if (gameObject.GetComponent<Export>().doWindowBuild && mf.vertexCount < 3000)
         {
-            ((statusholder)(((plane.transform.gameObject.GetComponent(typeof(statusholder)))))).backupmesh();
+            plane.transform.gameObject.GetComponent<statusholder>().backupmesh();
             MeshHelper.Subdivide4(mf);
         }
     }
@@ -2884,17 +2884,17 @@ public class MeshPainter : MonoBehaviour
                 GameObject newObject = clone.transform.GetChild(j).gameObject;
                 newObject.renderer.material = defaultMaterial2;
                 newObject.renderer.material.mainTexture = (Texture)((Texture2D)Instantiate(newbackgroundsize2));
-                ((MeshFilter)(newObject.GetComponent(typeof(MeshFilter)))).mesh.Optimize();
+                newObject.GetComponent<MeshFilter>().mesh.Optimize();
                 newObject.AddComponent(typeof(MeshCollider));
                 newObject.AddComponent(typeof(statusholder));
-                ((statusholder)(newObject.GetComponent(typeof(statusholder)))).cam = transform.gameObject;
-                ((statusholder)(newObject.GetComponent(typeof(statusholder)))).UndoButton = UndoButton;
-                ((statusholder)(newObject.GetComponent(typeof(statusholder)))).RedoButton = RedoButton;
-                ((statusholder)(newObject.GetComponent(typeof(statusholder)))).SaveIcon = saveicon;
+                newObject.GetComponent<statusholder>().cam = transform.gameObject;
+                newObject.GetComponent<statusholder>().UndoButton = UndoButton;
+                newObject.GetComponent<statusholder>().RedoButton = RedoButton;
+                newObject.GetComponent<statusholder>().SaveIcon = saveicon;
             }
             loadingText.active = false;
-            ((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateSphere = false;
-            ((Export)((gameObject.GetComponent(typeof(Export))))).toggleCreateBox = false;
+            gameObject.GetComponent<Export>().toggleCreateSphere = false;
+            gameObject.GetComponent<Export>().toggleCreateBox = false;
 
 
         }

@@ -208,7 +208,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         dwww = new UnityEngine.WWW(url2);
         yield return dwww;
         zDistance = 1f;
-        ((Export)base.gameObject.GetComponent(typeof(Export))).Showmenu = true;
+        gameObject.GetComponent<Export>().Showmenu = true;
         if (UnityEngine.PlayerPrefs.GetInt("NewScene") != 0)
         {
             loadingText.active = true;
@@ -222,20 +222,20 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             if (newbackgroundsize2.width > MaxSize) TextureScale.Bilinear(newbackgroundsize2, MaxSize, MaxSize);
             ResetGameObject(clone);
             plane = clone.transform.GetChild(0).gameObject;
-            ((Export)base.gameObject.GetComponent(typeof(Export))).mesh1 = plane.transform.parent.gameObject;
+            gameObject.GetComponent<Export>().mesh1 = plane.transform.parent.gameObject;
             int j = 0;
             while (j < clone.transform.childCount)
             {
                 UnityEngine.GameObject newObject = clone.transform.GetChild(j).gameObject;
                 newObject.renderer.material = defaultMaterial2;
                 newObject.renderer.material.mainTexture = (UnityEngine.Texture2D)UnityEngine.Object.Instantiate(newbackgroundsize2);
-                ((UnityEngine.MeshFilter)newObject.GetComponent(typeof(UnityEngine.MeshFilter))).mesh.Optimize();
+                newObject.GetComponent<UnityEngine.MeshFilter>().mesh.Optimize();
                 newObject.AddComponent(typeof(UnityEngine.MeshCollider));
                 newObject.AddComponent(typeof(statusholder));
-                ((statusholder)newObject.GetComponent(typeof(statusholder))).cam = this.transform.gameObject;
-                ((statusholder)newObject.GetComponent(typeof(statusholder))).UndoButton = UndoButton;
-                ((statusholder)newObject.GetComponent(typeof(statusholder))).RedoButton = RedoButton;
-                ((statusholder)newObject.GetComponent(typeof(statusholder))).SaveIcon = saveicon;
+                newObject.GetComponent<statusholder>().cam = this.transform.gameObject;
+                newObject.GetComponent<statusholder>().UndoButton = UndoButton;
+                newObject.GetComponent<statusholder>().RedoButton = RedoButton;
+                newObject.GetComponent<statusholder>().SaveIcon = saveicon;
                 j++;
             }
             loadingText.active = false;
@@ -276,7 +276,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     public virtual void DeformMesh(UnityEngine.Mesh mesh, UnityEngine.Vector3 position, float power, float inRadius)
     {
         float falloff = default(float);
-        float Drag2 = ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderTime;
+        float Drag2 = gameObject.GetComponent<Export>().hSliderTime;
         int countinradius = 0;
         UnityEngine.Vector3[] vertices = mesh.vertices;
         UnityEngine.Vector3[] normals = mesh.normals;
@@ -316,7 +316,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                     falloff = LinearFalloff(distance2, inRadius);
                 }
             }
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 // Fine mode adds the fixed per-axis offset to every vertex in range, on top of any
                 // pull or push.
@@ -326,7 +326,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             monitorpull = inRadius;
             monitorpower = power;
             monitordistance = distance2;
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 // Example: falloff 0.5, power 0.02, hSliderTime 2 moves the vertex by 0.005 along
                 // the shared direction.
@@ -374,15 +374,15 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     public virtual void MoveVerts(UnityEngine.Mesh mesh, UnityEngine.Vector3 position, float power, float inRadius, bool sym)
     {
         float falloff = default(float);
-        float Drag2 = ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderTime;
+        float Drag2 = gameObject.GetComponent<Export>().hSliderTime;
         int countinradius = 0;
         UnityEngine.Vector3[] vertices = mesh.vertices;
         UnityEngine.Vector3[] normals = mesh.normals;
         float sqrRadius = inRadius * inRadius;
-        float spd = ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderMoveStr;
+        float spd = gameObject.GetComponent<Export>().hSliderMoveStr;
         // With position lock on, the brush keeps working at the point stored during the last moved
         // touch, not where the finger is now.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePosLock)
+        if (gameObject.GetComponent<Export>().togglePosLock)
         {
             position = lockedpos;
         }
@@ -451,7 +451,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                     {
                         if (touch.phase == UnityEngine.TouchPhase.Moved)
                         {
-                            if (!((Export)base.gameObject.GetComponent(typeof(Export))).togglePosLock)
+                            if (!gameObject.GetComponent<Export>().togglePosLock)
                             {
                                 lockedpos = position;
                             }
@@ -461,7 +461,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                             MoveVertVelocity.x = touch.deltaPosition.x / spd;
                             MoveVertVelocity.y = touch.deltaPosition.y / spd;
                             MoveVertVelocity.z = touch.deltaPosition.x / spd + touch.deltaPosition.y / spd;
-                            if (((Export)base.gameObject.GetComponent(typeof(Export))).noaxisselected)
+                            if (gameObject.GetComponent<Export>().noaxisselected)
                             {
                                 StartCoroutine_Auto(SelectAxis());
                             }
@@ -471,21 +471,21 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             }
             // A disabled axis is zeroed after the touch input, so it never moves whatever the
             // finger does.
-            if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleX)
+            if (!gameObject.GetComponent<Export>().toggleX)
             {
                 MoveVertVelocity.x = 0f;
             }
-            if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleY)
+            if (!gameObject.GetComponent<Export>().toggleY)
             {
                 MoveVertVelocity.y = 0f;
             }
-            if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleZ)
+            if (!gameObject.GetComponent<Export>().toggleZ)
             {
                 MoveVertVelocity.z = 0f;
             }
             // Each vertex's step is the velocity scaled by its falloff, hSliderMove and power /
             // hSliderTime; the stored velocity itself is left as it is.
-            UnityEngine.Vector3 step = MoveVertVelocity * falloff * ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderMove * power / Drag2;
+            UnityEngine.Vector3 step = MoveVertVelocity * falloff * gameObject.GetComponent<Export>().hSliderMove * power / Drag2;
             monitor = falloff;
             if (!sym)
             {
@@ -574,11 +574,11 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                     falloff = LinearFalloff(distance2, inRadius);
                 }
             }
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 vertices[i] += new UnityEngine.Vector3(xstrength, ystrength, zstrength);
             }
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 vertices[i] += (direction * falloff * power);
             }
@@ -632,11 +632,11 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                     falloff = LinearFalloff(distance3, inRadius);
                 }
             }
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 vertices[i] += new UnityEngine.Vector3(xstrength, ystrength, zstrength);
             }
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePullPush)
+            if (gameObject.GetComponent<Export>().togglePullPush)
             {
                 vertices[i] += (direction * falloff * power);
             }
@@ -651,7 +651,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         UnityEngine.MonoBehaviour.print("counts in radius:" + countinradius);
         UnityEngine.MonoBehaviour.print("verts:" + vertices.Length);
         UnityEngine.GameObject NewGo = new UnityEngine.GameObject("test", new System.Type[] { typeof(UnityEngine.MeshRenderer), typeof(UnityEngine.MeshFilter) });
-        UnityEngine.Mesh newMesh = ((UnityEngine.MeshFilter)NewGo.GetComponent(typeof(UnityEngine.MeshFilter))).mesh;
+        UnityEngine.Mesh newMesh = NewGo.GetComponent<UnityEngine.MeshFilter>().mesh;
         newMesh.vertices = newvert;
         newMesh.uv = newuv;
         newMesh.triangles = newtris;
@@ -799,7 +799,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     public virtual void LateUpdate()
     {
         // Escape toggles the exit dialog, except in texture-paint mode.
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+        if (!gameObject.GetComponent<Export>().toggleTexturepaint)
         {
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
             {
@@ -818,18 +818,18 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         }
         // Colliders on all parts are turned off while scaling and turned back on once scaling
         // ends.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleScale)
+        if (gameObject.GetComponent<Export>().toggleScale)
         {
             UnityEngine.GameObject parent = plane.transform.parent.gameObject;
             int j = 0;
             while (j < parent.transform.childCount)
             {
-                ((UnityEngine.MeshCollider)parent.transform.GetChild(j).gameObject.GetComponent(typeof(UnityEngine.MeshCollider))).enabled = false;
+                parent.transform.GetChild(j).gameObject.GetComponent<UnityEngine.MeshCollider>().enabled = false;
                 j++;
             }
             newScaleObject();
         }
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleScale)
+        if (!gameObject.GetComponent<Export>().toggleScale)
         {
             // Without a current object there is nothing to restore, and everything below is
             // skipped too.
@@ -841,7 +841,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             int j = 0;
             while (j < parent.transform.childCount)
             {
-                ((UnityEngine.MeshCollider)parent.transform.GetChild(j).gameObject.GetComponent(typeof(UnityEngine.MeshCollider))).enabled = true;
+                parent.transform.GetChild(j).gameObject.GetComponent<UnityEngine.MeshCollider>().enabled = true;
                 j++;
             }
         }
@@ -853,10 +853,10 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             {
                 MoveVerts(holdmesh, holmeshpos, holdmeshpower, holdmeshradius, false);
             }
-            if (holdmesh && ((Export)base.gameObject.GetComponent(typeof(Export))).toggleSymmetry)
+            if (holdmesh && gameObject.GetComponent<Export>().toggleSymmetry)
             MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleVertGrab)
+        if (gameObject.GetComponent<Export>().toggleVertGrab)
         {
             if (plane)
             {
@@ -865,7 +865,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         }
         if (symmetry)
         {
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).doWindowVertices)
+            if (gameObject.GetComponent<Export>().doWindowVertices)
             {
                 if (!cubeobject)
                 {
@@ -922,11 +922,11 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 plane.GetComponent<UnityEngine.MeshFilter>().mesh = meshHistory[meshcount];
             }
         }
-        texturepaint = ((Export)base.gameObject.GetComponent(typeof(Export))).texturepaint;
-        symmetry = ((Export)base.gameObject.GetComponent(typeof(Export))).toggleSymmetry;
+        texturepaint = gameObject.GetComponent<Export>().texturepaint;
+        symmetry = gameObject.GetComponent<Export>().toggleSymmetry;
         // Once toggleObj2 is seen, ignoringRaycast stays set and Update returns at once from then
         // on.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj2)
+        if (gameObject.GetComponent<Export>().toggleObj2)
         {
             ignoringRaycast = true;
         }
@@ -936,13 +936,13 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         }
         // The stamp board always shows the texture selected in Export, and spraytexture is
         // refreshed with it.
-        if (spraytest.renderer.material.mainTexture != ((Export)base.gameObject.GetComponent(typeof(Export))).stexture)
+        if (spraytest.renderer.material.mainTexture != gameObject.GetComponent<Export>().stexture)
         {
-            spraytest.renderer.material.mainTexture = ((Export)base.gameObject.GetComponent(typeof(Export))).stexture;
+            spraytest.renderer.material.mainTexture = gameObject.GetComponent<Export>().stexture;
             spraytexture = (UnityEngine.Texture2D)spraytest.renderer.material.mainTexture;
         }
         // Leaving texture mode removes the stamp board; Paintontexture creates a new one on reset.
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexture)
+        if (!gameObject.GetComponent<Export>().toggleTexture)
         {
             UnityEngine.Object.Destroy(spraytest);
         }
@@ -961,9 +961,9 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         {
             return;
         }
-        radius = ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderValue;
-        pull = ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderPull;
-        opacity = ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderOpacity;
+        radius = gameObject.GetComponent<Export>().hSliderValue;
+        pull = gameObject.GetComponent<Export>().hSliderPull;
+        opacity = gameObject.GetComponent<Export>().hSliderOpacity;
         PPtransform.renderer.material.color = UnityEngine.Color.green;
         UnityEngine.Vector3 dragVertPos;
         UnityEngine.Vector3 closestPointOnMesh;
@@ -988,7 +988,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         PPtransform.renderer.material.color = newcolor;
         dragVertPos = UnityEngine.Vector3.zero;
         closestPointOnMesh = UnityEngine.Vector3.zero;
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).doWindowExport)
+        if (gameObject.GetComponent<Export>().doWindowExport)
         {
             return;
         }
@@ -997,36 +997,36 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         oldlayer = ~oldlayer;
         // The on-screen joystick and apply button show only in modes that use them; polyon tracks
         // whether such a mode is active.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).polyon && ((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexture)
+        if (gameObject.GetComponent<Export>().polyon && gameObject.GetComponent<Export>().toggleTexture)
         {
             moveJoystick.gui.enabled = true;
         }
         else
         {
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
-                ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = true;
+                gameObject.GetComponent<Export>().polyon = true;
                 moveJoystick.gui.enabled = true;
                 ApplyButton.gui.enabled = true;
             }
             else
             {
-                if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleScale)
+                if (gameObject.GetComponent<Export>().toggleScale)
                 {
-                    ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = true;
+                    gameObject.GetComponent<Export>().polyon = true;
                     moveJoystick.gui.enabled = true;
                 }
                 else
                 {
-                    if (((Export)base.gameObject.GetComponent(typeof(Export))).doWindowFile)
+                    if (gameObject.GetComponent<Export>().doWindowFile)
                     {
-                        ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = true;
+                        gameObject.GetComponent<Export>().polyon = true;
                     }
                     else
                     {
                         moveJoystick.gui.enabled = false;
                         ApplyButton.gui.enabled = false;
-                        ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = false;
+                        gameObject.GetComponent<Export>().polyon = false;
                     }
                 }
             }
@@ -1056,7 +1056,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         }
         // In fine mode the joystick nudges the brush by 1/100 of its offset per frame; otherwise
         // the brush follows the mouse at the object's screen depth minus zDistance.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+        if (gameObject.GetComponent<Export>().toggleFine)
         {
             float val5 = PPtransform.position.x + moveJoystick.position.x * 0.01f;
             UnityEngine.Vector3 pos = PPtransform.position;
@@ -1101,7 +1101,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             }
         }
         // With the settings window open, nothing below runs.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).doWindowSettings)
+        if (gameObject.GetComponent<Export>().doWindowSettings)
         {
             return;
         }
@@ -1115,38 +1115,38 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             UnityEngine.Vector3 mousePosition2 = UnityEngine.Input.mousePosition;
             symmposXY = new UnityEngine.Vector3(val8, val9, mousePosition2.z);
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).doWindowPaint)
+        if (gameObject.GetComponent<Export>().doWindowPaint)
         {
             if (plane.renderer.material.mainTexture == null)
             {
                 plane.renderer.material.mainTexture = (UnityEngine.Texture2D)UnityEngine.Object.Instantiate(newbackgroundsize2);
             }
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).objtexture != plane.renderer.material.mainTexture)
+            if (gameObject.GetComponent<Export>().objtexture != plane.renderer.material.mainTexture)
             {
-                ((Export)base.gameObject.GetComponent(typeof(Export))).objtexture = (UnityEngine.Texture2D)plane.renderer.material.mainTexture;
+                gameObject.GetComponent<Export>().objtexture = (UnityEngine.Texture2D)plane.renderer.material.mainTexture;
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePickColor)
+        if (gameObject.GetComponent<Export>().togglePickColor)
         {
             PaintontexturePickColor();
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexture)
+        if (gameObject.GetComponent<Export>().toggleTexture)
         {
             Paintontexture();
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj)
+        if (gameObject.GetComponent<Export>().toggleObj)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj2)
+        if (gameObject.GetComponent<Export>().toggleObj2)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaint2)
+        if (gameObject.GetComponent<Export>().toggleTexturepaint2)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolypainting)
+        if (gameObject.GetComponent<Export>().togglePolypainting)
         {
             return;
         }
@@ -1251,7 +1251,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 }
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleVertGrab)
+        if (gameObject.GetComponent<Export>().toggleVertGrab)
         {
             return;
         }
@@ -1261,7 +1261,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         // mesh1 becomes the hit object's parent, or the object itself when it has none.
         if (hit.transform.gameObject != plane)
         {
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleGizmo)
+            if (gameObject.GetComponent<Export>().toggleGizmo)
             {
                 plane.renderer.material.color = UnityEngine.Color.white;
                 plane.renderer.material.color = UnityEngine.Color.red;
@@ -1272,11 +1272,11 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             }
             if (hit.transform.parent)
             {
-                ((Export)base.gameObject.GetComponent(typeof(Export))).mesh1 = hit.transform.parent.gameObject;
+                gameObject.GetComponent<Export>().mesh1 = hit.transform.parent.gameObject;
             }
             else
             {
-                ((Export)base.gameObject.GetComponent(typeof(Export))).mesh1 = hit.transform.gameObject;
+                gameObject.GetComponent<Export>().mesh1 = hit.transform.gameObject;
             }
         }
         // Any object the brush touches is moved to layer 9 and tagged "Target"; paint and scale
@@ -1299,7 +1299,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         {
             PPtransform.localScale = new UnityEngine.Vector3(ScaleFactor, ScaleFactor, ScaleFactor);
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+        if (gameObject.GetComponent<Export>().toggleFine)
         {
             PPtransform.rotation = UnityEngine.Quaternion.LookRotation(dragVertPos);
             float val11 = closestPointOnMesh.x;
@@ -1353,14 +1353,14 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             }
         }
         // Fine mode switches symmetry and zoom off.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+        if (gameObject.GetComponent<Export>().toggleFine)
         {
-            ((Export)base.gameObject.GetComponent(typeof(Export))).toggleSymmetry = false;
-            ((zoom)base.gameObject.GetComponent(typeof(zoom))).enabled = false;
+            gameObject.GetComponent<Export>().toggleSymmetry = false;
+            gameObject.GetComponent<zoom>().enabled = false;
         }
         else
         {
-            ((zoom)base.gameObject.GetComponent(typeof(zoom))).enabled = true;
+            gameObject.GetComponent<zoom>().enabled = true;
         }
         filter = hit.collider.GetComponent<UnityEngine.MeshFilter>();
         if (hitsymm.collider)
@@ -1377,14 +1377,14 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         FlipedVert = new UnityEngine.Vector3(-VertPos.x, VertPos.y, VertPos.z);
         // Normal mode sculpts while the mouse is held; fine mode sculpts only on a single tap of
         // the apply button.
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+        if (!gameObject.GetComponent<Export>().toggleFine)
         {
             if (!UnityEngine.Input.GetMouseButton(0))
             {
                 return;
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+        if (gameObject.GetComponent<Export>().toggleFine)
         {
             if (ApplyButton.tapCount != 1)
             {
@@ -1403,7 +1403,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         // other modes one.
         if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
         {
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleFine)
+            if (gameObject.GetComponent<Export>().toggleFine)
             {
                 if (UnityEngine.Input.touchCount > 2)
                 {
@@ -1424,16 +1424,16 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             closestPointOnMesh = filter2.transform.worldToLocalMatrix.MultiplyPoint3x4(hitsymm.point);
         }
         // The mesh is backed up before each deform step, for undo.
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePullPush)
+        if (gameObject.GetComponent<Export>().togglePullPush)
         {
-            ((statusholder)plane.GetComponent(typeof(statusholder))).backupmesh();
+            plane.GetComponent<statusholder>().backupmesh();
             if (symmetry)
             {
                 if (filter2)
                 {
                     if (hitsymm.transform.gameObject)
                     {
-                        ((statusholder)hitsymm.transform.gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                        hitsymm.transform.gameObject.GetComponent<statusholder>().backupmesh();
                     }
                 }
             }
@@ -1456,7 +1456,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 }
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaintsrc)
+        if (gameObject.GetComponent<Export>().toggleTexturepaintsrc)
         {
             Paintontextureonly(UnityEngine.Input.mousePosition);
             if (symmetry)
@@ -1464,7 +1464,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 Paintontextureonly(symmposXY);
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleColorpaintsrc)
+        if (gameObject.GetComponent<Export>().toggleColorpaintsrc)
         {
             PaintontextureColoronly(UnityEngine.Input.mousePosition);
             if (symmetry)
@@ -1472,23 +1472,23 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 PaintontextureColoronly(symmposXY);
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleMoveV)
+        if (gameObject.GetComponent<Export>().toggleMoveV)
         {
-            ((statusholder)plane.GetComponent(typeof(statusholder))).backupmesh();
+            plane.GetComponent<statusholder>().backupmesh();
             if (symmetry)
             {
                 if (filter2)
                 {
                     if (hitsymm.transform.gameObject)
                     {
-                        ((statusholder)hitsymm.transform.gameObject.GetComponent(typeof(statusholder))).backupmesh();
+                        hitsymm.transform.gameObject.GetComponent<statusholder>().backupmesh();
                     }
                 }
             }
             // The held mesh, points, power and radius are kept so LateUpdate can keep applying the
             // drag while it coasts.
             holdmesh = filter.mesh;
-            if (!((Export)base.gameObject.GetComponent(typeof(Export))).locked)
+            if (!gameObject.GetComponent<Export>().locked)
             {
                 holmeshpos = VertPos;
             }
@@ -1513,15 +1513,15 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 MoveVerts(holdmesh, holmeshpos2, holdmeshpower, holdmeshradius, true);
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleMove)
+        if (gameObject.GetComponent<Export>().toggleMove)
         {
-            ((statusholder)plane.GetComponent(typeof(statusholder))).backupposition();
+            plane.GetComponent<statusholder>().backupposition();
             RotateSlowdown = filter.transform;
             MoveObject(filter.transform);
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleRotate)
+        if (gameObject.GetComponent<Export>().toggleRotate)
         {
-            ((statusholder)plane.GetComponent(typeof(statusholder))).backupposition();
+            plane.GetComponent<statusholder>().backupposition();
             RotateSlowdown = filter.transform;
             RotateObject(RotateSlowdown);
         }
@@ -1566,7 +1566,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                         MoveVelocity.x = touch.deltaPosition.x / 100;
                         MoveVelocity.y = touch.deltaPosition.y / 100;
                         MoveVelocity.z = touch.deltaPosition.x / 100 + touch.deltaPosition.y / 100;
-                        if (((Export)base.gameObject.GetComponent(typeof(Export))).noaxisselected)
+                        if (gameObject.GetComponent<Export>().noaxisselected)
                         {
                             StartCoroutine_Auto(SelectAxis());
                         }
@@ -1574,19 +1574,19 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 }
             }
         }
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleX)
+        if (!gameObject.GetComponent<Export>().toggleX)
         {
             MoveVelocity.x = 0f;
         }
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleY)
+        if (!gameObject.GetComponent<Export>().toggleY)
         {
             MoveVelocity.y = 0f;
         }
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleZ)
+        if (!gameObject.GetComponent<Export>().toggleZ)
         {
             MoveVelocity.z = 0f;
         }
-        MoveVelocity *= ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderMove;
+        MoveVelocity *= gameObject.GetComponent<Export>().hSliderMove;
         if (hit.parent)
         {
             hit.parent.Translate(MoveVelocity.x, MoveVelocity.y, MoveVelocity.z);
@@ -1634,7 +1634,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                         RotateVelocity.x = touch.deltaPosition.x;
                         RotateVelocity.y = touch.deltaPosition.y;
                         RotateVelocity.z = touch.deltaPosition.y + touch.deltaPosition.x;
-                        if (((Export)base.gameObject.GetComponent(typeof(Export))).noaxisselected)
+                        if (gameObject.GetComponent<Export>().noaxisselected)
                         {
                             StartCoroutine_Auto(SelectAxis());
                         }
@@ -1647,19 +1647,19 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         {
             RotateVelocity.z = 30f;
         }
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleX)
+        if (!gameObject.GetComponent<Export>().toggleX)
         {
             RotateVelocity.x = 0f;
         }
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleY)
+        if (!gameObject.GetComponent<Export>().toggleY)
         {
             RotateVelocity.y = 0f;
         }
-        if (!((Export)base.gameObject.GetComponent(typeof(Export))).toggleZ)
+        if (!gameObject.GetComponent<Export>().toggleZ)
         {
             RotateVelocity.z = 0f;
         }
-        RotateVelocity *= ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderRotate;
+        RotateVelocity *= gameObject.GetComponent<Export>().hSliderRotate;
         if (hit.parent)
         {
             hit.parent.Rotate(RotateVelocity.x, RotateVelocity.y, RotateVelocity.z);
@@ -1690,19 +1690,19 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         ScaleObj.x = 0f;
         ScaleObj.y = 0f;
         ScaleObj.z = 0f;
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleX)
+        if (gameObject.GetComponent<Export>().toggleX)
         {
             ScaleObj.x = ScaleObj.x + posspeed.y;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleY)
+        if (gameObject.GetComponent<Export>().toggleY)
         {
             ScaleObj.y = ScaleObj.y + posspeed.y;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleZ)
+        if (gameObject.GetComponent<Export>().toggleZ)
         {
             ScaleObj.z = ScaleObj.z + posspeed.y;
         }
-        ScaleObj *= ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderScale;
+        ScaleObj *= gameObject.GetComponent<Export>().hSliderScale;
         if (hit.parent)
         {
             hit.parent.localScale = hit.parent.localScale + new UnityEngine.Vector3(ScaleObj.x, ScaleObj.y, ScaleObj.z);
@@ -1722,15 +1722,15 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         ScaleObj.x = 0f;
         ScaleObj.y = 0f;
         ScaleObj.z = 0f;
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleX)
+        if (gameObject.GetComponent<Export>().toggleX)
         {
             ScaleObj.x = ScaleObj.x + moveJoystick.position.y;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleY)
+        if (gameObject.GetComponent<Export>().toggleY)
         {
             ScaleObj.y = ScaleObj.y + moveJoystick.position.y;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleZ)
+        if (gameObject.GetComponent<Export>().toggleZ)
         {
             ScaleObj.z = ScaleObj.z + moveJoystick.position.y;
         }
@@ -1739,13 +1739,13 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             touch = UnityEngine.Input.touches[0];
             if (touch.phase == UnityEngine.TouchPhase.Moved)
             {
-                if (((Export)base.gameObject.GetComponent(typeof(Export))).noaxisselected)
+                if (gameObject.GetComponent<Export>().noaxisselected)
                 {
                     StartCoroutine_Auto(SelectAxis());
                 }
             }
         }
-        ScaleObj *= ((Export)base.gameObject.GetComponent(typeof(Export))).hSliderScale;
+        ScaleObj *= gameObject.GetComponent<Export>().hSliderScale;
         if (plane.transform.parent)
         {
             plane.transform.parent.localScale = plane.transform.parent.localScale + new UnityEngine.Vector3(ScaleObj.x, ScaleObj.y, ScaleObj.z);
@@ -1768,33 +1768,33 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     public virtual void Paintontexture()
     {
         UnityEngine.RaycastHit newhit = default(UnityEngine.RaycastHit);
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+        if (gameObject.GetComponent<Export>().toggleTexturepaint)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolypainting)
+        if (gameObject.GetComponent<Export>().togglePolypainting)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj)
+        if (gameObject.GetComponent<Export>().toggleObj)
         {
             return;
         }
         if (!spraytest)
         {
-            ((Export)base.gameObject.GetComponent(typeof(Export))).toggleReset = true;
+            gameObject.GetComponent<Export>().toggleReset = true;
         }
-        polyspeed = ((Export)base.gameObject.GetComponent(typeof(Export))).PolySpeedValue;
+        polyspeed = gameObject.GetComponent<Export>().PolySpeedValue;
         if (spraytest)
         {
-            float val17 = ((Export)base.gameObject.GetComponent(typeof(Export))).PolyAlpha;
+            float val17 = gameObject.GetComponent<Export>().PolyAlpha;
             UnityEngine.Color square = spraytest.transform.renderer.material.color;
             square.a = val17;
             spraytest.transform.renderer.material.color = square;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolyFront)
+        if (gameObject.GetComponent<Export>().togglePolyFront)
         {
-            ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = true;
+            gameObject.GetComponent<Export>().polyon = true;
             if (spraytest)
             {
                 spraytest.transform.Translate(0, -moveJoystick.position.y / polyspeed, 0);
@@ -1802,9 +1802,9 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         }
         else
         {
-            if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolyMove)
+            if (gameObject.GetComponent<Export>().togglePolyMove)
             {
-                ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = true;
+                gameObject.GetComponent<Export>().polyon = true;
                 if (spraytest)
                 {
                     spraytest.transform.Translate(-moveJoystick.position.x / polyspeed, 0, -moveJoystick.position.y / polyspeed);
@@ -1812,9 +1812,9 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             }
             else
             {
-                if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolyRotate)
+                if (gameObject.GetComponent<Export>().togglePolyRotate)
                 {
-                    ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = true;
+                    gameObject.GetComponent<Export>().polyon = true;
                     if (spraytest)
                     {
                         spraytest.transform.Rotate(0, -moveJoystick.position.x, 0);
@@ -1822,9 +1822,9 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolyScale)
+                    if (gameObject.GetComponent<Export>().togglePolyScale)
                     {
-                        ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = true;
+                        gameObject.GetComponent<Export>().polyon = true;
                         if (spraytest)
                         {
                             spraytest.transform.localScale = spraytest.transform.localScale + new UnityEngine.Vector3(-moveJoystick.position.x / polyspeed, 0, -moveJoystick.position.y / polyspeed);
@@ -1832,26 +1832,26 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                     }
                     else
                     {
-                        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleReset)
+                        if (gameObject.GetComponent<Export>().toggleReset)
                         {
                             if (spraytest)
                             {
                                 UnityEngine.Object.Destroy(spraytest);
                             }
-                            ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = false;
+                            gameObject.GetComponent<Export>().polyon = false;
                             spraytest = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(sprayboard);
                             spraytexture = (UnityEngine.Texture2D)spraytest.renderer.material.mainTexture;
                             spraytest.transform.position = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, zDistance));
                         }
                         else
                         {
-                            ((Export)base.gameObject.GetComponent(typeof(Export))).polyon = false;
+                            gameObject.GetComponent<Export>().polyon = false;
                         }
                     }
                 }
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleReset)
+        if (gameObject.GetComponent<Export>().toggleReset)
         {
             return;
         }
@@ -1904,7 +1904,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         UnityEngine.MonoBehaviour.print("brushSize" + brushSize.width);
         int x = 0;
         int y = 0;
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexture)
+        if (gameObject.GetComponent<Export>().toggleTexture)
         {
             x = 0;
             while (x < maxbrushheight)
@@ -1942,7 +1942,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             mainTexture.Apply();
             if (UnityEngine.PlayerPrefs.GetInt("AutoSave") > 0)
             {
-                StartCoroutine_Auto(((statusholder)plane.GetComponent(typeof(statusholder))).backuptexture());
+                StartCoroutine_Auto(plane.GetComponent<statusholder>().backuptexture());
             }
         }
     }
@@ -1982,10 +1982,10 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ApplyMeshCollider()
     {
-        if (unappliedMesh && (UnityEngine.MeshCollider)unappliedMesh.GetComponent(typeof(UnityEngine.MeshCollider)))
+        if (unappliedMesh && unappliedMesh.GetComponent<UnityEngine.MeshCollider>())
         {
-            ((UnityEngine.MeshCollider)unappliedMesh.GetComponent(typeof(UnityEngine.MeshCollider))).sharedMesh = null;
-            ((UnityEngine.MeshCollider)unappliedMesh.GetComponent(typeof(UnityEngine.MeshCollider))).sharedMesh = unappliedMesh.sharedMesh;
+            unappliedMesh.GetComponent<UnityEngine.MeshCollider>().sharedMesh = null;
+            unappliedMesh.GetComponent<UnityEngine.MeshCollider>().sharedMesh = unappliedMesh.sharedMesh;
         }
     }
 
@@ -2009,15 +2009,15 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Paintontextureonly(UnityEngine.Vector3 mospos)
     {
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+        if (gameObject.GetComponent<Export>().toggleTexturepaint)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolypainting)
+        if (gameObject.GetComponent<Export>().togglePolypainting)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj)
+        if (gameObject.GetComponent<Export>().toggleObj)
         {
             return;
         }
@@ -2049,7 +2049,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         int x = 0;
         int y = 0;
         UnityEngine.Texture2D oldtex = null;
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaintsrc)
+        if (gameObject.GetComponent<Export>().toggleTexturepaintsrc)
         {
             // The brush copy is remade when a different brush is picked, and rescaled to radius
             // times its size whenever that width changes. Example: 128 pixels at radius 0.25 gives
@@ -2127,7 +2127,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             UnityEngine.Object.Destroy(oldtex);
             if (UnityEngine.PlayerPrefs.GetInt("AutoSave") > 0)
             {
-                StartCoroutine_Auto(((statusholder)plane.GetComponent(typeof(statusholder))).backuptexture());
+                StartCoroutine_Auto(plane.GetComponent<statusholder>().backuptexture());
             }
         }
     }
@@ -2138,15 +2138,15 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void PaintontextureColoronly(UnityEngine.Vector3 mospos)
     {
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+        if (gameObject.GetComponent<Export>().toggleTexturepaint)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolypainting)
+        if (gameObject.GetComponent<Export>().togglePolypainting)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj)
+        if (gameObject.GetComponent<Export>().toggleObj)
         {
             return;
         }
@@ -2175,7 +2175,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         UnityEngine.MonoBehaviour.print("clicked");
         int x = 0;
         int y = 0;
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleColorpaintsrc)
+        if (gameObject.GetComponent<Export>().toggleColorpaintsrc)
         {
             if (comparename != brushSize.name)
             {
@@ -2198,7 +2198,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 y = 0;
                 while (y < newbrushSize.width)
                 {
-                    UnityEngine.Color sourcecolor = ((Export)base.gameObject.GetComponent(typeof(Export))).hsb.ToColor();
+                    UnityEngine.Color sourcecolor = gameObject.GetComponent<Export>().hsb.ToColor();
                     UnityEngine.Color upperleft = mainTexture.GetPixel((int)(pixelUV.x + y - newbrushSize.width / 2), (int)(pixelUV.y + x - newbrushSize.height / 2));
                     UnityEngine.Color upperright = mainTexture.GetPixel((int)(pixelUV.x - y + newbrushSize.width / 2), (int)(pixelUV.y + x - newbrushSize.height / 2));
                     UnityEngine.Color color = newbrushSize.GetPixel(y, x);
@@ -2232,7 +2232,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             mainTexture.Apply();
             if (UnityEngine.PlayerPrefs.GetInt("AutoSave") > 0)
             {
-                StartCoroutine_Auto(((statusholder)plane.GetComponent(typeof(statusholder))).backuptexture());
+                StartCoroutine_Auto(plane.GetComponent<statusholder>().backuptexture());
             }
         }
     }
@@ -2242,15 +2242,15 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void PaintontexturePickColor()
     {
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleTexturepaint)
+        if (gameObject.GetComponent<Export>().toggleTexturepaint)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolypainting)
+        if (gameObject.GetComponent<Export>().togglePolypainting)
         {
             return;
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj)
+        if (gameObject.GetComponent<Export>().toggleObj)
         {
             return;
         }
@@ -2279,12 +2279,12 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
             return;
         }
         UnityEngine.MonoBehaviour.print("clicked");
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePickColor)
+        if (gameObject.GetComponent<Export>().togglePickColor)
         {
             UnityEngine.Color pixel = mainTexture.GetPixel((int)pixelUV.x, (int)pixelUV.y);
-            ((Export)base.gameObject.GetComponent(typeof(Export))).hsb = HSBColor.FromColor(pixel);
-            ((Export)base.gameObject.GetComponent(typeof(Export))).colorp = pixel;
-            ((Export)base.gameObject.GetComponent(typeof(Export))).stringToEdit2 = ((Export)base.gameObject.GetComponent(typeof(Export))).RGBToHex(pixel);
+            gameObject.GetComponent<Export>().hsb = HSBColor.FromColor(pixel);
+            gameObject.GetComponent<Export>().colorp = pixel;
+            gameObject.GetComponent<Export>().stringToEdit2 = gameObject.GetComponent<Export>().RGBToHex(pixel);
         }
     }
 
@@ -2296,7 +2296,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     public virtual void applycolor()
     {
         UnityEngine.Texture2D mainTexture = (UnityEngine.Texture2D)UnityEngine.Object.Instantiate(plane.renderer.material.mainTexture);
-        UnityEngine.Color newcolor = ((Export)base.gameObject.GetComponent(typeof(Export))).hsb.ToColor();
+        UnityEngine.Color newcolor = gameObject.GetComponent<Export>().hsb.ToColor();
         UnityEngine.Color[] old = mainTexture.GetPixels(0, 0, mainTexture.width, mainTexture.height);
         UnityEngine.Color[] newpixel = new UnityEngine.Color[old.Length];
         for (int i = 0; i < old.Length; i++)
@@ -2305,17 +2305,17 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
         }
         mainTexture.SetPixels(0, 0, mainTexture.width, mainTexture.height, newpixel, 0);
         mainTexture.Apply();
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).toggleObj)
+        if (gameObject.GetComponent<Export>().toggleObj)
         {
             plane.renderer.material.mainTexture = mainTexture;
             if (UnityEngine.PlayerPrefs.GetInt("AutoSave") > 0)
             {
-                StartCoroutine_Auto(((statusholder)plane.GetComponent(typeof(statusholder))).backuptexture());
+                StartCoroutine_Auto(plane.GetComponent<statusholder>().backuptexture());
             }
         }
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).togglePolypainting)
+        if (gameObject.GetComponent<Export>().togglePolypainting)
         {
-            ((Export)base.gameObject.GetComponent(typeof(Export))).stexture = mainTexture;
+            gameObject.GetComponent<Export>().stexture = mainTexture;
         }
     }
 
@@ -2374,18 +2374,18 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
                 partchild = go.transform.GetChild(i).gameObject;
                 partchild.renderer.material = defaultMaterial2;
                 partchild.renderer.material.mainTexture = (UnityEngine.Texture2D)UnityEngine.Object.Instantiate(newbackgroundsize2);
-                ((UnityEngine.MeshFilter)partchild.GetComponent(typeof(UnityEngine.MeshFilter))).mesh.Optimize();
+                partchild.GetComponent<UnityEngine.MeshFilter>().mesh.Optimize();
                 partchild.AddComponent(typeof(UnityEngine.MeshCollider));
                 partchild.AddComponent(typeof(statusholder));
-                ((statusholder)partchild.GetComponent(typeof(statusholder))).cam = this.transform.gameObject;
-                ((statusholder)partchild.GetComponent(typeof(statusholder))).UndoButton = UndoButton;
-                ((statusholder)partchild.GetComponent(typeof(statusholder))).RedoButton = RedoButton;
-                ((statusholder)partchild.GetComponent(typeof(statusholder))).SaveIcon = saveicon;
+                partchild.GetComponent<statusholder>().cam = this.transform.gameObject;
+                partchild.GetComponent<statusholder>().UndoButton = UndoButton;
+                partchild.GetComponent<statusholder>().RedoButton = RedoButton;
+                partchild.GetComponent<statusholder>().SaveIcon = saveicon;
                 partchild.AddComponent(typeof(ExtrudedMeshTrail));
                 i++;
             }
             loadingText.active = false;
-            ((Export)base.gameObject.GetComponent(typeof(Export))).toggleCreateSphere = false;
+            gameObject.GetComponent<Export>().toggleCreateSphere = false;
         }
     }
 
@@ -2459,7 +2459,7 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 10 / 484, UnityEngine.Screen.height * 50 / 322, UnityEngine.Screen.width * 80 / 484, UnityEngine.Screen.height * 30 / 322), "Save"))
         {
-            ((Export)base.gameObject.GetComponent(typeof(Export))).exporttostring();
+            gameObject.GetComponent<Export>().exporttostring();
             UnityEngine.Application.Quit();
         }
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 100 / 484, UnityEngine.Screen.height * 50 / 322, UnityEngine.Screen.width * 80 / 484, UnityEngine.Screen.height * 30 / 322), "Yes"))
@@ -2505,10 +2505,10 @@ public class PaintVertices1 : UnityEngine.MonoBehaviour
     {
         // Resetting the collider's mesh makes it rebuild. In build mode, meshes under 3000
         // vertices are then subdivided.
-        UnityEngine.Mesh holdmesh = ((UnityEngine.MeshCollider)plane.collider.GetComponent(typeof(UnityEngine.MeshCollider))).sharedMesh;
-        ((UnityEngine.MeshCollider)plane.GetComponent(typeof(UnityEngine.MeshCollider))).sharedMesh = null;
-        ((UnityEngine.MeshCollider)plane.GetComponent(typeof(UnityEngine.MeshCollider))).sharedMesh = holdmesh;
-        if (((Export)base.gameObject.GetComponent(typeof(Export))).doWindowBuild)
+        UnityEngine.Mesh holdmesh = plane.collider.GetComponent<UnityEngine.MeshCollider>().sharedMesh;
+        plane.GetComponent<UnityEngine.MeshCollider>().sharedMesh = null;
+        plane.GetComponent<UnityEngine.MeshCollider>().sharedMesh = holdmesh;
+        if (gameObject.GetComponent<Export>().doWindowBuild)
         {
             if (holdmesh.vertexCount < 3000)
             {

@@ -6,7 +6,7 @@ public class DemoTests
 {
 	static Mesh MeshOf(string name) { return GameObject.Find(name).GetComponent<MeshFilter>().mesh; }
 
-	// D1: Example1 builds an object from its OBJ text.
+	// Example1 builds an object from its OBJ text.
 	[Fact]
 	public void Example1BuildsTheObjObjects()
 	{
@@ -18,7 +18,7 @@ public class DemoTests
 		}
 	}
 
-	// D2: key 1 merges the child meshes into the parent's and hides the children.
+	// Key 1 merges the child meshes into the parent's and hides the children.
 	[Fact]
 	public void Key1MergesTheChildMeshes()
 	{
@@ -32,7 +32,7 @@ public class DemoTests
 		}
 	}
 
-	// D3: the picker samples its image (blank: white), a touch paints the hit triangle's vertex
+	// The picker samples its image (blank: white), a touch paints the hit triangle's vertex
 	// colours with it (before a pick: the empty colour), over any object a touch can hit; R clears
 	// them, A turns the target; colorchange grades red to green upwards.
 	[Fact]
@@ -56,7 +56,7 @@ public class DemoTests
 		}
 	}
 
-	// D4: VertexDragger drags the nearest vertex of its plane; the handle grid grabs vertices with
+	// VertexDragger drags the nearest vertex of its plane; the handle grid grabs vertices with
 	// handles; vertscriptPlane puts a plane vertex at its own position while the finger is down.
 	[Fact]
 	public void VertexDraggersMoveVertices()
@@ -77,7 +77,7 @@ public class DemoTests
 		}
 	}
 
-	// D5: key 3 builds the half-edge mesh of the object and extrudes triangle 3 (its corners lifted
+	// Key 3 builds the half-edge mesh of the object and extrudes triangle 3 (its corners lifted
 	// off the plane, three walls), key 4 then moves triangle 1 of that mesh by one.
 	[Fact]
 	public void Keys3And4MoveTriangleOne()
@@ -97,7 +97,7 @@ public class DemoTests
 		}
 	}
 
-	// D6: changebumpmap gives its object a normal map of its texture, tiled with it.
+	// The changebumpmap script gives its object a normal map of its texture, tiled with it.
 	[Fact]
 	public void ChangebumpmapMakesANormalMap()
 	{
@@ -112,8 +112,8 @@ public class DemoTests
 		}
 	}
 
-	// D7: move follows the keys, touchMovement and offsetmove the finger; RotateThrow turns with a
-	// press and, let go, spins on and slows.
+	// The move script follows the keys, touchMovement and offsetmove the finger; RotateThrow turns
+	// with a press and, let go, spins on and slows.
 	[Fact]
 	public void MoversAndTheThrownSpinner()
 	{
@@ -136,7 +136,7 @@ public class DemoTests
 		}
 	}
 
-	// D8: the wave line's points lie on the wave, buildamesh builds its triangle, the windows move
+	// The wave line's points lie on the wave, buildamesh builds its triangle, the windows move
 	// with a drag on their title bar, objholder keeps room for its meshes.
 	[Fact]
 	public void WaveMeshWindowsAndHolder()

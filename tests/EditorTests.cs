@@ -5,7 +5,7 @@ using Xunit;
 
 public class EditorTests
 {
-	// E1: a template opens with a texture copy, a collider and a statusholder on each part, and the
+	// A template opens with a texture copy, a collider and a statusholder on each part, and the
 	// camera is set back from it.
 	[Fact]
 	public void ATemplateOpensReadyToEdit()
@@ -24,7 +24,7 @@ public class EditorTests
 		}
 	}
 
-	// E2: the file menu's pages turn with V and B and with swipes, and set the mode windows; a swipe
+	// The file menu's pages turn with V and B and with swipes, and set the mode windows; a swipe
 	// up closes the menu; the legend opens from page 0; T hides the menus.
 	[Fact]
 	public void ThePagerTurnsPagesAndCloses()
@@ -48,7 +48,7 @@ public class EditorTests
 		}
 	}
 
-	// E3: the axis lock, gizmo and symmetry toggles; the gizmo's GL lines and handles follow the
+	// The axis lock, gizmo and symmetry toggles; the gizmo's GL lines and handles follow the
 	// selected part; the camera zooms, pans and turns with two fingers.
 	[Fact]
 	public void ViewTogglesSetTheLockAndGizmo()
@@ -79,7 +79,7 @@ public class EditorTests
 		}
 	}
 
-	// E4: General Settings' screen size and orientation, and mute, are kept and applied at the next
+	// General Settings' screen size and orientation, and mute, are kept and applied at the next
 	// start; the object and vertex settings sliders set their values.
 	[Fact]
 	public void SettingsAreKeptAndApplied()
@@ -104,7 +104,7 @@ public class EditorTests
 		}
 	}
 
-	// E24: Escape asks; No closes, Yes quits, Save writes the session cache and quits.
+	// Escape asks; No closes, Yes quits, Save writes the session cache and quits.
 	[Fact]
 	public void ExitAsksThenSavesTheCache()
 	{
@@ -120,7 +120,7 @@ public class EditorTests
 		}
 	}
 
-	// D9: the frame-rate label, and File > Export in the drop-down menu exports once per choice.
+	// The frame-rate label, and File > Export in the drop-down menu exports once per choice.
 	[Fact]
 	public void DropDownExportRunsOnce()
 	{

@@ -14,7 +14,7 @@ public class MenuTests
 		return Camera.main.GetComponent<PaintVertices>().plane;
 	}
 
-	// M1: New opens the template picker.
+	// New opens the template picker.
 	[Fact]
 	public void NewOpensTheTemplatePicker()
 	{
@@ -25,7 +25,7 @@ public class MenuTests
 		}
 	}
 
-	// M2: Continue shows only while the cache exists, and opens the editor on it.
+	// Continue shows only while the cache exists, and opens the editor on it.
 	[Fact]
 	public void ContinueOpensTheCachedModel()
 	{
@@ -55,7 +55,7 @@ public class MenuTests
 		}
 	}
 
-	// M3 and F1: Load goes through the first run's export of the sample to the browser; then
+	// Load goes through the first run's export of the sample to the browser; then
 	// straight to the browser, and the first run's export is not repeated.
 	[Fact]
 	public void LoadExportsTheSampleOnceThenBrowses()
@@ -82,7 +82,7 @@ public class MenuTests
 		}
 	}
 
-	// F1 and B1 where the phone's card can't be written (a run as an ordinary user): the sample goes
+	// Where the phone's card can't be written (a run as an ordinary user): the sample goes
 	// to the app folder under persistentDataPath, and the browser lists it.
 	[Fact]
 	public void WithoutTheCardTheAppFolderFallsBack()
@@ -98,7 +98,7 @@ public class MenuTests
 		}
 	}
 
-	// B1: enter a folder, ask to load its OBJ, delete a file with confirmation, go up and out.
+	// Enter a folder, ask to load its OBJ, delete a file with confirmation, go up and out.
 	[Fact]
 	public void BrowserEntersLoadsDeletesAndGoesUp()
 	{
@@ -140,7 +140,7 @@ public class MenuTests
 		finally { setfsuid(0); }
 	}
 
-	// B1: a folder the user may not read shows "Access Denied" instead of its listing.
+	// A folder the user may not read shows "Access Denied" instead of its listing.
 	[Fact]
 	public void AnUnreadableFolderShowsAccessDenied()
 	{
@@ -155,7 +155,7 @@ public class MenuTests
 		}
 	}
 
-	// M4: the settings persist across runs; Default resets them; Clear Cache asks, then removes the
+	// The settings persist across runs; Default resets them; Clear Cache asks, then removes the
 	// cache and the preferences.
 	[Fact]
 	public void SettingsPersistAndClearCacheRemovesTheCache()
@@ -182,7 +182,7 @@ public class MenuTests
 		}
 	}
 
-	// M4's rule: SUB halves the maximum texture size down to 4 and no further.
+	// SUB halves the maximum texture size down to 4 and no further.
 	[Fact]
 	public void SubStopsAtFour()
 	{
@@ -196,7 +196,7 @@ public class MenuTests
 		}
 	}
 
-	// M5: the help page's Video Tutorials opens its URL.
+	// The help page's Video Tutorials opens its URL.
 	[Fact]
 	public void HelpOpensTheVideoTutorials()
 	{
@@ -207,7 +207,7 @@ public class MenuTests
 		}
 	}
 
-	// M6: a swipe to the left turns to the settings page and glides on; Escape quits.
+	// A swipe to the left turns to the settings page and glides on; Escape quits.
 	[Fact]
 	public void SwipePagesAndEscapeQuits()
 	{
@@ -220,7 +220,7 @@ public class MenuTests
 		}
 	}
 
-	// S1: a press on a preview opens the editor on that template; one held over a second does not.
+	// A press on a preview opens the editor on that template; one held over a second does not.
 	[Fact]
 	public void APressOnAPreviewPicksItsTemplate()
 	{

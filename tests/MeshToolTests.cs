@@ -16,7 +16,7 @@ public class MeshToolTests
 		return Run.Then(Run.Then(Run.Tools(2, "Tplus"), "tap 512 384", "wait 2"), Run.Again(new[] { "Tplus" }.Concat(tools).ToArray()));
 	}
 
-	// E8: Tplus adds the triangle under the finger with its outline, Tmin takes it away again;
+	// Tplus adds the triangle under the finger with its outline, Tmin takes it away again;
 	// the selection box selects the vertices inside it.
 	[Fact]
 	public void TrianglesAreAddedRemovedAndBoxSelected()
@@ -55,7 +55,7 @@ public class MeshToolTests
 		}
 	}
 
-	// E9: the selected triangle moves along the locked axes, turns, grows and is extruded.
+	// The selected triangle moves along the locked axes, turns, grows and is extruded.
 	[Fact]
 	public void SelectedTrianglesMoveRotateScaleAndExtrude()
 	{
@@ -96,7 +96,7 @@ public class MeshToolTests
 		}
 	}
 
-	// E9: subdividing the selected triangle splits it in four (its neighbours in two) and rebuilds
+	// Subdividing the selected triangle splits it in four (its neighbours in two) and rebuilds
 	// the model; center pivot moves the pivot to the middle of the mesh.
 	[Fact]
 	public void SubdivideSelectedAndCenterPivot()
@@ -113,7 +113,7 @@ public class MeshToolTests
 		}
 	}
 
-	// E10: the build page's subdivide makes four triangles of each; Rebuild rebuilds the tapped
+	// The build page's subdivide makes four triangles of each; Rebuild rebuilds the tapped
 	// model from the cache file it writes.
 	[Fact]
 	public void SubdivideAndRebuildTheWholeObject()
@@ -131,7 +131,7 @@ public class MeshToolTests
 		}
 	}
 
-	// E10's rule: the selected triangles of a model over 1000 vertices are not subdivided.
+	// The selected triangles of a model over 1000 vertices are not subdivided.
 	[Fact]
 	public void SubdivideSelectedStopsAtTheVertexLimit()
 	{
@@ -143,7 +143,7 @@ public class MeshToolTests
 		}
 	}
 
-	// E11: Smooth evens the tapped surface: every vertex of the sphere moves in.
+	// Smooth evens the tapped surface: every vertex of the sphere moves in.
 	[Fact]
 	public void SmoothEvensTheSurface()
 	{
@@ -154,7 +154,7 @@ public class MeshToolTests
 		}
 	}
 
-	// E12: undo steps a sculpt back a frame at a time, redo forward again; a move of the object and a
+	// Undo steps a sculpt back a frame at a time, redo forward again; a move of the object and a
 	// paint stroke (kept when Texture AutoSave is on) are undone too.
 	[Fact]
 	public void UndoAndRedoStepThroughTheEdits()
@@ -183,7 +183,7 @@ public class MeshToolTests
 		}
 	}
 
-	// E25: the UV editor (doUV on) projects, translates and restores the uvs.
+	// The UV editor (doUV on) projects, translates and restores the uvs.
 	[Fact]
 	public void UvEditorProjectsMovesAndRestores()
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 public class NormalMapTests
 {
-	// N1: type a file:// URL, Download, Process, Save writes the normal map beside the data folder.
+	// Type a file:// URL, Download, Process, Save writes the normal map beside the data folder.
 	[Fact]
 	public void DownloadProcessSaveWritesTheNormalMapOfTheImage()
 	{

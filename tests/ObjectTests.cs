@@ -18,7 +18,7 @@ public class ObjectTests
 		File.WriteAllText(run.File("app/tri.obj"), "g Tri\nv 0 0 0\nv 1 0 0\nv 0 1 0\nf 1 3 2\n");
 	}
 
-	// E18: the object page moves, turns (gliding on after the finger lifts) and scales the model
+	// The object page moves, turns (gliding on after the finger lifts) and scales the model
 	// with the joystick; spin turns it every frame; +90 and Reset turn it and back.
 	[Fact]
 	public void ObjectMovesTurnsScalesAndSpins()
@@ -53,7 +53,7 @@ public class ObjectTests
 		}
 	}
 
-	// E19: clone, detach, combine, delete with its question, and the object list.
+	// Clone, detach, combine, delete with its question, and the object list.
 	[Fact]
 	public void CloneDetachCombineDeleteAndList()
 	{
@@ -83,7 +83,7 @@ public class ObjectTests
 		}
 	}
 
-	// E19: the slice tool holds a cutter at the finger while it is down.
+	// The slice tool holds a cutter at the finger while it is down.
 	[Fact]
 	public void SliceToolFollowsTheFinger()
 	{
@@ -96,7 +96,7 @@ public class ObjectTests
 		}
 	}
 
-	// E20: a base model from the build page's list appears at the finger and grows with the drag.
+	// A base model from the build page's list appears at the finger and grows with the drag.
 	[Fact]
 	public void BaseModelIsCreatedAndScaledByADrag()
 	{
@@ -110,7 +110,7 @@ public class ObjectTests
 		}
 	}
 
-	// E21: OBJ mode lists the Default folder's OBJ files; the chosen one is imported where the
+	// OBJ mode lists the Default folder's OBJ files; the chosen one is imported where the
 	// finger goes down. The Q key imports GameObj, or says "Object not found" without one.
 	[Fact]
 	public void AnotherObjIsImported()
@@ -140,7 +140,7 @@ public class ObjectTests
 		}
 	}
 
-	// E22: export asks for the full version (the build is not paid, and --set refuses to make it
+	// Export asks for the full version (the build is not paid, and --set refuses to make it
 	// so); P exports to
 	// Default/ExportName/ once Save As has named it, else reports Failed; with email set the e-mail
 	// composer takes the file.
@@ -180,7 +180,7 @@ public class ObjectTests
 		}
 	}
 
-	// E23: Save before a SnapShot says "Missing Screenshot"; SnapShot then Save writes the picture
+	// Save before a SnapShot says "Missing Screenshot"; SnapShot then Save writes the picture
 	// into the Default folder; S saves a promo screenshot.
 	[Fact]
 	public void ScreenshotIsTakenAndSaved()

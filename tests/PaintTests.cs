@@ -9,7 +9,7 @@ public class PaintTests
 
 	static Color[] Painted(Texture2D t) { return t.GetPixels().Where(c => c != Color.white).ToArray(); }
 
-	// E13: a touch of the colour brush paints the chosen colour (blue at start) under the finger, as
+	// A touch of the colour brush paints the chosen colour (blue at start) under the finger, as
 	// wide as the brush's width times its size and as strong as its opacity; symmetry paints the
 	// mirrored side too.
 	[Fact]
@@ -33,7 +33,7 @@ public class PaintTests
 		}
 	}
 
-	// E14: the colour window's brightness, picker (a blank placeholder image: white) and hex code
+	// The colour window's brightness, picker (a blank placeholder image: white) and hex code
 	// set the colour; Apply fills the object; a hex code shorter than six characters is refused and
 	// the colour stays.
 	[Fact]
@@ -60,7 +60,7 @@ public class PaintTests
 		}
 	}
 
-	// E15: the dropper takes the colour under the finger into the paint colour and the hex text.
+	// The dropper takes the colour under the finger into the paint colour and the hex text.
 	[Fact]
 	public void DropperReadsTheColourUnderTheFinger()
 	{
@@ -88,7 +88,7 @@ public class PaintTests
 		return Run.Then(Run.Tools(3), "click background(Clone)", "wait 1", "click background(Clone) 2", "wait 12");
 	}
 
-	// E16: the gallery's image goes into the texture preview, generatebumpicon makes its normal map,
+	// The gallery's image goes into the texture preview, generatebumpicon makes its normal map,
 	// and Apply puts both on the object.
 	[Fact]
 	public void TextureAndNormalMapGoOnTheObject()
@@ -111,7 +111,7 @@ public class PaintTests
 		}
 	}
 
-	// E13: the texture brush paints the picture chosen in the colour window under the finger.
+	// The texture brush paints the picture chosen in the colour window under the finger.
 	[Fact]
 	public void TextureBrushPaintsTheChosenPicture()
 	{
@@ -125,7 +125,7 @@ public class PaintTests
 		}
 	}
 
-	// E17: the spray board shows the chosen picture; after Reset it stays, and a press copies the
+	// The spray board shows the chosen picture; after Reset it stays, and a press copies the
 	// board's pixels under the finger onto the object.
 	[Fact]
 	public void SprayBoardProjectsItsPicture()
@@ -167,7 +167,7 @@ public class PaintTests
 		}
 	}
 
-	// E16 off the phone: the texture list shows the Default folder's images; a tap on one loads it
+	// Off the phone: the texture list shows the Default folder's images; a tap on one loads it
 	// into the texture preview.
 	[Fact]
 	public void TextureListLoadsAnImageOfTheAppFolder()

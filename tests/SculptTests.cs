@@ -7,7 +7,7 @@ public class SculptTests
 {
 	static float[] Radii(Mesh m) { return m.vertices.Select(v => v.magnitude).ToArray(); }
 
-	// E5: a press pulls the surface under the finger out; with a negative pull it pushes it in;
+	// A press pulls the surface under the finger out; with a negative pull it pushes it in;
 	// the back of the model stays; symmetry mirrors the stroke.
 	[Fact]
 	public void SculptPullsAndPushesUnderTheFinger()
@@ -30,7 +30,7 @@ public class SculptTests
 		}
 	}
 
-	// E6: Move vertices moves the vertices under the finger along the locked axes only, and only
+	// Move vertices moves the vertices under the finger along the locked axes only, and only
 	// while the finger is there: nothing moves where it never was.
 	[Fact]
 	public void MoveVerticesKeepsToTheLockedAxes()
@@ -49,7 +49,7 @@ public class SculptTests
 		}
 	}
 
-	// E7: the grabbed group of vertices follows the finger.
+	// The grabbed group of vertices follows the finger.
 	[Fact]
 	public void VertexGrabDragsTheGroupUnderTheFinger()
 	{

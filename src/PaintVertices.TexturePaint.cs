@@ -82,10 +82,9 @@ public partial class PaintVertices : MonoBehaviour
 	public virtual void ScaleObject(Transform hit)
 	{
 		zDistance += Input.GetAxis("Mouse ScrollWheel") * 1f;
-		float num = 1f;
-		Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, zDistance));
-		float num2 = hit.position.magnitude + vector.magnitude;
-		MonoBehaviour.print("mag" + num2);
+		Vector3 pointer = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, zDistance));
+		float magnitudeSum = hit.position.magnitude + pointer.magnitude;
+		MonoBehaviour.print("mag" + magnitudeSum);
 		if (Input.touchCount == 1)
 		{
 			touch = Input.touches[0];
@@ -94,7 +93,7 @@ public partial class PaintVertices : MonoBehaviour
 			case TouchPhase.Moved:
 				// For a touch, the vertical drag replaces the mouse-derived value. The division by
 				// 100 brings pixel deltas to roughly the scale of world units.
-				vector.y = touch.deltaPosition.y / 100f;
+				pointer.y = touch.deltaPosition.y / 100f;
 				break;
 			}
 		}
@@ -107,15 +106,15 @@ public partial class PaintVertices : MonoBehaviour
 		{
 			// Every enabled axis gets the same delta, so selecting X, Y and Z together scales
 			// uniformly.
-			ScaleObj.x += vector.y * Time.deltaTime;
+			ScaleObj.x += pointer.y * Time.deltaTime;
 		}
 		if (gameObject.GetComponent<Export>().toggleY)
 		{
-			ScaleObj.y += vector.y * Time.deltaTime;
+			ScaleObj.y += pointer.y * Time.deltaTime;
 		}
 		if (gameObject.GetComponent<Export>().toggleZ)
 		{
-			ScaleObj.z += vector.y * Time.deltaTime;
+			ScaleObj.z += pointer.y * Time.deltaTime;
 		}
 		Mathf.Clamp(ScaleObj.x, 0f, 999f);
 		Mathf.Clamp(ScaleObj.y, 0f, 999f);
@@ -185,7 +184,7 @@ public partial class PaintVertices : MonoBehaviour
 
 	public virtual void Paintontexture()
 	{
-		RaycastHit raycastHit = default(RaycastHit);
+		RaycastHit sprayHit = default(RaycastHit);
 		if (gameObject.GetComponent<Export>().toggleTexturepaint)
 		{
 			return;
@@ -210,9 +209,8 @@ public partial class PaintVertices : MonoBehaviour
 			float polyAlpha = gameObject.GetComponent<Export>().PolyAlpha;
 			Color color = spraytest.transform.renderer.material.color;
 			// Only the board's alpha is replaced by the Export value. Its RGB is kept.
-			float num = (color.a = polyAlpha);
-			Color color2 = color;
-			spraytest.transform.renderer.material.color = color2;
+			color.a = polyAlpha;
+			spraytest.transform.renderer.material.color = color;
 		}
 		if (gameObject.GetComponent<Export>().togglePolyFront)
 		{
@@ -272,19 +270,17 @@ public partial class PaintVertices : MonoBehaviour
 		{
 			return;
 		}
-		Texture2D texture2D = (Texture2D)plane.renderer.material.mainTexture;
-		int num2 = 256;
-		num2 = ~num2;
-		int num3 = 512;
-		num3 = ~num3;
+		Texture2D targetTexture = (Texture2D)plane.renderer.material.mainTexture;
+		int targetMask = ~256;
+		int sprayMask = ~512;
 		// ~256 clears bit 8, so this ray ignores layer 8 and can hit the target plane; ~512 clears
 		// bit 9 for the second ray, which samples the spray board. Both rays must hit, or nothing
 		// is painted this frame.
-		if (!Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, float.PositiveInfinity, num2))
+		if (!Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, float.PositiveInfinity, targetMask))
 		{
 			return;
 		}
-		if (!Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out raycastHit, float.PositiveInfinity, num3))
+		if (!Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out sprayHit, float.PositiveInfinity, sprayMask))
 		{
 			return;
 		}
@@ -292,21 +288,21 @@ public partial class PaintVertices : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 vector = transform.position - hit.transform.position;
-		MonoBehaviour.print("camera" + vector.magnitude);
+		Vector3 cameraOffset = transform.position - hit.transform.position;
+		MonoBehaviour.print("camera" + cameraOffset.magnitude);
 		// The preview size grows with camera distance, so the brush keeps a steady size on screen.
-		float num4 = vector.magnitude * radius;
-		PPtransform.localScale = new Vector3(num4, num4, 0f);
-		Vector2 textureCoord = hit.textureCoord;
-		textureCoord.x *= texture2D.width;
-		textureCoord.y *= texture2D.height;
-		Vector2 textureCoord2 = raycastHit.textureCoord;
-		textureCoord2.x *= spraytexture.width;
-		textureCoord2.y *= spraytexture.height;
+		float previewSize = cameraOffset.magnitude * radius;
+		PPtransform.localScale = new Vector3(previewSize, previewSize, 0f);
+		Vector2 targetPixel = hit.textureCoord;
+		targetPixel.x *= targetTexture.width;
+		targetPixel.y *= targetTexture.height;
+		Vector2 sprayPixel = sprayHit.textureCoord;
+		sprayPixel.x *= spraytexture.width;
+		sprayPixel.y *= spraytexture.height;
 		SrcWidth.text = "Src: " + spraytexture.width.ToString();
-		TargetWidth.text = "Target: " + texture2D.width.ToString();
-		MonoBehaviour.print("plane" + textureCoord.x);
-		MonoBehaviour.print("src" + textureCoord2.x);
+		TargetWidth.text = "Target: " + targetTexture.width.ToString();
+		MonoBehaviour.print("plane" + targetPixel.x);
+		MonoBehaviour.print("src" + sprayPixel.x);
 		// On phones and tablets, multi-touch is left for gestures and never paints.
 		if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && Input.touchCount > 1)
 		{
@@ -319,51 +315,48 @@ public partial class PaintVertices : MonoBehaviour
 		MonoBehaviour.print("clicked");
 		// Brush extent in source pixels is radius times the spray texture size. For example,
 		// radius 0.25 on a 512 by 256 spray texture gives a 128 by 64 block.
-		float num5 = radius * spraytexture.width;
-		float num6 = radius * spraytexture.height;
-		MonoBehaviour.print("maxbrushwidth" + num5);
+		float brushWidth = radius * spraytexture.width;
+		float brushHeight = radius * spraytexture.height;
+		MonoBehaviour.print("maxbrushwidth" + brushWidth);
 		MonoBehaviour.print("brushSize" + brushSize.width);
-		int num7 = default(int);
-		int num8 = default(int);
 		if (gameObject.GetComponent<Export>().toggleTexture)
 		{
-			for (num7 = 0; num7 < num6; num7++)
+			for (int row = 0; row < brushHeight; row++)
 			{
-				for (num8 = 0; num8 < num5; num8++)
+				for (int column = 0; column < brushWidth; column++)
 				{
 					// Pixels are copied only while the ray hits an object tagged "SrcPixel" and
 					// the source index stays inside the spray texture. Cells past its right or top
 					// edge are skipped, not wrapped.
-					if (raycastHit.transform.tag != "SrcPixel" || (textureCoord2.y + num7 >= spraytexture.height) || (textureCoord2.x + num8 >= spraytexture.width))
+					if (sprayHit.transform.tag != "SrcPixel" || (sprayPixel.y + row >= spraytexture.height) || (sprayPixel.x + column >= spraytexture.width))
 					{
 						continue;
 					}
-					Color pixel = spraytexture.GetPixel((int)(textureCoord2.x + num8), (int)(textureCoord2.y + num7));
-					if (hit.transform.tag == "Target" && !(textureCoord.y + num7 >= texture2D.height) && !(textureCoord.x + num8 >= texture2D.width))
+					Color sprayColor = spraytexture.GetPixel((int)(sprayPixel.x + column), (int)(sprayPixel.y + row));
+					if (hit.transform.tag == "Target" && !(targetPixel.y + row >= targetTexture.height) && !(targetPixel.x + column >= targetTexture.width))
 					{
 						// The target is sampled half a brush left and down of the hit, so the
 						// block is centred on the hit point. The source block starts at its own
 						// hit point and is not centred.
-						Color pixel2 = texture2D.GetPixel((int)(textureCoord.x + num8 - num5 / 2f), (int)(textureCoord.y + num7 - num6 / 2f));
-						float num9 = pixel.a;
-						float r = (1f - num9) * pixel2.r + num9 * pixel.r;
-						float g = (1f - num9) * pixel2.g + num9 * pixel.g;
-						float b = (1f - num9) * pixel2.b + num9 * pixel.b;
-						Color color2 = new Color(r, g, b, newAlpha);
-						color2 = Color.Lerp(pixel2, color2, opacity);
-						texture2D.SetPixel((int)(textureCoord.x + num8 - num5 / 2f), (int)(textureCoord.y + num7 - num6 / 2f), color2);
+						Color targetColor = targetTexture.GetPixel((int)(targetPixel.x + column - brushWidth / 2f), (int)(targetPixel.y + row - brushHeight / 2f));
+						float sprayAlpha = sprayColor.a;
+						float r = (1f - sprayAlpha) * targetColor.r + sprayAlpha * sprayColor.r;
+						float g = (1f - sprayAlpha) * targetColor.g + sprayAlpha * sprayColor.g;
+						float b = (1f - sprayAlpha) * targetColor.b + sprayAlpha * sprayColor.b;
+						Color blended = new Color(r, g, b, newAlpha);
+						blended = Color.Lerp(targetColor, blended, opacity);
+						targetTexture.SetPixel((int)(targetPixel.x + column - brushWidth / 2f), (int)(targetPixel.y + row - brushHeight / 2f), blended);
 					}
 				}
 			}
 			// Apply uploads every SetPixel change to the GPU in a single call after the loop.
 			// Calling it per pixel would be slow.
-			texture2D.Apply();
+			targetTexture.Apply();
 			if (PlayerPrefs.GetInt("AutoSave") > 0)
 			{
-				int num10 = default(int);
-				for (num10 = 0; num10 < plane.transform.parent.gameObject.transform.childCount; num10++)
+				for (int i = 0; i < plane.transform.parent.gameObject.transform.childCount; i++)
 				{
-					StartCoroutine(plane.transform.parent.gameObject.transform.GetChild(num10).gameObject.GetComponent<statusholder>().backuptexture());
+					StartCoroutine(plane.transform.parent.gameObject.transform.GetChild(i).gameObject.GetComponent<statusholder>().backuptexture());
 				}
 			}
 		}
@@ -424,25 +417,24 @@ public partial class PaintVertices : MonoBehaviour
 		{
 			return;
 		}
-		int num = 256;
-		num = ~num;
-		if (!Physics.Raycast(camera.ScreenPointToRay(mospos), out hit, float.PositiveInfinity, num))
+		int mask = ~256;
+		if (!Physics.Raycast(camera.ScreenPointToRay(mospos), out hit, float.PositiveInfinity, mask))
 		{
 			return;
 		}
-		Texture2D texture2D = (Texture2D)hit.transform.gameObject.renderer.material.mainTexture;
+		Texture2D targetTexture = (Texture2D)hit.transform.gameObject.renderer.material.mainTexture;
 		if (hit.transform.gameObject != plane)
 		{
 			return;
 		}
-		Vector3 vector = transform.position - hit.transform.position;
-		MonoBehaviour.print("camera" + vector.magnitude);
-		float num2 = brushSize.width * radius;
+		Vector3 cameraOffset = transform.position - hit.transform.position;
+		MonoBehaviour.print("camera" + cameraOffset.magnitude);
+		float brushExtent = brushSize.width * radius;
 		// In this mode the projector preview is hidden by giving it zero scale.
 		PPtransform.localScale = new Vector3(0f, 0f, 0f);
-		Vector2 textureCoord = hit.textureCoord;
-		textureCoord.x *= texture2D.width;
-		textureCoord.y *= texture2D.height;
+		Vector2 targetPixel = hit.textureCoord;
+		targetPixel.x *= targetTexture.width;
+		targetPixel.y *= targetTexture.height;
 		if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && Input.touchCount > 1)
 		{
 			return;
@@ -452,17 +444,17 @@ public partial class PaintVertices : MonoBehaviour
 			return;
 		}
 		MonoBehaviour.print("clicked");
-		int num3 = default(int);
-		int num4 = default(int);
-		Texture2D texture2D2 = default(Texture2D);
-		int num5 = default(int);
-		Color color = default(Color);
-		Color color2 = default(Color);
-		Color color3 = default(Color);
-		Color color4 = default(Color);
-		float r = default(float);
-		Color color5 = default(Color);
-		Color color6 = default(Color);
+		int row = default(int);
+		int column = default(int);
+		Texture2D scaledSource = default(Texture2D);
+		int scaledWidth = default(int);
+		Color sourceColor = default(Color);
+		Color targetColor = default(Color);
+		Color mirrorColor = default(Color);
+		Color brushPixel = default(Color);
+		float brushAlpha = default(float);
+		Color mirrorPainted = default(Color);
+		Color painted = default(Color);
 		if (gameObject.GetComponent<Export>().toggleTexturepaintsrc)
 		{
 			// The brush is copied again when a differently named texture is chosen, so the scaling
@@ -470,75 +462,75 @@ public partial class PaintVertices : MonoBehaviour
 			if (comparename != brushSize.name)
 			{
 				comparename = brushSize.name;
-				Texture2D texture2D3 = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
-				newbrushSize = texture2D3;
+				Texture2D brushCopy = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
+				newbrushSize = brushCopy;
 			}
 			// The cached brush is rebuilt whenever the scaled width changes. For example, a 64 px
 			// brush at radius 0.5 gives 32, and at 0.75 gives 48. Its height is not compared.
-			num5 = (int)(brushSize.width * radius);
-			if (num5 != newbrushSize.width)
+			scaledWidth = (int)(brushSize.width * radius);
+			if (scaledWidth != newbrushSize.width)
 			{
-				Texture2D texture2D3 = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
+				Texture2D brushCopy = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
 				if (texturepaint)
 				{
-					texture2D2 = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
+					scaledSource = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
 				}
-				TextureScale.Bilinear(texture2D3, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
-				if (texture2D2)
+				TextureScale.Bilinear(brushCopy, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
+				if (scaledSource)
 				{
-					TextureScale.Bilinear(texture2D2, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
+					TextureScale.Bilinear(scaledSource, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
 				}
-				newbrushSize = texture2D3;
+				newbrushSize = brushCopy;
 			}
 			// The source texture must be scaled to the brush size here as well, because the brush
 			// can be cached while this per-call copy is not. Each call allocates a new copy.
-			if (!texture2D2)
+			if (!scaledSource)
 			{
-				texture2D2 = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
-				TextureScale.Bilinear(texture2D2, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
+				scaledSource = (Texture2D)UnityEngine.Object.Instantiate(texturepaint);
+				TextureScale.Bilinear(scaledSource, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
 			}
 			MonoBehaviour.print("newsize" + newbrushSize.width);
-			for (num3 = 0; num3 < newbrushSize.height; num3++)
+			for (row = 0; row < newbrushSize.height; row++)
 			{
-				for (num4 = 0; num4 < newbrushSize.width; num4++)
+				for (column = 0; column < newbrushSize.width; column++)
 				{
-					color = texture2D2.GetPixel(num4, num3);
-					color2 = texture2D.GetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
-					color3 = texture2D.GetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
-					color4 = newbrushSize.GetPixel(num4, num3);
-					r = color4.a;
+					sourceColor = scaledSource.GetPixel(column, row);
+					targetColor = targetTexture.GetPixel((int)(targetPixel.x + column - newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f));
+					mirrorColor = targetTexture.GetPixel((int)(targetPixel.x - column + newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f));
+					brushPixel = newbrushSize.GetPixel(column, row);
+					brushAlpha = brushPixel.a;
 					newAlpha = 1f;
 					// Painting at the live mouse position writes the brush forwards from the hit.
 					// Any other position mirrors it horizontally about the hit, which lets a
 					// second call stamp a mirrored stroke.
 					if (mospos == Input.mousePosition)
 					{
-						// The brush alpha r weights the source over the existing pixel, and
-						// opacity then blends that result back towards the original. With r = 0.5
-						// and opacity = 0.5, the source contributes 25%.
-						color6 = r * color + color2 * (1f - r);
-						color6 = Color.Lerp(color2, color6, opacity);
+						// brushAlpha weights the source over the existing pixel, and opacity then
+						// blends that result back towards the original. With brushAlpha = 0.5 and
+						// opacity = 0.5, the source contributes 25%.
+						painted = brushAlpha * sourceColor + targetColor * (1f - brushAlpha);
+						painted = Color.Lerp(targetColor, painted, opacity);
 					}
 					else
 					{
-						float r2 = (1f - r) * color3.r + r * color.r;
-						float g2 = (1f - r) * color3.g + r * color.g;
-						float b2 = (1f - r) * color3.b + r * color.b;
-						color5 = new Color(r2, g2, b2, newAlpha);
-						color5 = Color.Lerp(color3, color5, opacity);
+						float r2 = (1f - brushAlpha) * mirrorColor.r + brushAlpha * sourceColor.r;
+						float g2 = (1f - brushAlpha) * mirrorColor.g + brushAlpha * sourceColor.g;
+						float b2 = (1f - brushAlpha) * mirrorColor.b + brushAlpha * sourceColor.b;
+						mirrorPainted = new Color(r2, g2, b2, newAlpha);
+						mirrorPainted = Color.Lerp(mirrorColor, mirrorPainted, opacity);
 					}
 					if (mospos == Input.mousePosition)
 					{
-						texture2D.SetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color6);
+						targetTexture.SetPixel((int)(targetPixel.x + column - newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f), painted);
 					}
 					else
 					{
-						texture2D.SetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color5);
+						targetTexture.SetPixel((int)(targetPixel.x - column + newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f), mirrorPainted);
 					}
 				}
 			}
-			texture2D.Apply();
-			UnityEngine.Object.Destroy(texture2D2);
+			targetTexture.Apply();
+			UnityEngine.Object.Destroy(scaledSource);
 			if (PlayerPrefs.GetInt("AutoSave") > 0)
 			{
 				// Autosave backs up every sibling of the plane under its parent, not only the
@@ -566,9 +558,8 @@ public partial class PaintVertices : MonoBehaviour
 		{
 			return;
 		}
-		int num = 256;
-		num = ~num;
-		if (!Physics.Raycast(camera.ScreenPointToRay(mospos), out hit, float.PositiveInfinity, num))
+		int mask = ~256;
+		if (!Physics.Raycast(camera.ScreenPointToRay(mospos), out hit, float.PositiveInfinity, mask))
 		{
 			return;
 		}
@@ -576,104 +567,104 @@ public partial class PaintVertices : MonoBehaviour
 		{
 			return;
 		}
-		Texture2D texture2D = (Texture2D)hit.transform.gameObject.renderer.material.mainTexture;
-		Vector3 vector = transform.position - hit.transform.position;
-		float num2 = brushSize.width * radius;
-		Vector2 textureCoord = hit.textureCoord;
-		textureCoord.x *= texture2D.width;
-		textureCoord.y *= texture2D.height;
+		Texture2D targetTexture = (Texture2D)hit.transform.gameObject.renderer.material.mainTexture;
+		Vector3 cameraOffset = transform.position - hit.transform.position;
+		float brushExtent = brushSize.width * radius;
+		Vector2 targetPixel = hit.textureCoord;
+		targetPixel.x *= targetTexture.width;
+		targetPixel.y *= targetTexture.height;
 		MonoBehaviour.print("hitcor" + hit.textureCoord);
 		if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && Input.touchCount > 1)
 		{
 			return;
 		}
-		int num3 = default(int);
-		int num4 = default(int);
-		int num5 = default(int);
-		Color color = default(Color);
-		Color color2 = default(Color);
-		Color color3 = default(Color);
-		Color color4 = default(Color);
-		float r = default(float);
-		Vector2 vector2 = default(Vector2);
-		Vector2 vector3 = default(Vector2);
-		Vector2 vector4 = default(Vector2);
-		Vector2 a = default(Vector2);
+		int row = default(int);
+		int column = default(int);
+		int scaledWidth = default(int);
+		Color paintColor = default(Color);
+		Color targetColor = default(Color);
+		Color mirrorColor = default(Color);
+		Color brushPixel = default(Color);
+		float brushAlpha = default(float);
+		Vector2 cellPixel = default(Vector2);
+		Vector2 brushCell = default(Vector2);
+		Vector2 samplePoint = default(Vector2);
+		Vector2 offset = default(Vector2);
 		float sqrMagnitude = default(float);
 		float r2 = default(float);
 		float g = default(float);
 		float b = default(float);
-		float r3 = default(float);
-		Color color5 = default(Color);
-		float r4 = default(float);
-		float g2 = default(float);
-		Color color6 = default(Color);
+		float mirrorR = default(float);
+		Color mirrorPainted = default(Color);
+		float mirrorG = default(float);
+		float mirrorB = default(float);
+		Color painted = default(Color);
 		if (Input.GetMouseButton(0) && gameObject.GetComponent<Export>().toggleColorpaintsrc)
 		{
 			if (comparename != brushSize.name)
 			{
 				comparename = brushSize.name;
-				Texture2D texture2D3 = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
-				newbrushSize = texture2D3;
+				Texture2D brushCopy = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
+				newbrushSize = brushCopy;
 			}
-			num5 = (int)(brushSize.width * radius);
-			if (num5 != newbrushSize.width)
+			scaledWidth = (int)(brushSize.width * radius);
+			if (scaledWidth != newbrushSize.width)
 			{
-				Texture2D texture2D3 = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
-				TextureScale.Bilinear(texture2D3, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
-				newbrushSize = texture2D3;
+				Texture2D brushCopy = (Texture2D)UnityEngine.Object.Instantiate(brushSize);
+				TextureScale.Bilinear(brushCopy, (int)(brushSize.width * radius), (int)(brushSize.height * radius));
+				newbrushSize = brushCopy;
 				testwidth = (int)(brushSize.width * radius);
 			}
 			MonoBehaviour.print("newsize" + newbrushSize.width);
-			start = new Vector2(textureCoord.x, textureCoord.y);
-			for (num3 = 0; num3 < newbrushSize.height; num3++)
+			start = new Vector2(targetPixel.x, targetPixel.y);
+			for (row = 0; row < newbrushSize.height; row++)
 			{
-				for (num4 = 0; num4 < newbrushSize.width; num4++)
+				for (column = 0; column < newbrushSize.width; column++)
 				{
 					// The paint colour comes from the HSB picker in Export and is the same for
 					// every cell. Only the brush alpha and opacity vary across the stamp.
-					color = gameObject.GetComponent<Export>().hsb.ToColor();
-					color2 = texture2D.GetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
-					color3 = texture2D.GetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f));
-					color4 = newbrushSize.GetPixel(num4, num3);
-					r = color4.a;
+					paintColor = gameObject.GetComponent<Export>().hsb.ToColor();
+					targetColor = targetTexture.GetPixel((int)(targetPixel.x + column - newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f));
+					mirrorColor = targetTexture.GetPixel((int)(targetPixel.x - column + newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f));
+					brushPixel = newbrushSize.GetPixel(column, row);
+					brushAlpha = brushPixel.a;
 					newAlpha = 1f;
-					vector2 = new Vector2(textureCoord.x + num4, textureCoord.y + num3);
-					vector3 = new Vector2(num4, num3) + start;
-					vector4 = vector3 + new Vector2(2f, 2f);
+					cellPixel = new Vector2(targetPixel.x + column, targetPixel.y + row);
+					brushCell = new Vector2(column, row) + start;
+					samplePoint = brushCell + new Vector2(2f, 2f);
 					// The falloff uses the distance from the stroke segment to a point two pixels
 					// beyond the current cell. Only the last cell's value is left in dist, and the
 					// colour blend below does not use it.
-					a = vector4 - Mathfx.NearestPointStrict(start, vector2, vector4);
-					sqrMagnitude = a.sqrMagnitude;
-					dist = Mathfx.GaussFalloff(Mathf.Sqrt(sqrMagnitude), num2) * opacity;
+					offset = samplePoint - Mathfx.NearestPointStrict(start, cellPixel, samplePoint);
+					sqrMagnitude = offset.sqrMagnitude;
+					dist = Mathfx.GaussFalloff(Mathf.Sqrt(sqrMagnitude), brushExtent) * opacity;
 					if (mospos == Input.mousePosition)
 					{
-						r2 = (1f - r) * color2.r + r * color.r;
-						g = (1f - r) * color2.g + r * color.g;
-						b = (1f - r) * color2.b + r * color.b;
-						color6 = new Color(r2, g, b, newAlpha);
-						color6 = Color.Lerp(color2, color6, opacity);
+						r2 = (1f - brushAlpha) * targetColor.r + brushAlpha * paintColor.r;
+						g = (1f - brushAlpha) * targetColor.g + brushAlpha * paintColor.g;
+						b = (1f - brushAlpha) * targetColor.b + brushAlpha * paintColor.b;
+						painted = new Color(r2, g, b, newAlpha);
+						painted = Color.Lerp(targetColor, painted, opacity);
 					}
 					else
 					{
-						r3 = (1f - r) * color3.r + r * color.r;
-						r4 = (1f - r) * color3.g + r * color.g;
-						g2 = (1f - r) * color3.b + r * color.b;
-						color5 = new Color(r3, r4, g2, newAlpha);
-						color5 = Color.Lerp(color3, color5, opacity);
+						mirrorR = (1f - brushAlpha) * mirrorColor.r + brushAlpha * paintColor.r;
+						mirrorG = (1f - brushAlpha) * mirrorColor.g + brushAlpha * paintColor.g;
+						mirrorB = (1f - brushAlpha) * mirrorColor.b + brushAlpha * paintColor.b;
+						mirrorPainted = new Color(mirrorR, mirrorG, mirrorB, newAlpha);
+						mirrorPainted = Color.Lerp(mirrorColor, mirrorPainted, opacity);
 					}
 					if (mospos == Input.mousePosition)
 					{
-						texture2D.SetPixel((int)(textureCoord.x + num4 - newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color6);
+						targetTexture.SetPixel((int)(targetPixel.x + column - newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f), painted);
 					}
 					else
 					{
-						texture2D.SetPixel((int)(textureCoord.x - num4 + newbrushSize.width / 2f), (int)(textureCoord.y + num3 - newbrushSize.height / 2f), color5);
+						targetTexture.SetPixel((int)(targetPixel.x - column + newbrushSize.width / 2f), (int)(targetPixel.y + row - newbrushSize.height / 2f), mirrorPainted);
 					}
 				}
 			}
-			texture2D.Apply();
+			targetTexture.Apply();
 			MonoBehaviour.print("dist" + dist);
 			if (PlayerPrefs.GetInt("AutoSave") > 0)
 			{

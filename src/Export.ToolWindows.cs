@@ -312,24 +312,24 @@ public partial class Export : MonoBehaviour
 		}
 		GUI.Label(new Rect(Screen.width * 10 / Screenwidthsize, Screen.height * 70 / Screenheightsize, Screen.width * 100 * hSliderScreenSize / Screenwidthsize, Screen.height * 20 / Screenheightsize), "Brush Size ");
 		hSliderValue = GUI.HorizontalSlider(new Rect(Screen.width * 10 / Screenwidthsize, Screen.height * 90 / Screenheightsize, Screen.width * 150 * hSliderScreenSize / Screenwidthsize, Screen.height * 30 / Screenheightsize), hSliderValue, 0.01f, 1f);
-		string text = hSliderValue.ToString();
-		text = GUI.TextField(new Rect(Screen.width * 110 * hSliderScreenSize / Screenwidthsize, Screen.height * 70 / Screenheightsize, Screen.width * 40 * hSliderScreenSize / Screenwidthsize, Screen.height * 20 / Screenheightsize), text, 5);
-		if (!string.IsNullOrEmpty(text))
+		string sizeText = hSliderValue.ToString();
+		sizeText = GUI.TextField(new Rect(Screen.width * 110 * hSliderScreenSize / Screenwidthsize, Screen.height * 70 / Screenheightsize, Screen.width * 40 * hSliderScreenSize / Screenwidthsize, Screen.height * 20 / Screenheightsize), sizeText, 5);
+		if (!string.IsNullOrEmpty(sizeText))
 		{
 			// Slider and text field share hSliderValue, so typing overrides the slider in the same
 			// frame. float.Parse throws on text that is not a number, such as a lone "." or "-";
 			// there is no clamp, so a typed value can leave the 0.01 to 1 slider range.
-			hSliderValue = float.Parse(text);
+			hSliderValue = float.Parse(sizeText);
 		}
 		GUI.Label(new Rect(Screen.width * 10 / Screenwidthsize, Screen.height * 130 / Screenheightsize, Screen.width * 100 * hSliderScreenSize / Screenwidthsize, Screen.height * 20 / Screenheightsize), "Opacity ");
 		hSliderOpacity = GUI.HorizontalSlider(new Rect(Screen.width * 10 / Screenwidthsize, Screen.height * 150 / Screenheightsize, Screen.width * 150 * hSliderScreenSize / Screenwidthsize, Screen.height * 30 / Screenheightsize), hSliderOpacity, 0f, 1f);
-		string text2 = hSliderOpacity.ToString();
-		text2 = GUI.TextField(new Rect(Screen.width * 110 * hSliderScreenSize / Screenwidthsize, Screen.height * 130 / Screenheightsize, Screen.width * 40 / Screenwidthsize, Screen.height * 20 / Screenheightsize), text2, 5);
-		if (!string.IsNullOrEmpty(text2))
+		string opacityText = hSliderOpacity.ToString();
+		opacityText = GUI.TextField(new Rect(Screen.width * 110 * hSliderScreenSize / Screenwidthsize, Screen.height * 130 / Screenheightsize, Screen.width * 40 / Screenwidthsize, Screen.height * 20 / Screenheightsize), opacityText, 5);
+		if (!string.IsNullOrEmpty(opacityText))
 		{
 			// Same rule as brush size: a typed opacity is parsed as is and is not clamped to 0 to
 			// 1, and unparsable text throws.
-			hSliderOpacity = float.Parse(text2);
+			hSliderOpacity = float.Parse(opacityText);
 		}
 	}
 
@@ -358,10 +358,10 @@ public partial class Export : MonoBehaviour
 		rScrolltouch = position;
 		scrollPosition4 = GUI.BeginScrollView(position, scrollPosition4, viewRect, false, false);
 		gameObject.GetComponent<PaintVertices>().ignoringRaycast = true;
-		Rect position2 = new Rect(0f, 0f, rowSize.x, rowSize.y);
+		Rect brushButton = new Rect(0f, 0f, rowSize.x, rowSize.y);
 		for (int i = 0; i < brushtexture.Length; i++)
 		{
-			if (GUI.Button(position2, brushtexture[i]))
+			if (GUI.Button(brushButton, brushtexture[i]))
 			{
 				gameObject.GetComponent<PaintVertices>().brushSize = brushtexture[i];
 				gameObject.GetComponent<PaintVertices>().ignoringRaycast = false;
@@ -369,31 +369,31 @@ public partial class Export : MonoBehaviour
 			}
 			// Each button sits one row width to the right of the last, inside the horizontal
 			// scroll view.
-			position2.x += rowSize.x;
+			brushButton.x += rowSize.x;
 		}
 		// Must pair with BeginScrollView above; IMGUI throws a layout error if they are
 		// unbalanced.
 		GUI.EndScrollView();
 		GUI.Label(new Rect(PopSettingsWindowMed.x * 0.1f, PopSettingsWindowMed.y * 0.5f, PopSettingsWindowMed.x * 0.8f, PopSettingsWindowMed.y * 0.1f), "Brush Size ");
 		hSliderValue = GUI.HorizontalSlider(new Rect(PopSettingsWindowMed.x * 0.1f, PopSettingsWindowMed.y * 0.63f, PopSettingsWindowMed.x * 0.8f, PopSettingsWindowMed.y * 0.1f), hSliderValue, 0.01f, 1f);
-		string text = hSliderValue.ToString();
-		text = GUI.TextField(new Rect(PopSettingsWindowMed.x * 0.75f, PopSettingsWindowMed.y * 0.5f, PopSettingsWindowMed.x * 0.2f, PopSettingsWindowMed.y * 0.1f), text, 5);
-		if (!string.IsNullOrEmpty(text))
+		string sizeText = hSliderValue.ToString();
+		sizeText = GUI.TextField(new Rect(PopSettingsWindowMed.x * 0.75f, PopSettingsWindowMed.y * 0.5f, PopSettingsWindowMed.x * 0.2f, PopSettingsWindowMed.y * 0.1f), sizeText, 5);
+		if (!string.IsNullOrEmpty(sizeText))
 		{
 			// Typed text replaces the slider value with no clamp to 0.01 to 1, and float.Parse
 			// throws on partial input such as "-" or ".", aborting the rest of this window for the
 			// frame.
-			hSliderValue = float.Parse(text);
+			hSliderValue = float.Parse(sizeText);
 		}
 		GUI.Label(new Rect(PopSettingsWindowMed.x * 0.1f, PopSettingsWindowMed.y * 0.73f, PopSettingsWindowMed.x * 0.8f, PopSettingsWindowMed.y * 0.1f), "Opacity ");
 		hSliderOpacity = GUI.HorizontalSlider(new Rect(PopSettingsWindowMed.x * 0.1f, PopSettingsWindowMed.y * 0.86f, PopSettingsWindowMed.x * 0.8f, PopSettingsWindowMed.y * 0.1f), hSliderOpacity, 0f, 1f);
-		string text2 = hSliderOpacity.ToString();
-		text2 = GUI.TextField(new Rect(PopSettingsWindowMed.x * 0.75f, PopSettingsWindowMed.y * 0.73f, PopSettingsWindowMed.x * 0.2f, PopSettingsWindowMed.y * 0.1f), text2, 5);
-		if (!string.IsNullOrEmpty(text2))
+		string opacityText = hSliderOpacity.ToString();
+		opacityText = GUI.TextField(new Rect(PopSettingsWindowMed.x * 0.75f, PopSettingsWindowMed.y * 0.73f, PopSettingsWindowMed.x * 0.2f, PopSettingsWindowMed.y * 0.1f), opacityText, 5);
+		if (!string.IsNullOrEmpty(opacityText))
 		{
 			// Opacity typed here is not clamped to the 0 to 1 slider range, and float.Parse throws
 			// on unparsable text.
-			hSliderOpacity = float.Parse(text2);
+			hSliderOpacity = float.Parse(opacityText);
 		}
 	}
 }

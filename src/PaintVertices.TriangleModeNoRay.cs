@@ -1,8 +1,5 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 public partial class PaintVertices : MonoBehaviour
 {
     public virtual void TrimodenoRay(bool sym)
@@ -403,10 +400,8 @@ public partial class PaintVertices : MonoBehaviour
                     }
                 }
                 Texture2D uvmap = ((Texture2D)this.plane.transform.gameObject.renderer.material.mainTexture);
-                IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.holdv);
-                while (enumerator.MoveNext())
+                foreach (int j in this.holdv)
                 {
-                    int j = (int)enumerator.Current;
                     if (this.gameObject.GetComponent<Export>().toggleMoveT && this.startpos1 != this.endpos1)
                     {
                         if (this.handlestri != null)
@@ -422,58 +417,47 @@ public partial class PaintVertices : MonoBehaviour
                         // both U and V. For example, a 0.5 move in X on a 512-wide texture adds
                         // about 0.001 to U. mainTexture must be a Texture2D, or the cast fails.
                         uvs[j].x += (moveresults.x + moveresults.z) / (uvmap.width);
-                        UnityRuntimeServices.Update(enumerator, j);
                         uvs[j].y += (moveresults.y + moveresults.z) / (uvmap.height);
-                        UnityRuntimeServices.Update(enumerator, j);
                         if (this.gameObject.GetComponent<Export>().toggleX)
                         {
                             verts[j].x += moveresults.x;
-                            UnityRuntimeServices.Update(enumerator, j);
                         }
                         if (this.gameObject.GetComponent<Export>().toggleY)
                         {
                             verts[j].y += moveresults.y;
-                            UnityRuntimeServices.Update(enumerator, j);
                         }
                         if (this.gameObject.GetComponent<Export>().toggleZ)
                         {
                             verts[j].z += moveresults.z;
-                            UnityRuntimeServices.Update(enumerator, j);
                         }
                     }
                     // tempvert is taken after the move, so rotation and scaling act on the already
                     // translated position.
                     Vector3 tempvert = verts[j];
-                    UnityRuntimeServices.Update(enumerator, j);
                     if (this.gameObject.GetComponent<Export>().toggleRotateT)
                     {
                         // Each vertex is turned by this frame's rotation, around the local origin,
                         // not around the selection centre.
                         this.handle.transform.rotation = Quaternion.Euler(rotationVector);
                         verts[j] = this.handle.transform.rotation * tempvert;
-                        UnityRuntimeServices.Update(enumerator, j);
                     }
                     if (this.gameObject.GetComponent<Export>().toggleScaleT)
                     {
                         // Each axis scales the offset from center_point, which was computed before
                         // any vertex moved this frame.
                         verts[j] = verts[j] + new Vector3(translationVector.x * (tempvert - center_point).x, translationVector.y * (tempvert - center_point).y, translationVector.z * (tempvert - center_point).z);
-                        UnityRuntimeServices.Update(enumerator, j);
                     }
                 }
                 if (this.dragging2)
                 {
-                    IEnumerator enumerator7 = UnityRuntimeServices.GetEnumerator(this.holdvSym);
-                    while (enumerator7.MoveNext())
+                    foreach (int j2 in this.holdvSym)
                     {
-                        int j2 = (int)enumerator7.Current;
                         if (this.startpos1 != this.endpos1)
                         {
                             this.moveresults = this.plane.transform.worldToLocalMatrix.MultiplyVector(this.endpos1 - this.startpos1);
                             // Mirrored vertices get the same move with X negated, matching the X
                             // reflection used to find them.
                             verts[j2] = verts[j2] + new Vector3(-moveresults.x, moveresults.y, moveresults.z);
-                            UnityRuntimeServices.Update(enumerator7, j2);
                         }
                     }
                 }
